@@ -1,0 +1,7 @@
+/// <summary>
+/// Plain data holder carrying a capsule type.
+/// </summary>
+public class CapsuleTweenInfo
+{
+	public CapsuleType capsuleType;
+}

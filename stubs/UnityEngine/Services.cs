@@ -1,0 +1,303 @@
+// Stand-in for Unity's services: the log, Application (paths and network from settings),
+// PlayerPrefs (kept in memory, written to a file on Save), Screen, Input (fed by the host and the
+// tests), JsonUtility, SystemInfo and the Android bridge for android.os.SystemClock.
+//
+// Settings (environment variables):
+//   UNITY_PERSISTENT_DATA_PATH  the folder for saves (default: ./persistent under the working folder)
+//   UNITY_STREAMING_ASSETS_PATH the shipped data (default: StreamingAssets beside the program)
+//   UNITY_INTERNET              "none" makes Application.internetReachability NotReachable
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+namespace UnityEngine
+{
+    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+
+    public static class Debug
+    {
+        public static bool isDebugBuild => true;
+        static void Write(LogType type, string text)
+        {
+            Console.Out.WriteLine((type == LogType.Log ? "" : type + ": ") + text);
+            Application.RaiseLog(text, type);
+        }
+        public static void Log(object message) => Write(LogType.Log, message?.ToString() ?? "Null");
+        public static void Log(object message, Object context) => Log(message);
+        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
+        public static void LogWarning(object message) => Write(LogType.Warning, message?.ToString() ?? "Null");
+        public static void LogWarning(object message, Object context) => LogWarning(message);
+        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
+        public static void LogError(object message) => Write(LogType.Error, message?.ToString() ?? "Null");
+        public static void LogError(object message, Object context) => LogError(message);
+        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
+        public static void LogException(Exception e) => Write(LogType.Exception, e.ToString());
+        public static void LogException(Exception e, Object context) => LogException(e);
+        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
+        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message?.ToString()); }
+        public static void DrawLine(Vector3 a, Vector3 b) { }
+        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
+        public static void Break() { }
+    }
+
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum SystemLanguage
+    {
+        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
+        Finnish, French, German, Greek, Hebrew, Hungarian = 18, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian,
+        Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai,
+        Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hindi
+    }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        internal static void RaiseLog(string text, LogType type) => logMessageReceived?.Invoke(text, "", type);
+
+        static string Setting(string name) => Environment.GetEnvironmentVariable(name);
+
+        public static string persistentDataPath
+        {
+            get
+            {
+                var p = Setting("UNITY_PERSISTENT_DATA_PATH");
+                if (string.IsNullOrEmpty(p)) p = Path.Combine(Directory.GetCurrentDirectory(), "persistent");
+                Directory.CreateDirectory(p);
+                return p;
+            }
+        }
+        public static string streamingAssetsPath
+        {
+            get
+            {
+                var p = Setting("UNITY_STREAMING_ASSETS_PATH");
+                return string.IsNullOrEmpty(p) ? Path.Combine(AppContext.BaseDirectory, "StreamingAssets") : p;
+            }
+        }
+        public static string dataPath => AppContext.BaseDirectory;
+        public static string temporaryCachePath => Path.Combine(persistentDataPath, "cache");
+        public static NetworkReachability internetReachability =>
+            string.Equals(Setting("UNITY_INTERNET"), "none", StringComparison.OrdinalIgnoreCase)
+                ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+        public static bool isEditor => false;
+        public static bool isMobilePlatform => true;
+        public static bool isPlaying => true;
+        public static string identifier => "com.studio.game";
+        public static string version => "1.0.0";
+        public static string productName => "Game";
+        public static string companyName => "Studio";
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static int targetFrameRate { get; set; } = 30;
+        public static bool runInBackground { get; set; }
+
+        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
+        public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.quitRequested = true; }
+
+        internal static void ResetState() { systemLanguage = SystemLanguage.English; }
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, JsonNode> values;
+        static string FilePath => Path.Combine(Application.persistentDataPath, "playerprefs.json");
+
+        static Dictionary<string, JsonNode> Values
+        {
+            get
+            {
+                if (values != null) return values;
+                values = new Dictionary<string, JsonNode>();
+                if (File.Exists(FilePath))
+                    foreach (var kv in JsonNode.Parse(File.ReadAllText(FilePath)).AsObject())
+                        values[kv.Key] = kv.Value?.DeepClone();
+                return values;
+            }
+        }
+        internal static void Reload() => values = null;
+
+        public static void SetInt(string key, int value) => Values[key] = JsonValue.Create(value);
+        public static void SetFloat(string key, float value) => Values[key] = JsonValue.Create(value);
+        public static void SetString(string key, string value) => Values[key] = JsonValue.Create(value ?? "");
+        public static int GetInt(string key, int defaultValue = 0) =>
+            Values.TryGetValue(key, out var v) && v is JsonValue j && j.TryGetValue<int>(out var i) ? i : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0f) =>
+            Values.TryGetValue(key, out var v) && v is JsonValue j && j.TryGetValue<float>(out var f) ? f : defaultValue;
+        public static string GetString(string key, string defaultValue = "") =>
+            Values.TryGetValue(key, out var v) && v is JsonValue j && j.TryGetValue<string>(out var s) ? s : defaultValue;
+        public static bool HasKey(string key) => Values.ContainsKey(key);
+        public static void DeleteKey(string key) => Values.Remove(key);
+        public static void DeleteAll() => Values.Clear();
+        public static void Save()
+        {
+            var o = new JsonObject();
+            foreach (var kv in Values) o[kv.Key] = kv.Value?.DeepClone();
+            File.WriteAllText(FilePath, o.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
+        }
+    }
+
+    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 720;
+        public static int height { get; set; } = 1280;
+        public static float dpi => 320f;
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+        public static int sleepTimeout { get; set; }
+        public static bool fullScreen { get; set; } = true;
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
+    }
+
+    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324 }
+
+    // Input fed from outside: the host and the tests place the pointer and press keys.
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> downThisFrame = new HashSet<KeyCode>();
+        static int downFrame = -1;
+        public static Vector3 mousePosition { get; set; }
+        public static bool multiTouchEnabled { get; set; }
+        public static int touchCount => 0;
+
+        // Presses a key for the next frame.
+        public static void PressKey(KeyCode key)
+        {
+            if (downFrame != Time.frameCount + 1) { downThisFrame.Clear(); downFrame = Time.frameCount + 1; }
+            downThisFrame.Add(key);
+        }
+        public static bool GetKeyDown(KeyCode key) => downFrame == Time.frameCount && downThisFrame.Contains(key);
+        public static bool GetKeyUp(KeyCode key) => false;
+        public static bool GetKey(KeyCode key) => GetKeyDown(key);
+        public static bool GetMouseButtonDown(int button) => false;
+        public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButtonUp(int button) => false;
+        public static Touch GetTouch(int index) => new Touch { fingerId = index, position = mousePosition, phase = TouchPhase.Moved };
+    }
+
+    public enum DeviceType { Unknown, Handheld, Console, Desktop }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier => "device-0001";
+        public static string deviceModel => "Stand-in";
+        public static string operatingSystem => "Android";
+        public static int systemMemorySize => 4096;
+        public static DeviceType deviceType => DeviceType.Handheld;
+    }
+
+    // JsonUtility: the public fields (and [SerializeField] ones) of [Serializable] types, by exact
+    // name.
+    public static class JsonUtility
+    {
+        public static string ToJson(object obj) => ToJson(obj, false);
+        public static string ToJson(object obj, bool prettyPrint) =>
+            obj == null ? "" : ToNode(obj, obj.GetType()).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint });
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+        public static object FromJson(string json, Type type)
+        {
+            var o = Activator.CreateInstance(type, true);
+            Fill(o, JsonNode.Parse(json) as JsonObject);
+            return o;
+        }
+        public static void FromJsonOverwrite(string json, object objectToOverwrite) => Fill(objectToOverwrite, JsonNode.Parse(json) as JsonObject);
+
+        static IEnumerable<FieldInfo> Fields(Type t) =>
+            t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+             .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)));
+
+        static JsonNode ToNode(object v, Type t)
+        {
+            if (v == null) return t == typeof(string) ? JsonValue.Create("") : null;
+            switch (v)
+            {
+                case string s: return JsonValue.Create(s);
+                case bool b: return JsonValue.Create(b);
+                case Enum e: return JsonValue.Create(Convert.ToInt64(e));
+                case float f: return JsonValue.Create(f);
+                case double d: return JsonValue.Create(d);
+                case IConvertible c when t.IsPrimitive: return JsonValue.Create(Convert.ToDecimal(c, CultureInfo.InvariantCulture));
+                case System.Collections.IList list:
+                    var et = t.IsArray ? t.GetElementType() : t.GetGenericArguments().FirstOrDefault() ?? typeof(object);
+                    var a = new JsonArray();
+                    foreach (var x in list) a.Add(ToNode(x, et));
+                    return a;
+            }
+            var o = new JsonObject();
+            foreach (var f in Fields(v.GetType())) o[f.Name] = ToNode(f.GetValue(v), f.FieldType);
+            return o;
+        }
+
+        static void Fill(object target, JsonObject o)
+        {
+            if (o == null) return;
+            foreach (var f in Fields(target.GetType()))
+                if (o.TryGetPropertyValue(f.Name, out var n)) f.SetValue(target, FromNode(n, f.FieldType, f.GetValue(target)));
+        }
+
+        static object FromNode(JsonNode n, Type t, object existing)
+        {
+            if (n == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
+            if (t == typeof(string)) return n.GetValue<string>();
+            if (t.IsEnum) return Enum.ToObject(t, n.GetValue<long>());
+            if (t == typeof(bool)) return n.GetValue<bool>();
+            if (t.IsPrimitive || t == typeof(decimal)) return Convert.ChangeType(n.GetValue<double>(), t, CultureInfo.InvariantCulture);
+            if (t.IsArray)
+            {
+                var arr = n.AsArray();
+                var r = Array.CreateInstance(t.GetElementType(), arr.Count);
+                for (int i = 0; i < arr.Count; i++) r.SetValue(FromNode(arr[i], t.GetElementType(), null), i);
+                return r;
+            }
+            if (typeof(System.Collections.IList).IsAssignableFrom(t))
+            {
+                var list = (System.Collections.IList)Activator.CreateInstance(t);
+                foreach (var x in n.AsArray()) list.Add(FromNode(x, t.GetGenericArguments()[0], null));
+                return list;
+            }
+            var o = existing ?? Activator.CreateInstance(t, true);
+            Fill(o, n as JsonObject);
+            return o;
+        }
+    }
+
+    // Android's Java bridge: only android.os.SystemClock.elapsedRealtime, in milliseconds of the
+    // player loop's clock.
+    public class AndroidJavaObject : IDisposable
+    {
+        readonly string className;
+        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            if (className == "android.os.SystemClock" && (methodName == "elapsedRealtime" || methodName == "uptimeMillis"))
+                return (T)(object)(long)(Time.realtimeSinceStartupAsDouble * 1000.0);
+            throw new NotSupportedException("AndroidJavaObject " + className + "." + methodName);
+        }
+        public T Call<T>(string methodName, params object[] args) => CallStatic<T>(methodName, args);
+        public void Call(string methodName, params object[] args) { }
+        public T GetStatic<T>(string fieldName) => default;
+        public void Dispose() { }
+    }
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+}

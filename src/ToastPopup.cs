@@ -328,21 +328,6 @@ public struct SkillItem
 
 
 /// <summary>
-/// Numbering starts at 0 here, while LeaderBoardType starts with None. SoulAccu is 0 here and 1
-/// there, so a direct cast between the two types is off by one.
-/// </summary>
-public enum AchieveType
-{
-    SoulAccu,  // 영혼석 누적
-    BestStage,// 최고 스테이지
-    StageClearAccu,  // 스테이지 클리어 누적
-    HonorAccu,// 명예 누적
-    PVPPoint, // PvP 포인트 
-    PvPHallOfFame, //PvP 명예의 전당
-    AttendAccu // 출석누적
-}
-
-/// <summary>
 /// 안드로이드 / IOS 이벤트 소리 재생후 종료 체크
 /// </summary>
 public enum CoroutineEvent

@@ -202,6 +202,7 @@ namespace UnityEngine
         Color[] pixels;
         public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[Math.Max(0, width * height)]; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height) { }
         public bool LoadImage(byte[] data) => data != null && data.Length > 0;
         public byte[] EncodeToPNG() => new byte[0];
         public Color GetPixel(int x, int y) => x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : Color.clear;
@@ -300,6 +301,14 @@ namespace UnityEngine
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
+        public int pixelWidth => (int)(Screen.width * rect.width);
+        public int pixelHeight => (int)(Screen.height * rect.height);
+        public void ResetAspect() { }
+        public void ResetFieldOfView() => fieldOfView = 60f;
+        public void ResetCullingMatrix() { }
+        public void ResetProjectionMatrix() { }
+        public void ResetWorldToCameraMatrix() { }
+        public void Render() { }
         public Vector3 WorldToScreenPoint(Vector3 p) => p;
         public Vector3 ScreenToWorldPoint(Vector3 p) => p;
         public Vector3 WorldToViewportPoint(Vector3 p) => p;

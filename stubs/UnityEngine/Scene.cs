@@ -279,22 +279,30 @@ namespace UnityEngine
                 }
         }
 
+        // Object references inside the copied hierarchy point at the copies; arrays, lists and
+        // serializable classes are copied, as Unity's serializer does.
         static object Remap(object v, Dictionary<Object, Object> map)
         {
-            if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
-            if (v is Array arr && arr.GetType().GetElementType() is Type et && typeof(Object).IsAssignableFrom(et))
+            switch (v)
             {
-                var copy = (Array)arr.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
-                return copy;
+                case null: return null;
+                case Object o: return map.TryGetValue(o, out var m) ? m : o;
+                case string or Delegate: return v;
+                case Array arr:
+                    var a = (Array)arr.Clone();
+                    for (int i = 0; i < a.Length; i++) a.SetValue(Remap(a.GetValue(i), map), i);
+                    return a;
+                case IList list when v.GetType().IsGenericType:
+                    var l = (IList)Activator.CreateInstance(v.GetType());
+                    foreach (var e in list) l.Add(Remap(e, map));
+                    return l;
             }
-            if (v is IList list && v.GetType().IsGenericType && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
-            {
-                var copy = (IList)Activator.CreateInstance(v.GetType());
-                foreach (var e in list) copy.Add(Remap(e, map));
-                return copy;
-            }
-            return v;
+            var t = v.GetType();
+            if (!t.IsClass || !t.IsSerializable) return v;
+            var copy = Activator.CreateInstance(t, true);
+            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(copy, Remap(f.GetValue(v), map));
+            return copy;
         }
 
         // ---- serialized fields, filled as a scene would hold them ----

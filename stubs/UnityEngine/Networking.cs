@@ -28,6 +28,8 @@ namespace UnityEngine.Networking
         public static Texture2D GetContent(UnityWebRequest www) => www.error == null ? new Texture2D(2, 2) : null;
     }
 
+    public interface IMultipartFormSection { }
+
     public class WWWForm
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();

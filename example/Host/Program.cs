@@ -16,8 +16,15 @@ static class Program
 {
     static int Main(string[] args)
     {
+        // The studio's servers: a folder served on this machine, the code's host names mapped to it.
         var studio = Environment.GetEnvironmentVariable("STUDIO_SERVER_FOLDER");
-        if (!string.IsNullOrEmpty(studio)) StudioServer.Start(studio, 0, true);
+        if (!string.IsNullOrEmpty(studio))
+        {
+            StudioServer.Start(studio);
+            var here = "127.0.0.1:" + StudioServer.Port;
+            Environment.SetEnvironmentVariable("UNITY_HOST_MAP",
+                "cdn.studio.example=" + here + ",cross.studio.example=" + here + ",reward.studio.example=" + here);
+        }
 
         var root = new GameObject("GameMaster");
         root.AddComponent<GameMaster>();

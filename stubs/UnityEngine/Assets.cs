@@ -34,6 +34,10 @@ namespace UnityEngine
                 ?? Directory.GetFiles(dir).FirstOrDefault(f => string.Equals(Path.GetFileName(f), file, StringComparison.OrdinalIgnoreCase));
         }
 
+        // Assets a stand-in makes up where no file is found (Spine's placeholder skeleton data):
+        // each gets (path, type) and returns null for a path it doesn't serve.
+        internal static readonly List<Func<string, Type, Object>> Fallbacks = new List<Func<string, Type, Object>>();
+
         // type null: decided by the file (".prefab": a GameObject; ".asset": a ScriptableObject whose
         // type the first line names; anything else: a TextAsset).
         internal static Object Load(string folder, string name, Type type)
@@ -42,7 +46,7 @@ namespace UnityEngine
             string shortName = Path.GetFileName(name);
             if (type == typeof(GameObject) || (type == null && path != null && path.EndsWith(".prefab")))
                 return Scene.MakePrefab(shortName, path != null && path.EndsWith(".prefab") ? path : null);
-            if (path == null) return null;
+            if (path == null) return Fallbacks.Select(f => f(name, type)).FirstOrDefault(o => o != null);
             string text = File.ReadAllText(path);
             if (type == null && path.EndsWith(".asset"))
             {

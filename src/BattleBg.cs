@@ -4,7 +4,6 @@ using LitJson;
 using System.Linq;
 using System;
 using System.Text;
-using DG.Tweening;
 using System.Collections.Generic;
 using PathologicalGames;
 using MEC;

@@ -2,7 +2,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using MEC;
 using Spine.Unity;
 using UnityEngine;
-using UnityEngine.UI;
 
 [System.Serializable]
 /// <summary>

@@ -1,6 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Text;
-using TitleData;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Text;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using SockLib;
-using UUI;
 using LitJson;
 
 public class CommonData: MonoBehaviour

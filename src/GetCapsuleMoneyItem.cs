@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Text;
-using EnumRepo;
 
 public class GetCapsuleMoneyItem : MonoBehaviour 
 {

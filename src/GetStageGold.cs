@@ -1,5 +1,4 @@
 using UnityEngine;
-using EnumRepo;
 
 /// <summary>
 /// Only holds view references for other code to fill; it has no behavior.

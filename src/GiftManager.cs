@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using EnumRepo;
 using MEC;
 
 public class GiftManager : MonoBehaviour 

@@ -1,7 +1,6 @@
 using System.Text;
 using SockLib;
 using SockLib.U3D;
-using SockLib.U3DExts;
 
 /// <summary>
 /// Singleton wrapper; Init must run once before any event is logged.

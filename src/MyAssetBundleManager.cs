@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using message;
 using System.IO;
 using UnityEngine.Networking;
 using MEC;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using U3D.Threading;
-using U3D.Threading.Tasks;
 using GoogleMobileAds.Api;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 
 using UnityEngine;
-using UnityEngine.UI;
 using Stopwatch = System.Diagnostics.Stopwatch;
 
 using UnityEngine.SceneManagement;

@@ -159,7 +159,7 @@ public class AdCashManager : MonoBehaviour
 		{
 			Dispatcher.instance.ToMainThread(delegate
 			{
-				if (result == AdWatchResult.Watched)
+				if (result == AdWatchResult.Success)
 				{
 					SoundManager.instance.PlayUISFX(UISoundType.sfx_reward_get);
 					GameData.instance.userInfo.FreeCash += CommonTable.instance.AdCashGet;

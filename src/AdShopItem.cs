@@ -95,7 +95,7 @@ public class AdShopItem : MonoBehaviour
 			{
 				// Watched, Fail and Skip all stamp AdShopTime and start a new cooldown. Only
 				// Watched grants currency.
-				if (result == AdWatchResult.Watched)
+				if (result == AdWatchResult.Success)
 				{
 					SoundManager.instance.PlayUISFX(UISoundType.sfx_reward_get);
 					GameData.instance.userInfo.FreeCash += CommonTable.instance.AdCashGet;

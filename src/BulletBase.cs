@@ -1508,7 +1508,7 @@ public class BulletBase : MonoBehaviour
     {
         if (isBomb)
         {
-            if (_bulletAnimOpt != BulletAnimOpt.none)
+            if (_bulletAnimOpt != BulletAnimOpt.None)
             {
                 // At or above the speed limit, the already-scaled speed is divided back by battle
                 // speed and multiplied by 6. Bullets therefore never move faster than at speed 6:
@@ -1574,7 +1574,7 @@ public class BulletBase : MonoBehaviour
         {
             // Height variants change skill bullet speed by ±10 (_diffSpeed). Non-skill bullets
             // return _charInfo.BulletMoveSpeed, which UpdateBattleSpeed does not scale.
-            if (_bulletAnimOpt != BulletAnimOpt.none)
+            if (_bulletAnimOpt != BulletAnimOpt.None)
             {
                 if (_bulletAnimOpt == BulletAnimOpt.move_low)
                 {

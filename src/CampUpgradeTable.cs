@@ -73,13 +73,13 @@ public class CampUpgradeTable : MonoBehaviour
         string bundleName = "res_data_0109.txt".Replace(".txt", string.Empty);
         // The callback runs once the bundle loads: it decrypts the text, parses it, and then
         // unloads the bundle, because the parsed data no longer needs it.
-        MEC.Timing.RunCoroutine(MyAssetBundleManager.Instance._LoadAssetBundleDB(bundleName, bundleName, MyAssetBundleManager.ApkResourceType.data, delegate (TextAsset textAsset) {
+        MEC.Timing.RunCoroutine(MyAssetBundleManager.Instance._LoadAssetBundleDB(bundleName, bundleName, 1, delegate (TextAsset textAsset) {
             string key = "AES_KEY_PLACEHOLDER";
             string iv = "AES_IV_PLACEHOLDER";
             AES myAlgo = new AES(key, iv);
             string origin = myAlgo.Decrypt(textAsset.text);
             ApplyContents(origin);
-            MyAssetBundleManager.UnloadAssetBundle(bundleName, MyAssetBundleManager.ApkResourceType.data);
+            MyAssetBundleManager.UnloadAssetBundle(bundleName, 1);
         }));
     }
 

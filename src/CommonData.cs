@@ -671,7 +671,7 @@ public class CommonData: MonoBehaviour
     public static void ShowPopupNotEnoughMoneyByGold()
     {
         string msgCont = Language.Get("MS_GOTOSTORE_GOLD", "UICommon");
-        PopupManager.ShowPopupMsgBox(MsgBoxTitleType.Notice, msgCont, isShowCancelButton: true, popupType: PopupMsgBoxType.twoButton, action: bOk =>
+        PopupManager.ShowPopupMsgBox(MsgBoxTitleType.Notice, msgCont, null, true, PopupMsgBoxType.twoButton, false, bOk =>
         {
             if (bOk)
             {
@@ -683,7 +683,7 @@ public class CommonData: MonoBehaviour
     public static void ShowPopupNotEnoughMoneyByCash()
     {
         string msgCont = Language.Get("MS_GOTOSTORE_GEM", "UICommon");
-        PopupManager.ShowPopupMsgBox(MsgBoxTitleType.Notice, msgCont, isShowCancelButton: true, popupType: PopupMsgBoxType.twoButton, action: bOk =>
+        PopupManager.ShowPopupMsgBox(MsgBoxTitleType.Notice, msgCont, null, true, PopupMsgBoxType.twoButton, false, bOk =>
         {
             if (bOk)
             {

@@ -211,7 +211,7 @@ public class DailyMissionItem_P : MonoBehaviour {
 				break;
 			}
 
-			if (_dailyMissionInfo.RewardList [i].RewardType != RewardType.NONE) {
+			if (_dailyMissionInfo.RewardList [i].RewardType != RewardType.None) {
 				SimpleNotice.instance.AddSimpleNoticeWithRewardType (_dailyMissionInfo.RewardList [i].RewardType, 
 					_dailyMissionInfo.RewardList [i].RewardValue.ToString (), null, true);
 			}

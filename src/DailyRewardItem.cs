@@ -290,7 +290,7 @@ public class DailyRewardItem : MonoBehaviour
         {
             delayValue = i * 0.3f;
 
-            if (_dailyRewardInfo.RewardList[i].RewardType != RewardType.NONE)
+            if (_dailyRewardInfo.RewardList[i].RewardType != RewardType.None)
             {
                 SimpleNotice.instance.DelayedAddSimpleNoticeWithRewardType(_dailyRewardInfo.RewardList[i].RewardType,
                     (string)_dailyRewardInfo.RewardList[i].RewardValue,

@@ -196,11 +196,11 @@ public class DailyShopItem : MonoBehaviour
         {
             case PurchaseType.Gold:
                 GameData.instance.userInfo.Gold -= (int)_info.Use;
-                Singleton<MyAnalytics>.Instance.SpendVirtualCurrency(MyAnalytics.CurrencySpendType.DailyItem_Gold, MyAnalytics.ItemType.Gold, _info.Use);
+                Singleton<MyAnalytics>.Instance.SpendVirtualCurrency(CurrencySpendType.DailyItem_Gold, ItemType.Gold, _info.Use);
                 break;
             case PurchaseType.Cash:
                 GameData.instance.SpendCash((int)_info.Use);
-                Singleton<MyAnalytics>.Instance.SpendVirtualCurrency(MyAnalytics.CurrencySpendType.DailyItem_Cash, MyAnalytics.ItemType.Cash, _info.Use);
+                Singleton<MyAnalytics>.Instance.SpendVirtualCurrency(CurrencySpendType.DailyItem_Cash, ItemType.Cash, _info.Use);
                 break;
         }
 

@@ -264,12 +264,15 @@ public enum PieceType
 
 public enum PopupCharInfoType
 {
+    None,
     CharInfo,
     NewChar,
     DummyChar,
     EnemyChar,
     BossEnemyChar,
     BattleChar,
+    HasChar,
+    Upgrade,
 }
 
 public enum PopupLaboratoryType

@@ -68,7 +68,7 @@ public class PopupCashMsgBox : MonoBehaviour
         // after each use.
         _sb.Length = 0;
 
-	    if (_msgboxType == CashMsgBoxType.OpenTeam)
+	    if (_msgboxType == CashMsgBoxType.ExtendTeam)
         {
             titleLabel.text = Language.Get("MyUIStrings.PU_CM_TO_TITLE", "UIUnit");
 

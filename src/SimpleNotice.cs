@@ -66,7 +66,7 @@ public class SimpleNotice : MonoBehaviour
     // InGame
     //--------------------------------------------------------------------------------
 
-    public void DelayedAddSimpleNotice(NoticeTickerType type, string param1, bool isWithSound = true)
+    public void DelayedAddSimpleNotice(NoticeTickerType type, string param1 = null, bool isWithSound = true)
     {
         // Runs the notice after a 0.3 second delay and passes no second parameter, so CharId
         // notices queued this way show no count.
@@ -118,7 +118,7 @@ public class SimpleNotice : MonoBehaviour
     /// Colours are NGUI tags, [RRGGBBAA] then [-] to close; for example GoldGet with "100" gives
     /// "[FFCA3BFF]&lt;gold label&gt; 100[-]".
     /// </summary>
-    public void AddSimpleNotice(NoticeTickerType type, string param1, string param2 = null, bool isWithSound = true)
+    public void AddSimpleNotice(NoticeTickerType type, string param1 = null, string param2 = null, bool isWithSound = true)
     {
         string tickerMessage = string.Empty;
         switch(type)

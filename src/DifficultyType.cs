@@ -1,0 +1,9 @@
+/// <summary>
+/// Stage difficulty, read by name from the stage table.
+/// </summary>
+public enum DifficultyType
+{
+    Easy,
+    Hard,
+    Hell,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Direction in which a skill hits.
+/// </summary>
+public enum HitDir
+{
+    Both,
+}

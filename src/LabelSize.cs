@@ -1,0 +1,10 @@
+/// <summary>
+/// Font size applied by CommonData.ChangeLabel.
+/// </summary>
+public enum LabelSize
+{
+    Small,
+    Normal,
+    Large,
+    XLarge,
+}

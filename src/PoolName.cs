@@ -1,0 +1,8 @@
+/// <summary>
+/// Pool and prefab names, used through ToString().
+/// </summary>
+public enum PoolName
+{
+    Char,
+    HPBar,
+}

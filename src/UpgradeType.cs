@@ -1,0 +1,7 @@
+/// <summary>
+/// The kind of upgrade a CharUpgradeItem row performs.
+/// </summary>
+public enum UpgradeType
+{
+    Evolve,
+}

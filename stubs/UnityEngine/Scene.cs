@@ -274,8 +274,12 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
-                    if (t.Assembly == typeof(Object).Assembly && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
-                    f.SetValue(to, Remap(f.GetValue(from), map));
+                    // Serialized fields; on the stand-ins' own components also the values behind
+                    // their properties (an AudioSource's clip, volume, ...).
+                    bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField))
+                        || (!IsGameType(t) && f.Name.EndsWith("k__BackingField")
+                            && (f.FieldType.IsValueType || f.FieldType == typeof(string) || typeof(Object).IsAssignableFrom(f.FieldType)));
+                    if (serialized) f.SetValue(to, Remap(f.GetValue(from), map));
                 }
         }
 

@@ -7,71 +7,83 @@
 //   wait <seconds>                    let the game run
 //   show <object>                     print the labels under an object
 //   quit
+// Settings: STUDIO_SERVER_FOLDER serves that folder as the studio's servers on this machine;
+// the engine's own settings are listed in stubs/UnityEngine/Services.cs.
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
-static class Program
+public static class Host
 {
-    static int Main(string[] args)
+    static int Main()
     {
-        // The studio's servers: a folder served on this machine, the code's host names mapped to it.
+        Console.WriteLine(Start() ? "> ready" : "> not ready");
+        string line;
+        while (!EngineLoop.quitRequested && (line = Console.ReadLine()) != null)
+            if (!Execute(line, Console.Out)) break;
+        return 0;
+    }
+
+    public static bool Ready => GameMaster.instance != null && GameMaster.instance.isReady;
+
+    // Starts the game as the scene would: the root object with GameMaster, then frames until it
+    // is ready (at most 20 simulated seconds).
+    public static bool Start()
+    {
         var studio = Environment.GetEnvironmentVariable("STUDIO_SERVER_FOLDER");
-        if (!string.IsNullOrEmpty(studio))
+        if (!string.IsNullOrEmpty(studio) && !StudioServer.IsRunning)
         {
             StudioServer.Start(studio);
             var here = "127.0.0.1:" + StudioServer.Port;
             Environment.SetEnvironmentVariable("UNITY_HOST_MAP",
                 "cdn.studio.example=" + here + ",cross.studio.example=" + here + ",reward.studio.example=" + here);
         }
-
         var root = new GameObject("GameMaster");
         root.AddComponent<GameMaster>();
-        for (int i = 0; i < 600 && !Ready(); i++) EngineLoop.Step();
-        Console.WriteLine(Ready() ? "> ready" : "> not ready");
-
-        string line;
-        while (!EngineLoop.quitRequested && (line = Console.ReadLine()) != null)
-        {
-            var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length == 0 || words[0].StartsWith("#")) continue;
-            Console.WriteLine("> " + line.Trim());
-            switch (words[0])
-            {
-                case "tap" when words.Length >= 3:
-                    var target = FindObject(words[1]);
-                    if (target == null) { Console.WriteLine("> no active object " + words[1]); break; }
-                    var rest = words[2].Split(' ', 2);
-                    target.SendMessage(rest[0], rest.Length > 1 ? rest[1] : null, SendMessageOptions.RequireReceiver);
-                    EngineLoop.Step();
-                    break;
-                case "key" when words.Length >= 2 && Enum.TryParse(words[1], true, out KeyCode key):
-                    Input.PressKey(key);
-                    EngineLoop.Step();
-                    break;
-                case "wait" when words.Length >= 2:
-                    EngineLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
-                    break;
-                case "show" when words.Length >= 2:
-                    var shown = FindObject(words[1]);
-                    if (shown == null) { Console.WriteLine("> no active object " + words[1]); break; }
-                    foreach (var label in shown.GetComponentsInChildren<UILabel>())
-                        Console.WriteLine("  " + Path(label.transform, shown.transform) + ": " + label.text);
-                    break;
-                case "quit":
-                    return 0;
-                default:
-                    Console.WriteLine("> unknown command");
-                    break;
-            }
-        }
-        return 0;
+        for (int i = 0; i < 600 && !Ready; i++) EngineLoop.Step();
+        return Ready;
     }
 
-    static bool Ready() => GameMaster.instance != null && GameMaster.instance.isReady;
+    // Runs one command line; false when the player quits.
+    public static bool Execute(string line, TextWriter output)
+    {
+        var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#")) return true;
+        output.WriteLine("> " + line.Trim());
+        switch (words[0])
+        {
+            case "tap" when words.Length >= 3:
+                var target = FindObject(words[1]);
+                if (target == null) { output.WriteLine("> no active object " + words[1]); break; }
+                var rest = words[2].Split(' ', 2);
+                target.SendMessage(rest[0], rest.Length > 1 ? rest[1] : null, SendMessageOptions.RequireReceiver);
+                EngineLoop.Step();
+                break;
+            case "key" when words.Length >= 2 && Enum.TryParse(words[1], true, out KeyCode key):
+                Input.PressKey(key);
+                EngineLoop.Step();
+                break;
+            case "wait" when words.Length >= 2:
+                EngineLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                break;
+            case "show" when words.Length >= 2:
+                var shown = FindObject(words[1]);
+                if (shown == null) { output.WriteLine("> no active object " + words[1]); break; }
+                foreach (var label in shown.GetComponentsInChildren<UILabel>())
+                    output.WriteLine("  " + PathOf(label.transform, shown.transform) + ": " + label.text);
+                break;
+            case "quit":
+                return false;
+            default:
+                output.WriteLine("> unknown command");
+                break;
+        }
+        return true;
+    }
 
-    // An active object by name or path; the last part of a path is searched under the first.
+    // An active object by name or path; a path's first part is found anywhere, the rest under it.
     static GameObject FindObject(string name)
     {
         var go = GameObject.Find(name);
@@ -82,7 +94,7 @@ static class Program
         return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
     }
 
-    static string Path(Transform t, Transform top)
+    static string PathOf(Transform t, Transform top)
     {
         var path = t.name;
         for (var p = t.parent; p != null && p != top; p = p.parent) path = p.name + "/" + path;

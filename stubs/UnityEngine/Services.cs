@@ -210,6 +210,15 @@ namespace UnityEngine
         public static DeviceType deviceType => DeviceType.Handheld;
     }
 
+    // Unity's Social API over the platform's sign-in (Google Play Games / Game Center): here the
+    // player is never signed in, so nothing behind sign-in is reached; a report fails.
+    public static class Social
+    {
+        public sealed class LocalUser { public bool authenticated => false; public string id => ""; }
+        public static LocalUser localUser { get; } = new LocalUser();
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback) => callback?.Invoke(false);
+    }
+
     // JsonUtility: the public fields (and [SerializeField] ones) of [Serializable] types, by exact
     // name.
     public static class JsonUtility

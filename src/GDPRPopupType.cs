@@ -3,4 +3,5 @@
 /// </summary>
 public enum GDPRPopupType
 {
+    Setting,        // opened from the settings window
 }

@@ -4,4 +4,5 @@
 public enum UpgradeType
 {
     Evolve,
+    Transcend,
 }

@@ -10,6 +10,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public struct LabBuffInfo
 {
     public string BuffId;
+    public BuffCat BuffCat;
     public PurchaseType PurchaseType;
     public ObscuredInt InitUse;
     public ObscuredFloat IncUse;

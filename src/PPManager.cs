@@ -133,6 +133,11 @@ public static class PPManager
         return PlayerPrefs.GetString(OPTION_LANGUAGE, LanguageHelper.Get2LetterISOCodeFromSystemLanguage());
     }
 
+    public static void SetOptionLanguage(string langCode)
+    {
+        PlayerPrefs.SetString(OPTION_LANGUAGE, langCode);
+    }
+
     //-- day and cool-down times, as DateTime.ToString() text
 
     /// <summary>

@@ -161,7 +161,7 @@ public class GetCapsuleCharItem : MonoBehaviour
 	{
 		// Looks the character up again by id and shows a default-set copy in a dummy-character
 		// popup. The close callback does nothing.
-		GD_Char charData = CharSettingManager.instance.DefaultSetGDChar(CharTable.instance.GetCharInfo(this._charInfo.CharId));
+		GD_Char charData = CharSettingManager.instance.DefaultSetGDChar(CharTable.instance.GetCharInfo(this._charInfo.CharId), 0, true);
 
 		PopupManager.instance.ShowCharInfoManager(PopupCharInfoType.DummyChar,
 			charData,

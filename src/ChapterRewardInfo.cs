@@ -9,6 +9,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public struct ChapterRewardInfo
 {
     public string ChapterRewardId;
+    public ObscuredInt Chapter;
+    public DifficultyType DifficultyType;
     public ObscuredInt StarCount;
     public RewardType RewardType;
     public ObscuredString RewardValue;

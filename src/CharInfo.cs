@@ -11,6 +11,7 @@ public struct CharInfo
 {
     public string CharId;
     public ObscuredInt Grade;
+    public ObscuredInt Chapter;                 // the chapter that brings a hero in; 0 for enemies, bosses and camps
     public CharType CharType;
     public Tribe Tribe;
     public CharSize CharSize;

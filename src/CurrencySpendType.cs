@@ -36,4 +36,7 @@ public enum CurrencySpendType
     camp_hp,
     camp_damagerange,
     camp_cooltime,
+    puzzle_gold_up,
+    legend_dawnkeeper,
+    legend_duskwarden,
 }

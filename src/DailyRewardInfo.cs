@@ -10,6 +10,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public struct DailyRewardInfo
 {
     public string DailyRewardId;
+    public ObscuredInt RewardSet;               // the attendance set the day belongs to
     public ObscuredInt Day;
     public List<RewardListItemExpansion> RewardList;
 }

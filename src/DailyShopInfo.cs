@@ -9,6 +9,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public struct DailyShopInfo
 {
     public string DailyShopId;
+    public ObscuredInt Day;                     // the shop day (1 to the last day) that offers it
     public ObscuredInt LimitedCount;
     public PurchaseType PurchaseType;
     public ObscuredInt Use;                     // price

@@ -3,4 +3,5 @@
 /// </summary>
 public enum ItemBuyType
 {
+    None,           // no purchase limit
 }

@@ -3,7 +3,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// One stage row of StageTable. A class: GetStageInfoSimple hands out the stored instance.
-/// StageNum counts across difficulties (Easy 1-200, Hard 201-400, Hell 401-600).
+/// StageNum counts across difficulties and is the row number (the shipped table: Easy 1-20,
+/// Hard 21-40, Hell 41-60).
 /// </summary>
 [System.Serializable]
 public class StageInfo

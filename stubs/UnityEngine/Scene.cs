@@ -3,7 +3,8 @@
 // OnDestroy), Destroy, Find, Instantiate, and the placeholders that stand where the game's scene
 // and prefabs would be:
 // - a prefab named N is a GameObject named N carrying the game's MonoBehaviour named N, where the
-//   game has one (or the component types listed in a ".prefab" file of that name);
+//   game has one, or the component types listed in a ".prefab" file of that name (beside the
+//   bundle's assets, or in <StreamingAssets>/Prefabs);
 // - when a game component wakes, each serialized reference field still null is filled as a scene
 //   would hold it: a singleton of the game's that already stands in the scene is reused, any other
 //   Component or GameObject field gets a fresh child carrying that type (depth and cycles guarded);
@@ -184,6 +185,8 @@ namespace UnityEngine
         // "child <name>" starts a child object that the following lines fill.
         internal static GameObject MakePrefab(string name, string file)
         {
+            // The scene's own prefabs: <StreamingAssets>/Prefabs/<name>.prefab where one is listed.
+            file ??= Path.Combine(Application.streamingAssetsPath, "Prefabs", name + ".prefab");
             var root = new GameObject(name, true);
             if (file != null && File.Exists(file))
             {

@@ -6,8 +6,9 @@
 //   game has one, or the component types listed in a ".prefab" file of that name (beside the
 //   bundle's assets, or in <StreamingAssets>/Prefabs);
 // - when a game component wakes, each serialized reference field still null is filled as a scene
-//   would hold it: a singleton of the game's that already stands in the scene is reused, any other
-//   Component or GameObject field gets a fresh child carrying that type (depth and cycles guarded);
+//   would hold it: a child named after the field, else the component on the object itself, else a
+//   singleton of the game's that already stands in the scene; otherwise a Component or GameObject
+//   field gets a fresh child carrying that type (depth and cycles guarded);
 //   null arrays, lists, strings and serializable classes become empty ones, as Unity's serializer
 //   leaves them.
 using System;
@@ -357,8 +358,11 @@ namespace UnityEngine
             if (ft == typeof(string)) return "";
             if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
             if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+            // A child the prefab names after the field comes first.
+            var named = owner.transform.Find(f.Name);
             if (ft == typeof(GameObject))
             {
+                if (named != null) return named.gameObject;
                 if (filling.Count > MaxFillDepth) return null;
                 var g = new GameObject(f.Name);
                 g.transform.SetParent(owner.transform, false);
@@ -367,6 +371,10 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(ft))
             {
                 if (ft.IsAbstract || ft.IsInterface || ft.ContainsGenericParameters) return null;
+                var found = named != null ? named.gameObject.GetComponent(ft) : null;
+                // Then the component on the object itself (a prefab wires its own parts).
+                found ??= owner.gameObject.GetComponent(ft);
+                if (found != null) return found;
                 if (IsGameType(ft) && IsSingleton(ft))
                 {
                     var existing = FindObjects(ft, true).FirstOrDefault();
@@ -375,7 +383,7 @@ namespace UnityEngine
                 if (filling.Count > MaxFillDepth || filling.Contains(ft)) return null;
                 var g = new GameObject(f.Name);
                 g.transform.SetParent(owner.transform, false);
-                return ft == typeof(Transform) ? g.transform : g.AddComponent(ft);
+                return g.AddComponent(ft);
             }
             if (typeof(Object).IsAssignableFrom(ft)) return null;
             if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !typeof(Delegate).IsAssignableFrom(ft)

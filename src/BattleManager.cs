@@ -34,8 +34,6 @@ public class BattleManager : MonoBehaviour
     private const float _campMarginX = 10f;
     private const float _spawnOffsetX = 5f;
     private const float _bossOffsetX = 16f;
-    // Stage seconds between two summons of the player's heroes.
-    private const float _unitSummonInterval = 1f;
     // Copies of a hero's or an enemy's prefab made ready before the stage.
     private const int _preloadUnitCount = 3;
     private static readonly float[] _defaultLaneYArray = { 0f, 1f, 2f };
@@ -130,11 +128,7 @@ public class BattleManager : MonoBehaviour
     private float _userCampX = 0f;
     private float _enemyCampX = 0f;
 
-    private List<GD_Char> _deckCharList = new List<GD_Char>();
     private List<CharInfo> _deckInfoList = new List<CharInfo>();
-    private List<int> _deckNeedMpList = new List<int>();
-    private int _nextDeckIndex = 0;
-    private float _summonDelay = 0f;
 
     private int _stageUniqueNum = 0;
     private int _enemyObjectNum = 0;
@@ -183,8 +177,6 @@ public class BattleManager : MonoBehaviour
         _battleTextLayer = _defaultBattleTextLayer;
         _stageUniqueNum = 0;
         _enemyObjectNum = 0;
-        _nextDeckIndex = 0;
-        _summonDelay = 0f;
         battleStasInfoList.Clear();
 
         _battleType = BattleType.Stage;
@@ -351,13 +343,11 @@ public class BattleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The current team's heroes in deck order, with what each costs to summon.
+    /// The current team's heroes in deck order, for their prefabs to be made ready.
     /// </summary>
     private void PrepareDeck()
     {
-        _deckCharList.Clear();
         _deckInfoList.Clear();
-        _deckNeedMpList.Clear();
 
         List<string> team = GameData.instance.GetCurrentTeamExceptNone();
         for (int i = 0; i < team.Count; i++)
@@ -369,36 +359,8 @@ public class BattleManager : MonoBehaviour
             }
 
             CharInfo charInfo = CharTable.instance.GetCharInfo(gd_char.CharId);
-            _deckCharList.Add(gd_char);
             _deckInfoList.Add(charInfo);
-            _deckNeedMpList.Add(GetUnitNeedMp(gd_char, charInfo));
         }
-    }
-
-    /// <summary>
-    /// A hero's MP cost, as its card shows it (CharMiniItem.CheckNeedMp): MP less the summed CharMp
-    /// discount percent of the team and of its own evolve and transcend buffs, the discount capped
-    /// at CommonTable.MaxCharMp, never below 0.
-    /// </summary>
-    public int GetUnitNeedMp(GD_Char gd_char, CharInfo charInfo)
-    {
-        BuffUtils buffUtils = GameMaster.instance.buffUtils;
-        AllyBuffInfo allyBuffInfo = GameMaster.instance.GetAllyBuffInfo(GameData.instance.userInfo.UserId, BuffTeamType.StageTeam);
-
-        double discount = buffUtils.GetAllyBuffValue(allyBuffInfo, BuffType.CharMp);
-        if (gd_char.IsEvolve)
-        {
-            discount += buffUtils.GetOwnBuffValue(charInfo, gd_char, BuffType.CharMp);
-        }
-
-        double maxDiscount = (double)(float)CommonTable.instance.MaxCharMp;
-        if (discount >= maxDiscount)
-        {
-            discount = maxDiscount;
-        }
-
-        int needMp = (int)((int)charInfo.MP - (int)charInfo.MP * discount * 0.01d);
-        return needMp < 0 ? 0 : needMp;
     }
 
     private GD_Char MakeEnemyGDChar(string charId, int level)
@@ -416,8 +378,8 @@ public class BattleManager : MonoBehaviour
     #region Stage Loop
     /// <summary>
     /// The stage clock runs with the battle speed (and stops while paused): each enemy row of the
-    /// stage spawns E_Count times, at E_Start and every E_Interval after; the next hero of the deck
-    /// is summoned whenever the puzzle's MP covers its cost, at most one every _unitSummonInterval.
+    /// stage spawns E_Count times, at E_Start and every E_Interval after (the puzzle summons the
+    /// player's heroes).
     /// Ends when a camp falls.
     /// </summary>
     private IEnumerator<float> _StageLoop()
@@ -439,43 +401,9 @@ public class BattleManager : MonoBehaviour
                 }
             }
 
-            UpdateUnitSummon(Time.deltaTime * _battleSpeed);
-
             yield return Timing.WaitForOneFrame;
             stageTime += Time.deltaTime * _battleSpeed;
         }
-    }
-
-    private void UpdateUnitSummon(float stageDeltaTime)
-    {
-        if (_deckCharList.Count == 0 || PuzzleManager.instance == null)
-        {
-            return;
-        }
-
-        if (_summonDelay > 0f)
-        {
-            _summonDelay -= stageDeltaTime;
-            return;
-        }
-
-        int needMp = _deckNeedMpList[_nextDeckIndex];
-        if (PuzzleManager.instance.CurrentMP < needMp)
-        {
-            return;
-        }
-
-        PuzzleManager.instance.CurrentMP -= needMp;
-        SpawnUnit(_deckCharList[_nextDeckIndex], _deckInfoList[_nextDeckIndex]);
-
-        _summonDelay = _unitSummonInterval;
-        _nextDeckIndex = (_nextDeckIndex + 1) % _deckCharList.Count;
-    }
-
-    private CharBase SpawnUnit(GD_Char gd_char, CharInfo charInfo)
-    {
-        Vector3 pos = new Vector3(_userCampX + _spawnOffsetX, GetRandomLaneY(), 0f);
-        return SpawnChar(true, gd_char, charInfo, pos, false, 0d, 0d, 1f, GameData.instance.userInfo.UserId);
     }
 
     private CharBase SpawnEnemy(EnemySpawnInfo spawnInfo)

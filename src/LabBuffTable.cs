@@ -148,11 +148,15 @@ public class LabBuffTable : MonoBehaviour
 
 		int buffLv = userBuffs.Find(x => x.LabBuff.BuffId == buffId).BuffLv;
 
-		double value = buffLv * (double)(float)info.IncValue;
-		if (isAddInitValue)
-			value += (float)info.InitValue;
+		return isAddInitValue ? GetLabBuffValue(info, buffLv) : buffLv * (double)(float)info.IncValue;
+	}
 
-		return value;
+	/// <summary>
+	/// A row's effect at a level: InitValue + buffLv * IncValue (the lab rows show now and next).
+	/// </summary>
+	public double GetLabBuffValue(LabBuffInfo info, int buffLv)
+	{
+		return (float)info.InitValue + buffLv * (double)(float)info.IncValue;
 	}
 
 	/// <summary>

@@ -147,6 +147,7 @@ public static class LeanTween
     public static LTSeq sequence(bool initSequence = true) => new LTSeq();
 
     public static void cancel(int uniqueId) => tweens.RemoveAll(t => t.id == uniqueId);
+    public static void cancel(GameObject gameObject) => tweens.RemoveAll(t => t.target == gameObject);
 
     static LTDescr Add(GameObject gameObject, LTDescr.Kind kind, Vector3 to, float toValue, float time)
     {

@@ -26,25 +26,186 @@ public class GameMaster : MonoBehaviour
     void Awake()
     {
         instance = this;
+        Language.SwitchLanguage(PPManager.GetOptionLanguage());
+        statUtils = new StatUtils();
+        buffUtils = new BuffUtils();
         BuildScene();
     }
 
     /// <summary>
-    /// What the scene holds besides the fields above (which the scene fills before Awake).
+    /// What the scene holds besides the fields above (which the scene fills before Awake): each
+    /// object carries its component; a component's own parts are filled as it wakes. The windows
+    /// wake once, then wait hidden until they are shown.
     /// </summary>
     void BuildScene()
     {
-        foreach (string poolName in new[] { "Char", "Eff", "UI", "Battle", "CharUI", "Sfx" })
+        foreach (System.Type table in new[] { typeof(CharTable), typeof(LabBuffTable), typeof(StageTable), typeof(AchieveTable),
+            typeof(DailyMissionTable_P), typeof(GiftTable), typeof(GoldShopTable), typeof(CashShopTable), typeof(CampUpgradeTable),
+            typeof(ChestShopTable), typeof(DailyShopTable), typeof(ChapterRewardTable), typeof(DailyRewardTable) })
         {
-            Make<SpawnPool>(poolName);
+            Make(table, transform);
+        }
+
+        Make<SpawnPool>("Char", transform).gameObject.AddComponent<Pool_Char>();
+        Make<SpawnPool>("Eff", transform).gameObject.AddComponent<Pool_Eff>();
+        Make<SpawnPool>("UI", transform).gameObject.AddComponent<Pool_UI>();
+        Make<SpawnPool>("Battle", transform).gameObject.AddComponent<Pool_Battle>();
+        Make<SpawnPool>("CharUI", transform).gameObject.AddComponent<Pool_CharUI>();
+        Make<SpawnPool>("Sfx", transform);
+
+        Make<MyIAPManager>(transform);
+        Make<MyCloudSaveManager>(transform);
+        Make<SoundManager>(transform).pool_audio = PoolManager.Pools["Sfx"];
+
+        // The cameras: the battle camera inside the shake rig.
+        Camera mainCamera = Make<Camera>("Main Camera", Make<MyCameraShake>(transform).transform);
+        mainCamera.tag = "MainCamera";
+        mainCamera.gameObject.AddComponent<BattleCamera>();
+        mainCamera.gameObject.AddComponent<BattleFollowCamera>();
+
+        // The message boxes, found by their tags.
+        Make<PopupMsgBox>("MsgBox", transform).tag = "MsgBox";
+        Make<PopupMsgBox>("ErrMsgBox", transform).tag = "ErrMsgBox";
+        Make<PopupMsgBoxRedButton>("MsgBoxRedButton", transform).tag = "MsgBoxRedButton";
+        Make<PopupNetworkMsgBox>("NetworkMsgBox", transform).tag = "NetworkMsgBox";
+        Make<SimpleNotice>(transform).gameObject.AddComponent<HUDText>();
+
+        // The windows PopupManager opens.
+        PopupManager popup = Make<PopupManager>(transform);
+        List<GameObject> windows = new List<GameObject>();
+        Window<SettingManager>(popup.settingManagerObj, windows);
+        CharSettingManager charSetting = Window<CharSettingManager>(popup.charSettingManagerObj, windows);
+        CharInfoManager charInfo = Window<CharInfoManager>(popup.charInfoManagerObj, windows);
+        Window<PopupNewChar>(popup.popupNewCharObj, windows);
+        Window<ShopManager>(popup.shopManagerObj, windows);
+        Window<ShopManager_Money>(popup.shopManager_MoneyObj, windows);
+        ShopManager_Package package = Window<ShopManager_Package>(popup.shopManager_PackageObj, windows);
+        Window<ShopManager_Chest>(popup.shopManager_ChestObj, windows);
+        Window<DailyRewardManager>(popup.dailyRewardManagerObj, windows);
+        Window<MissionManager_P>(popup.missionManagerObj, windows);
+        Window<LaboratoryManager>(popup.laboratoryManagerObj, windows);
+        StageInfoManager stageInfo = Window<StageInfoManager>(popup.stageInfoManager, windows);
+        StageCharInfoManager stageCharInfo = Window<StageCharInfoManager>(popup.stageCharInfoManager, windows);
+        Window<GetChestChars>(popup.getChestCharsObj, windows);
+        Window<PopupAdLabBuffLevelUp>(popup.popupAdLabBuffLevelUpObj, windows);
+        Window<PopupCampLevelUpDesc>(popup.popupCampLevelUpDescObj, windows);
+        Window<PopupCharGetInfo>(popup.popupCharGetInfoObj, windows);
+        Window<PopupStarInfo>(popup.popupStarInfoObj, windows);
+        Window<PopupCrossPromotion>(popup.popupCrossPromotionObj, windows);
+        Window<PopupChestBoxDesc>(popup.popupCestBoxDescObj, windows);
+        Window<MeltatixMoreGames>(popup.velrovoMoreGamesObj, windows);
+        Window<VelrovoCrossPromotion>(popup.velrovoCrossPromotionObj, windows);
+        Window<PopupGDPR_velrovo>(popup.popupGDPR_velrovoObj, windows);
+        Window<PopupInquire>(popup.popupInquire, windows);
+        Window<PopupLanguage>(popup.popupLanguage, windows);
+        Window<PopupHelp>(popup.popupHelp, windows);
+        Window<PopupAdmin>(popup.popupAdminModePrefab, windows);
+
+        // Parts of the windows that the scene wires and their types can't tell.
+        Window<CharUpgrade>(charInfo.charUpgradeObj, windows);
+        Window<CharLevelSkill>(charInfo.charLevelSkillObj, windows);
+        charInfo.TabBtns = Items<TabBtn>(charInfo, 3);
+        charSetting.InDeckCharBgObj.AddComponent<InDeckCharBg>();
+        charSetting.charSortBtns = Items<CharSortBtn>(charSetting, 4);
+        SortType[] sortTypes = { SortType.Grade, SortType.Enhance, SortType.Atk, SortType.Hp };
+        for (int i = 0; i < sortTypes.Length; i++)
+        {
+            charSetting.charSortBtns[i].type = sortTypes[i];
+        }
+        package.packageShopManagerObj.AddComponent<PackageShopManager_New>();
+        package.dailyShopManagerObj.AddComponent<DailyShopManager_New>();
+        package.tabBtns = Items<TabBtn>(package, 2);
+        ChestShopManager.instance.getChestCharsObj = popup.getChestCharsObj;
+        stageInfo.starRewards = Items<StarRewardItem>(stageInfo, 3);
+        stageInfo.stageEnemyChars = Items<CharMiniEnemyItem>(stageInfo, 6);
+        stageInfo.difficultyTabButtons = Items<ColorTabBtn>(stageInfo, 3);
+        for (int i = 0; i < stageInfo.difficultyTabButtons.Length; i++)
+        {
+            stageInfo.difficultyTabButtons[i].difficultyType = (DifficultyType)i;
+        }
+
+        // The lobby menu and the battle screen.
+        MenuManager menu = Make<MenuManager>(transform);
+        menu.SettingManagerObj = popup.settingManagerObj;
+        menu.stageInfoManager = stageInfo;
+        menu.stageCharInfoManagerObj = popup.stageCharInfoManager;
+        menu.stageCharInfoManager = stageCharInfo;
+        menu.tutorialManagerObj.AddComponent<TutorialManager>();
+        menu.tutorialManagerObj.SetActive(false);
+
+        PuzzleManager puzzle = Make<PuzzleManager>(transform);
+        menu.PuzzleManagerObj = puzzle.gameObject;
+        puzzle.stagePauseObj.AddComponent<StagePause>();
+        puzzle.stageClearInfoObj.AddComponent<StageClearInfo>();
+        puzzle.stageFailInfoObj.AddComponent<StageFailInfo>();
+        puzzle.stageFirstFailInfoObj.AddComponent<StageFirstFailInfo>();
+        windows.AddRange(new[] { puzzle.stagePauseObj, puzzle.stageClearInfoObj, puzzle.stageFailInfoObj, puzzle.stageFirstFailInfoObj });
+        UseSkillManager useSkill = Make<UseSkillManager>(puzzle.transform);
+        useSkill.listSkillButton = Items<UseSkillButton>(useSkill, 4);
+        UserSkillType[] spells = { UserSkillType.Meteo, UserSkillType.Invincible, UserSkillType.Fear, UserSkillType.Heal };
+        for (int i = 0; i < spells.Length; i++)
+        {
+            useSkill.listSkillButton[i].skillButtonType = spells[i];
+        }
+        CampAtkManager campAtk = Make<CampAtkManager>(puzzle.transform);
+        campAtk.missaileSprite.gameObject.AddComponent<TweenColor>();
+        campAtk.effGlowSprite.gameObject.AddComponent<TweenColor>();
+        campAtk.shotLabel.gameObject.AddComponent<TweenColor>();
+        campAtk.shotLabel.gameObject.AddComponent<TweenScale>();
+        foreach (System.Type part in new[] { typeof(BattleManager), typeof(StageBossAppear), typeof(MiniMapManager), typeof(BuffCacheManager),
+            typeof(SameCharViewer), typeof(PuzzleContents), typeof(PuzzleTopMenuInfo), typeof(BattleUserSkill), typeof(GameMoneyInfo),
+            typeof(GameMoneyGetEff), typeof(BattleSceneWarp), typeof(MoneyManager), typeof(LobbyCharManager), typeof(GiftManager),
+            typeof(AdCashManager) })
+        {
+            Make(part, transform);
+        }
+
+        foreach (GameObject window in windows)
+        {
+            window.SetActive(false);
         }
     }
 
-    T Make<T>(string name) where T : Component
+    T Make<T>(Transform parent) where T : Component
+    {
+        return Make<T>(typeof(T).Name, parent);
+    }
+
+    T Make<T>(string name, Transform parent) where T : Component
     {
         GameObject go = new GameObject(name);
-        go.transform.SetParent(transform, false);
+        go.transform.SetParent(parent, false);
         return go.AddComponent<T>();
+    }
+
+    Component Make(System.Type type, Transform parent)
+    {
+        GameObject go = new GameObject(type.Name);
+        go.transform.SetParent(parent, false);
+        return go.AddComponent(type);
+    }
+
+    /// <summary>
+    /// A window object takes its component's name and the component.
+    /// </summary>
+    T Window<T>(GameObject go, List<GameObject> windows) where T : Component
+    {
+        go.name = typeof(T).Name;
+        windows.Add(go);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    /// <summary>
+    /// An array the scene would fill: count children carrying T.
+    /// </summary>
+    T[] Items<T>(Component owner, int count) where T : Component
+    {
+        T[] items = new T[count];
+        for (int i = 0; i < count; i++)
+        {
+            items[i] = Make<T>(typeof(T).Name + i, owner.transform);
+        }
+        return items;
     }
 
     IEnumerator Start()
@@ -54,17 +215,34 @@ public class GameMaster : MonoBehaviour
         Singleton<MyAnalytics>.Instance.Init();
         Singleton<MyAdsManager>.Instance.Init();
         Singleton<VelrovoDownloader>.Instance.Init();
-        yield return null;
+        // MyDeviceTime reads the clock pair after its first wait.
+        yield return new WaitForSeconds(0.2f);
 
         if (!Singleton<MyLocalDataManager>.Instance.LoadFromLocalDB())
         {
-            CommonData.SaveUserInfoInLocal();
+            StartNewPlayer();
         }
         gameData.GetCharLv();
         UpdateAllyBuffInfoList();
 
         gameData.isReady = true;
         isReady = true;
+        MenuManager.instance.InitMenu();
+    }
+
+    /// <summary>
+    /// A new player's team: the first three heroes of the lowest grade.
+    /// </summary>
+    void StartNewPlayer()
+    {
+        List<CharInfo> starters = CharTable.instance.GetCharListFromGrade(1);
+        for (int i = 0; i < starters.Count && i < 3; i++)
+        {
+            GD_Char gd_char = CharSettingManager.instance.DefaultSetGDChar(starters[i], 0);
+            gameData.charList.Add(gd_char);
+            gameData.userInfo.Team1.Add(gd_char.objectId);
+        }
+        CommonData.SaveUserInfoInLocal();
     }
 
     /// <summary>

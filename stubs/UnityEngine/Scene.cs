@@ -329,12 +329,22 @@ namespace UnityEngine
             {
                 foreach (var f in SerializedFields(type))
                 {
-                    if (f.GetValue(mb) != null) continue;
-                    var v = MakeFieldValue(mb, f);
+                    var v = f.GetValue(mb);
+                    if (v == null) v = MakeFieldValue(mb, f);
+                    else if (v.GetType().IsSerializable && IsGameType(v.GetType()) && !v.GetType().IsEnum) FillNested(mb, v);
                     if (v != null) f.SetValue(mb, v);
                 }
             }
             finally { filling.RemoveAt(filling.Count - 1); }
+        }
+
+        // A serializable struct or class of the game's inside a component (a group of sound
+        // sources, say): its Component and GameObject fields are filled the same way.
+        static void FillNested(MonoBehaviour owner, object nested)
+        {
+            foreach (var f in nested.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if ((typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)) && f.GetValue(nested) == null)
+                    f.SetValue(nested, MakeFieldValue(owner, f));
         }
 
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();

@@ -4,7 +4,7 @@
 //   tap <object> <method> [argument]  send a message to an object (a name or a path a/b/c),
 //                                     as a tap on a button does
 //   key <KeyCode>                     press a key (Escape is the phone's back button)
-//   wait <seconds>                    let the game run
+//   wait <seconds>                    let the game run (a long wait takes longer frames)
 //   show <object>                     print the labels under an object
 //   quit
 // Settings: STUDIO_SERVER_FOLDER serves that folder as the studio's servers on this machine;
@@ -68,7 +68,9 @@ public static class Host
                 EngineLoop.Step();
                 break;
             case "wait" when words.Length >= 2:
-                EngineLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                // At most 3000 frames: a long wait (a day) takes longer frames.
+                float seconds = float.Parse(words[1], CultureInfo.InvariantCulture);
+                EngineLoop.Run(seconds, Math.Max(EngineLoop.DefaultFrameTime, seconds / 3000f));
                 break;
             case "show" when words.Length >= 2:
                 var shown = FindObject(words[1]);

@@ -18,10 +18,6 @@ public class DailyRewardManager : MonoBehaviour
 
     private string _dailyRewardItemName = "DailyRewardItem";
 
-    // The day a day of attendance was last opened, as DateTime.ToString() text (PPManager has no
-    // key for it).
-    private const string USER_DAYTIME_BY_DAILY_REWARD = "USER_DAYTIME_BY_DAILY_REWARD";
-
     void Awake()
     {
         if (instance == null)
@@ -46,7 +42,7 @@ public class DailyRewardManager : MonoBehaviour
     public void CheckAttendance()
     {
         DateTime now = Singleton<MyDeviceTime>.Instance.DateTimeNow();
-        DateTime lastDay = DateTime.Parse(PlayerPrefs.GetString(USER_DAYTIME_BY_DAILY_REWARD, new DateTime(2000, 1, 1).ToString()));
+        DateTime lastDay = DateTime.Parse(PPManager.GetUserDayTimeByDailyReward());
         if (now.Day == lastDay.Day && now.Month == lastDay.Month && now.Year == lastDay.Year)
         {
             return;
@@ -78,7 +74,7 @@ public class DailyRewardManager : MonoBehaviour
             }
         }
 
-        PlayerPrefs.SetString(USER_DAYTIME_BY_DAILY_REWARD, now.ToString());
+        PPManager.SetUserDayTimeByDailyReward(now.ToString());
         CommonData.SaveUserInfoInLocal();
     }
 

@@ -18,6 +18,7 @@ public static class PPManager
     private const string OPTION_LANGUAGE = "OPTION_LANGUAGE";
     private const string USER_DAYTIME_BY_MISSION = "USER_DAYTIME_BY_MISSION";
     private const string USER_DAYTIME_BY_SHOP = "USER_DAYTIME_BY_SHOP";
+    private const string USER_DAYTIME_BY_DAILY_REWARD = "USER_DAYTIME_BY_DAILY_REWARD";
     private const string USER_ADD_CASH_TIME = "USER_ADD_CASH_TIME";
     private const string USER_SKILL_TIME = "USER_SKILL_TIME_";
 
@@ -164,6 +165,19 @@ public static class PPManager
     public static void SetUserDayTimeByShop(string dateTime)
     {
         PlayerPrefs.SetString(USER_DAYTIME_BY_SHOP, dateTime);
+    }
+
+    /// <summary>
+    /// The day a day of attendance was last opened.
+    /// </summary>
+    public static string GetUserDayTimeByDailyReward()
+    {
+        return PlayerPrefs.GetString(USER_DAYTIME_BY_DAILY_REWARD, LongAgo());
+    }
+
+    public static void SetUserDayTimeByDailyReward(string dateTime)
+    {
+        PlayerPrefs.SetString(USER_DAYTIME_BY_DAILY_REWARD, dateTime);
     }
 
     /// <summary>

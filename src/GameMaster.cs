@@ -86,13 +86,13 @@ public class GameMaster : MonoBehaviour
         Window<LaboratoryManager>(popup.laboratoryManagerObj, windows);
         StageInfoManager stageInfo = Window<StageInfoManager>(popup.stageInfoManager, windows);
         StageCharInfoManager stageCharInfo = Window<StageCharInfoManager>(popup.stageCharInfoManager, windows);
-        Window<GetChestChars>(popup.getChestCharsObj, windows);
+        GetChestChars getChestChars = Window<GetChestChars>(popup.getChestCharsObj, windows);
         Window<PopupAdLabBuffLevelUp>(popup.popupAdLabBuffLevelUpObj, windows);
         Window<PopupCampLevelUpDesc>(popup.popupCampLevelUpDescObj, windows);
         Window<PopupCharGetInfo>(popup.popupCharGetInfoObj, windows);
         Window<PopupStarInfo>(popup.popupStarInfoObj, windows);
         Window<PopupCrossPromotion>(popup.popupCrossPromotionObj, windows);
-        Window<PopupChestBoxDesc>(popup.popupCestBoxDescObj, windows);
+        PopupChestBoxDesc chestBoxDesc = Window<PopupChestBoxDesc>(popup.popupCestBoxDescObj, windows);
         Window<MeltatixMoreGames>(popup.velrovoMoreGamesObj, windows);
         Window<VelrovoCrossPromotion>(popup.velrovoCrossPromotionObj, windows);
         Window<PopupGDPR_velrovo>(popup.popupGDPR_velrovoObj, windows);
@@ -116,6 +116,12 @@ public class GameMaster : MonoBehaviour
         package.dailyShopManagerObj.AddComponent<DailyShopManager_New>();
         package.tabBtns = Items<TabBtn>(package, 2);
         ChestShopManager.instance.getChestCharsObj = popup.getChestCharsObj;
+        // The loading overlay: hidden, over its spinner.
+        Make<UISprite>("loadingSprite", popup.popupLoading.transform);
+        popup.popupLoading.SetActive(false);
+        // A chest gives at most four heroes and lists at most three hero tickets.
+        getChestChars.chestRewards = Items<ChestReward>(getChestChars, 4);
+        chestBoxDesc.chestBoxDescItem.charTickets = Items<CharTicket>(chestBoxDesc.chestBoxDescItem, 3);
         stageInfo.starRewards = Items<StarRewardItem>(stageInfo, 3);
         stageInfo.stageEnemyChars = Items<CharMiniEnemyItem>(stageInfo, 6);
         stageInfo.difficultyTabButtons = Items<ColorTabBtn>(stageInfo, 3);
@@ -155,10 +161,12 @@ public class GameMaster : MonoBehaviour
         foreach (System.Type part in new[] { typeof(BattleManager), typeof(StageBossAppear), typeof(MiniMapManager), typeof(BuffCacheManager),
             typeof(SameCharViewer), typeof(PuzzleContents), typeof(PuzzleTopMenuInfo), typeof(BattleUserSkill), typeof(GameMoneyInfo),
             typeof(GameMoneyGetEff), typeof(BattleSceneWarp), typeof(MoneyManager), typeof(LobbyCharManager), typeof(GiftManager),
-            typeof(AdCashManager) })
+            typeof(AdCashManager), typeof(DailyShopManager) })
         {
             Make(part, transform);
         }
+        // The full-screen daily shop waits out of view until the menu shows it.
+        MyUtils.MoveToHidePosX(DailyShopManager.instance.transform);
 
         foreach (GameObject window in windows)
         {

@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// A hero chest: ChestShopId is the name of its ItemType, the gold inside lies between
-/// MinRewardGold and MaxRewardGold, and RewardList holds the hero odds shown on its tickets.
+/// MinRewardGold and MaxRewardGold, and RewardList holds its hero tickets and, last, its price.
 /// </summary>
 [Serializable]
 public struct ChestShopInfo

@@ -159,6 +159,18 @@ public class MenuManager : MonoBehaviour
         });
     }
 
+    /// <summary>
+    /// The full-screen daily shop (DailyShopManager) in the lobby's place; its GoMenu brings the
+    /// lobby back.
+    /// </summary>
+    public void ShowDailyShopManager()
+    {
+        SoundManager.instance.PlayUISFX(UISoundType.sfx_normal_btn);
+        HideMenuManager();
+        MyUtils.MoveToShowPosX(DailyShopManager.instance.transform);
+        DailyShopManager.instance.InitDailyShop();
+    }
+
     public void ShowMissionManager()
     {
         SoundManager.instance.PlayUISFX(UISoundType.sfx_normal_btn);

@@ -200,15 +200,29 @@ namespace UnityEngine
     public enum TextureWrapMode { Repeat, Clamp }
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
-    // A texture keeps its size and pixels; nothing is drawn.
+    // A texture keeps its size and pixels; nothing is drawn. An image loaded into it (LoadImage) is
+    // kept as it came, with the size a PNG's header gives, and encodes back to the same bytes (a
+    // texture no image was loaded into encodes to none).
     public class Texture2D : Texture
     {
         Color[] pixels;
+        byte[] image;
         public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[Math.Max(0, width * height)]; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height) { }
-        public bool LoadImage(byte[] data) => data != null && data.Length > 0;
-        public byte[] EncodeToPNG() => new byte[0];
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length == 0) return false;
+            image = (byte[])data.Clone();
+            if (data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+            {
+                width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+                height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+                pixels = new Color[Math.Max(0, width * height)];
+            }
+            return true;
+        }
+        public byte[] EncodeToPNG() => image != null ? (byte[])image.Clone() : new byte[0];
         public Color GetPixel(int x, int y) => x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : Color.clear;
         public Color[] GetPixels() => (Color[])pixels.Clone();
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
@@ -336,7 +350,7 @@ namespace UnityEngine
     {
         public static readonly List<string> played = new List<string>();
         static AudioSource() { EngineLoop.ResetHooks += () => played.Clear(); }
-        bool paused;
+        bool started, paused;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
@@ -344,20 +358,21 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float time { get; set; }
-        public bool isPlaying { get; private set; }
+        // As in Unity, a paused source is not playing.
+        public bool isPlaying => started && !paused;
         public int priority { get; set; } = 128;
         public void Play()
         {
-            if (paused && isPlaying) { paused = false; return; }
-            isPlaying = true; paused = false;
+            if (paused && started) { paused = false; return; }
+            started = true; paused = false;
             played.Add(clip != null ? clip.name : name);
         }
         public void Play(ulong delay) => Play();
         public void PlayDelayed(float delay) => Play();
         public void PlayOneShot(AudioClip c) { played.Add(c != null ? c.name : name); }
         public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
-        public void Stop() { isPlaying = false; paused = false; }
-        public void Pause() { if (isPlaying) paused = true; }
+        public void Stop() { started = false; paused = false; }
+        public void Pause() { if (started) paused = true; }
         public void UnPause() { paused = false; }
     }
 

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Networking and UnityEngine.SceneManagement.
 // UnityWebRequest does real HTTP on a worker thread; the operation is done when the answer is in.
 // Setting UNITY_HOST_MAP ("host=127.0.0.1:port,host2=...") sends a host's requests to another
-// address (the studio-server stand-in on this machine).
+// address (the studio-server stand-in on this machine); such a request is answered before Send
+// returns, so the game sees the answer on its next frame whatever the machine's speed.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -24,8 +25,9 @@ namespace UnityEngine.Networking
     public class DownloadHandlerBuffer : DownloadHandler { }
     public class DownloadHandlerTexture : DownloadHandler
     {
-        public Texture2D texture => new Texture2D(2, 2);
-        public static Texture2D GetContent(UnityWebRequest www) => www.error == null ? new Texture2D(2, 2) : null;
+        // The downloaded image, loaded into a texture.
+        public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(data); return t; } }
+        public static Texture2D GetContent(UnityWebRequest www) => www.error == null ? ((DownloadHandlerTexture)www.downloadHandler).texture : null;
     }
 
     public interface IMultipartFormSection { }
@@ -66,7 +68,7 @@ namespace UnityEngine.Networking
         {
             op = new UnityWebRequestAsyncOperation { webRequest = this };
             var target = MapHost(url);
-            Task.Run(async () =>
+            var sending = Task.Run(async () =>
             {
                 try
                 {
@@ -84,6 +86,8 @@ namespace UnityEngine.Networking
                 downloadHandler.isDone = true;
                 op.isDone = true;
             });
+            // A host mapped to this machine answers within the frame, so runs repeat.
+            if (target != url) sending.Wait();
             return op;
         }
 

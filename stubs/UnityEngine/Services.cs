@@ -1,6 +1,7 @@
 // Stand-in for Unity's services: the log, Application (paths and network from settings),
 // PlayerPrefs (kept in memory, written to a file on Save), Screen, Input (fed by the host and the
-// tests), JsonUtility, SystemInfo and the Android bridge for android.os.SystemClock.
+// tests), JsonUtility, SystemInfo and the Android bridge for android.os.SystemClock and the
+// package manager.
 //
 // Settings (environment variables):
 //   UNITY_PERSISTENT_DATA_PATH  the folder for saves (default: ./persistent under the working folder)
@@ -180,6 +181,8 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> downThisFrame = new HashSet<KeyCode>();
         static int downFrame = -1;
+        // A key pressed before the engine starts again is not pressed after.
+        static Input() { EngineLoop.ResetHooks += () => { downThisFrame.Clear(); downFrame = -1; }; }
         public static Vector3 mousePosition { get; set; }
         public static bool multiTouchEnabled { get; set; }
         public static int touchCount => 0;
@@ -294,8 +297,8 @@ namespace UnityEngine
         }
     }
 
-    // Android's Java bridge: only android.os.SystemClock.elapsedRealtime, in milliseconds of the
-    // player loop's clock.
+    // Android's Java bridge: android.os.SystemClock.elapsedRealtime, in milliseconds of the player
+    // loop's clock, and the activity's package manager, which finds no other app installed.
     public class AndroidJavaObject : IDisposable
     {
         readonly string className;
@@ -306,9 +309,21 @@ namespace UnityEngine
                 return (T)(object)(long)(Time.realtimeSinceStartupAsDouble * 1000.0);
             throw new NotSupportedException("AndroidJavaObject " + className + "." + methodName);
         }
-        public T Call<T>(string methodName, params object[] args) => CallStatic<T>(methodName, args);
+        public T Call<T>(string methodName, params object[] args)
+        {
+            if (className == "android.app.Activity" && methodName == "getPackageManager")
+                return (T)(object)new AndroidJavaObject("android.content.pm.PackageManager");
+            if (className == "android.content.pm.PackageManager" && methodName == "getLaunchIntentForPackage")
+                return default;
+            return CallStatic<T>(methodName, args);
+        }
         public void Call(string methodName, params object[] args) { }
-        public T GetStatic<T>(string fieldName) => default;
+        public T GetStatic<T>(string fieldName)
+        {
+            if (className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity")
+                return (T)(object)new AndroidJavaObject("android.app.Activity");
+            return default;
+        }
         public void Dispose() { }
     }
     public class AndroidJavaClass : AndroidJavaObject

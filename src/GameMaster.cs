@@ -93,7 +93,7 @@ public class GameMaster : MonoBehaviour
         Window<PopupStarInfo>(popup.popupStarInfoObj, windows);
         Window<PopupCrossPromotion>(popup.popupCrossPromotionObj, windows);
         Window<PopupChestBoxDesc>(popup.popupCestBoxDescObj, windows);
-        Window<MeltatixMoreGames>(popup.velrovoMoreGamesObj, windows);
+        MeltatixMoreGames moreGames = Window<MeltatixMoreGames>(popup.velrovoMoreGamesObj, windows);
         Window<VelrovoCrossPromotion>(popup.velrovoCrossPromotionObj, windows);
         Window<PopupGDPR_velrovo>(popup.popupGDPR_velrovoObj, windows);
         Window<PopupInquire>(popup.popupInquire, windows);
@@ -102,9 +102,13 @@ public class GameMaster : MonoBehaviour
         Window<PopupAdmin>(popup.popupAdminModePrefab, windows);
 
         // Parts of the windows that the scene wires and their types can't tell.
+        // The hero's attack-type icon explains its stat while pressed.
+        Window<CharDetail>(charInfo.charDetailObj, windows).atkTypeSprite.gameObject.AddComponent<HelpIconItem>();
         Window<CharUpgrade>(charInfo.charUpgradeObj, windows);
         Window<CharLevelSkill>(charInfo.charLevelSkillObj, windows);
         charInfo.TabBtns = Items<TabBtn>(charInfo, 3);
+        charInfo.PrevCharBtnObj.AddComponent<UIButton>();
+        charInfo.NextCharBtnObj.AddComponent<UIButton>();
         charSetting.InDeckCharBgObj.AddComponent<InDeckCharBg>();
         charSetting.charSortBtns = Items<CharSortBtn>(charSetting, 4);
         SortType[] sortTypes = { SortType.Grade, SortType.Enhance, SortType.Atk, SortType.Hp };
@@ -116,6 +120,11 @@ public class GameMaster : MonoBehaviour
         package.dailyShopManagerObj.AddComponent<DailyShopManager_New>();
         package.tabBtns = Items<TabBtn>(package, 2);
         ChestShopManager.instance.getChestCharsObj = popup.getChestCharsObj;
+        // The loading overlay: hidden, over its spinner.
+        Make<UISprite>("loadingSprite", popup.popupLoading.transform);
+        popup.popupLoading.SetActive(false);
+        // The more-games panel holds four game slots.
+        Items<VelrovoGameItem>(moreGames.moreGameGrid, 4);
         stageInfo.starRewards = Items<StarRewardItem>(stageInfo, 3);
         stageInfo.stageEnemyChars = Items<CharMiniEnemyItem>(stageInfo, 6);
         stageInfo.difficultyTabButtons = Items<ColorTabBtn>(stageInfo, 3);
@@ -154,12 +163,14 @@ public class GameMaster : MonoBehaviour
         campAtk.shotLabel.gameObject.AddComponent<TweenScale>();
         foreach (System.Type part in new[] { typeof(BattleManager), typeof(StageBossAppear), typeof(MiniMapManager), typeof(BuffCacheManager),
             typeof(SameCharViewer), typeof(PuzzleContents), typeof(PuzzleTopMenuInfo), typeof(BattleUserSkill), typeof(GameMoneyInfo),
-            typeof(GameMoneyGetEff), typeof(BattleSceneWarp), typeof(MoneyManager), typeof(LobbyCharManager), typeof(GiftManager),
-            typeof(AdCashManager) })
+            typeof(GameMoneyGetEff), typeof(BattleSceneWarp), typeof(MoneyManager), typeof(LobbyCharManager), typeof(GiftManager), typeof(MenuContents),
+            typeof(AdCashManager), typeof(HelpNotice) })
         {
             Make(part, transform);
         }
 
+        // The help tip waits hidden until a help icon is pressed.
+        windows.Add(HelpNotice.instance.pivot);
         foreach (GameObject window in windows)
         {
             window.SetActive(false);
@@ -226,8 +237,14 @@ public class GameMaster : MonoBehaviour
         UpdateAllyBuffInfoList();
 
         gameData.isReady = true;
-        isReady = true;
         MenuManager.instance.InitMenu();
+        // The first loading screen lifts off the menu; then the player can play.
+        BattleSceneWarp.instance.Stop();
+        while (BattleSceneWarp.instance.gameObject.activeSelf)
+        {
+            yield return null;
+        }
+        isReady = true;
     }
 
     /// <summary>

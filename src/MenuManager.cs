@@ -202,6 +202,14 @@ public class MenuManager : MonoBehaviour
         });
     }
 
+    public void ShowPopupCrossPromotion()
+    {
+        SoundManager.instance.PlayUISFX(UISoundType.sfx_normal_btn);
+        PopupManager.instance.ShowPopupCrossPromotion(bRc =>
+        {
+        });
+    }
+
     /// <summary>
     /// Admin mode only: the admin window (PopupManager's popupAdminModePrefab).
     /// </summary>

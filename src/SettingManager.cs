@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The settings window: the three sound options, the language, the last backup date, and the
-/// doors to customer support, help, GDPR and the studio's pages.
+/// doors to customer support, help, GDPR and the studio's pages (Facebook, YouTube, review).
 /// </summary>
 public class SettingManager : MonoBehaviour
 {
@@ -198,6 +198,12 @@ public class SettingManager : MonoBehaviour
     {
         SoundManager.instance.PlayUISFX(UISoundType.sfx_normal_btn);
         Singleton<MyVelrovoUtils>.Instance.OpenFacebookPage();
+    }
+
+    public void OnYouTubeButtonClick()
+    {
+        SoundManager.instance.PlayUISFX(UISoundType.sfx_normal_btn);
+        Singleton<MyVelrovoUtils>.Instance.OpenYouTubePage();
     }
 
     public void OnShareButtonClick()

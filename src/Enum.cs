@@ -271,8 +271,10 @@ public enum PopupCharInfoType
     EnemyChar,
     BossEnemyChar,
     BattleChar,
-    HasChar,
-    Upgrade,
+    // The owned hero's view, which the hero screen opens as CharInfo (CharItem.SelectChar), is
+    // read as HasChar by CharInfoManager and as Upgrade by CharUpgradeItem: one mode.
+    HasChar = CharInfo,
+    Upgrade = CharInfo,
 }
 
 public enum PopupLaboratoryType

@@ -83,7 +83,7 @@ public class GameMaster : MonoBehaviour
         Window<ShopManager_Chest>(popup.shopManager_ChestObj, windows);
         Window<DailyRewardManager>(popup.dailyRewardManagerObj, windows);
         Window<MissionManager_P>(popup.missionManagerObj, windows);
-        Window<LaboratoryManager>(popup.laboratoryManagerObj, windows);
+        LaboratoryManager lab = Window<LaboratoryManager>(popup.laboratoryManagerObj, windows);
         StageInfoManager stageInfo = Window<StageInfoManager>(popup.stageInfoManager, windows);
         StageCharInfoManager stageCharInfo = Window<StageCharInfoManager>(popup.stageCharInfoManager, windows);
         Window<GetChestChars>(popup.getChestCharsObj, windows);
@@ -92,7 +92,9 @@ public class GameMaster : MonoBehaviour
         Window<PopupCharGetInfo>(popup.popupCharGetInfoObj, windows);
         Window<PopupStarInfo>(popup.popupStarInfoObj, windows);
         Window<PopupCrossPromotion>(popup.popupCrossPromotionObj, windows);
-        Window<PopupChestBoxDesc>(popup.popupCestBoxDescObj, windows);
+        // A chest's description lists up to three hero tickets.
+        ChestBoxDescItem chestDesc = Window<PopupChestBoxDesc>(popup.popupCestBoxDescObj, windows).chestBoxDescItem;
+        chestDesc.charTickets = Items<CharTicket>(chestDesc, 3);
         Window<MeltatixMoreGames>(popup.velrovoMoreGamesObj, windows);
         Window<VelrovoCrossPromotion>(popup.velrovoCrossPromotionObj, windows);
         Window<PopupGDPR_velrovo>(popup.popupGDPR_velrovoObj, windows);
@@ -102,15 +104,33 @@ public class GameMaster : MonoBehaviour
         Window<PopupAdmin>(popup.popupAdminModePrefab, windows);
 
         // Parts of the windows that the scene wires and their types can't tell.
+        CharDetail charDetail = Window<CharDetail>(charInfo.charDetailObj, windows);
+        charDetail.levelLabel.gameObject.AddComponent<TweenScale>();
+        charDetail.enhanceLabel.gameObject.AddComponent<TweenScale>();
         Window<CharUpgrade>(charInfo.charUpgradeObj, windows);
         Window<CharLevelSkill>(charInfo.charLevelSkillObj, windows);
         charInfo.TabBtns = Items<TabBtn>(charInfo, 3);
+        // The upgrade tab's row prefab holds three buff lines.
+        GameObject upgradeRow = new GameObject("CharUpgradeItem");
+        upgradeRow.SetActive(false);
+        upgradeRow.transform.SetParent(transform, false);
+        upgradeRow.AddComponent<CharUpgradeItem>().buffLabel = Items<UILabel>(upgradeRow.transform, 3);
+        PoolManager.Pools["UI"].CreatePrefabPool(new PrefabPool(upgradeRow.transform));
+        charInfo.PrevCharBtnObj.AddComponent<UIButton>();
+        charInfo.NextCharBtnObj.AddComponent<UIButton>();
         charSetting.InDeckCharBgObj.AddComponent<InDeckCharBg>();
         charSetting.charSortBtns = Items<CharSortBtn>(charSetting, 4);
         SortType[] sortTypes = { SortType.Grade, SortType.Enhance, SortType.Atk, SortType.Hp };
         for (int i = 0; i < sortTypes.Length; i++)
         {
             charSetting.charSortBtns[i].type = sortTypes[i];
+        }
+        // The laboratory's category tabs: Battle and Camp (as PopupLaboratoryType opens them), then Puzzle.
+        lab.tabBtns = Items<TabBtn>(lab, 3);
+        BuffCat[] labCats = { BuffCat.Battle, BuffCat.Camp, BuffCat.Puzzle };
+        for (int i = 0; i < labCats.Length; i++)
+        {
+            lab.tabBtns[i].gameObject.AddComponent<LabCatButton>().buffCat = labCats[i];
         }
         package.packageShopManagerObj.AddComponent<PackageShopManager_New>();
         package.dailyShopManagerObj.AddComponent<DailyShopManager_New>();

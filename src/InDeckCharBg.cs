@@ -22,6 +22,8 @@ public class InDeckCharBg : MonoBehaviour
     public void InitInDeckCharBg(int index)
     {
         _index = index;
+        // The slots are copies of one object; each takes its index in its name to be told apart.
+        gameObject.name = "InDeckCharBg" + index;
         IsLock = index >= (int)CommonTable.instance.MaxTeamCharSlotCount;
 
         lockSprite.gameObject.SetActive(IsLock);

@@ -125,6 +125,9 @@ public class GameMaster : MonoBehaviour
         {
             charSetting.charSortBtns[i].type = sortTypes[i];
         }
+        TestSortBtn[] testSortBtns = Items<TestSortBtn>(charSetting, 2);
+        testSortBtns[0].type = SortType.Atk;
+        testSortBtns[1].type = SortType.Hp;
         // The laboratory's category tabs: Battle and Camp (as PopupLaboratoryType opens them), then Puzzle.
         lab.tabBtns = Items<TabBtn>(lab, 3);
         BuffCat[] labCats = { BuffCat.Battle, BuffCat.Camp, BuffCat.Puzzle };
@@ -331,6 +334,7 @@ public class GameMaster : MonoBehaviour
         {
             case SortType.Grade: key = x => CharTable.instance.GetCharInfo(x.CharId).Grade; break;
             case SortType.Level: key = x => x.Level; break;
+            case SortType.Enhance: key = x => x.Enhance; break;
             case SortType.Atk: key = x => Stat(x).Atk; break;
             case SortType.Hp: key = x => Stat(x).Hp; break;
             default: return list;

@@ -171,12 +171,14 @@ public class HeroTests
         Assert.Contains("Not enough gems.", game.Run("tap CharUpgradeItem(Clone)001 UpgradeChar", "show MsgBox/descLabel", "tap MsgBox OnCancelButtonClick"));
         Data.userInfo.Cash = 1000;
         Assert.Contains("Not enough enhance items.", game.Run("tap CharUpgradeItem(Clone)001 UpgradeChar", "show SimpleNotice"));
+        Assert.False(CharInfoManager.instance.upgradeableTicker.enabled);
         Assert.Equal(1000, Data.GetTotalCash());
 
         // Copies cost 1 an enhance below +5, then 2.
         string detail = game.Run("tap CharInfoManager ShowCharDetail", "tap CharDetail EnhanceChar", "tap CharDetail EnhanceChar",
             "tap CharDetail EnhanceChar", "tap CharDetail EnhanceChar", "show CharDetail");
         Assert.Contains("countLabel: 5/2", detail);
+        Assert.True(CharInfoManager.instance.upgradeableTicker.enabled); // evolve: enhance +3 and 50 gems
         Assert.Contains("charItem/enhanceLabel: +6", detail);
         Assert.Equal(6, Data.userInfo.CurrentAchieveValue.CharEnhanceAccu);
         Assert.Equal(1, Data.userInfo.CurrentDailyMissionValue.CharEnhance); // the mission asks for one
@@ -191,6 +193,7 @@ public class HeroTests
         Assert.Equal(950 - 30 - 60, Data.GetTotalCash());
         Assert.Contains("maxLvLabel: 40", game.Run("tap CharInfoManager ShowCharDetail", "show CharDetail"));
         game.Run("tap CharInfoManager CloseCharInfo", "tap CharSettingManager OnCloseButtonClick", "wait 1");
+        Assert.True(MenuManager.instance.charUpgradeableTickerObj.activeSelf); // 5 copies pay the next enhance
 
         game.Restart();
         GD_Char knight = Hero("hero_knight");

@@ -83,7 +83,7 @@ public class GameMaster : MonoBehaviour
         Window<ShopManager_Chest>(popup.shopManager_ChestObj, windows);
         Window<DailyRewardManager>(popup.dailyRewardManagerObj, windows);
         Window<MissionManager_P>(popup.missionManagerObj, windows);
-        Window<LaboratoryManager>(popup.laboratoryManagerObj, windows);
+        LaboratoryManager lab = Window<LaboratoryManager>(popup.laboratoryManagerObj, windows);
         StageInfoManager stageInfo = Window<StageInfoManager>(popup.stageInfoManager, windows);
         StageCharInfoManager stageCharInfo = Window<StageCharInfoManager>(popup.stageCharInfoManager, windows);
         GetChestChars getChestChars = Window<GetChestChars>(popup.getChestCharsObj, windows);
@@ -102,11 +102,20 @@ public class GameMaster : MonoBehaviour
         Window<PopupAdmin>(popup.popupAdminModePrefab, windows);
 
         // Parts of the windows that the scene wires and their types can't tell.
+        CharDetail charDetail = Window<CharDetail>(charInfo.charDetailObj, windows);
         // The hero's attack-type icon explains its stat while pressed.
-        Window<CharDetail>(charInfo.charDetailObj, windows).atkTypeSprite.gameObject.AddComponent<HelpIconItem>();
+        charDetail.atkTypeSprite.gameObject.AddComponent<HelpIconItem>();
+        charDetail.levelLabel.gameObject.AddComponent<TweenScale>();
+        charDetail.enhanceLabel.gameObject.AddComponent<TweenScale>();
         Window<CharUpgrade>(charInfo.charUpgradeObj, windows);
         Window<CharLevelSkill>(charInfo.charLevelSkillObj, windows);
         charInfo.TabBtns = Items<TabBtn>(charInfo, 3);
+        // The upgrade tab's row prefab holds three buff lines.
+        GameObject upgradeRow = new GameObject("CharUpgradeItem");
+        upgradeRow.SetActive(false);
+        upgradeRow.transform.SetParent(transform, false);
+        upgradeRow.AddComponent<CharUpgradeItem>().buffLabel = Items<UILabel>(upgradeRow.transform, 3);
+        PoolManager.Pools["UI"].CreatePrefabPool(new PrefabPool(upgradeRow.transform));
         charInfo.PrevCharBtnObj.AddComponent<UIButton>();
         charInfo.NextCharBtnObj.AddComponent<UIButton>();
         charSetting.InDeckCharBgObj.AddComponent<InDeckCharBg>();
@@ -115,6 +124,16 @@ public class GameMaster : MonoBehaviour
         for (int i = 0; i < sortTypes.Length; i++)
         {
             charSetting.charSortBtns[i].type = sortTypes[i];
+        }
+        TestSortBtn[] testSortBtns = Items<TestSortBtn>(charSetting, 2);
+        testSortBtns[0].type = SortType.Atk;
+        testSortBtns[1].type = SortType.Hp;
+        // The laboratory's category tabs: Battle and Camp (as PopupLaboratoryType opens them), then Puzzle.
+        lab.tabBtns = Items<TabBtn>(lab, 3);
+        BuffCat[] labCats = { BuffCat.Battle, BuffCat.Camp, BuffCat.Puzzle };
+        for (int i = 0; i < labCats.Length; i++)
+        {
+            lab.tabBtns[i].gameObject.AddComponent<LabCatButton>().buffCat = labCats[i];
         }
         package.packageShopManagerObj.AddComponent<PackageShopManager_New>();
         package.dailyShopManagerObj.AddComponent<DailyShopManager_New>();
@@ -333,6 +352,7 @@ public class GameMaster : MonoBehaviour
         {
             case SortType.Grade: key = x => CharTable.instance.GetCharInfo(x.CharId).Grade; break;
             case SortType.Level: key = x => x.Level; break;
+            case SortType.Enhance: key = x => x.Enhance; break;
             case SortType.Atk: key = x => Stat(x).Atk; break;
             case SortType.Hp: key = x => Stat(x).Hp; break;
             default: return list;

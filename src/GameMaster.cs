@@ -135,11 +135,10 @@ public class GameMaster : MonoBehaviour
 
         PuzzleManager puzzle = Make<PuzzleManager>(transform);
         menu.PuzzleManagerObj = puzzle.gameObject;
-        puzzle.stagePauseObj.AddComponent<StagePause>();
-        puzzle.stageClearInfoObj.AddComponent<StageClearInfo>();
-        puzzle.stageFailInfoObj.AddComponent<StageFailInfo>();
-        puzzle.stageFirstFailInfoObj.AddComponent<StageFirstFailInfo>();
-        windows.AddRange(new[] { puzzle.stagePauseObj, puzzle.stageClearInfoObj, puzzle.stageFailInfoObj, puzzle.stageFirstFailInfoObj });
+        Window<StagePause>(puzzle.stagePauseObj, windows);
+        Window<StageClearInfo>(puzzle.stageClearInfoObj, windows);
+        Window<StageFailInfo>(puzzle.stageFailInfoObj, windows);
+        Window<StageFirstFailInfo>(puzzle.stageFirstFailInfoObj, windows);
         UseSkillManager useSkill = Make<UseSkillManager>(puzzle.transform);
         useSkill.listSkillButton = Items<UseSkillButton>(useSkill, 4);
         UserSkillType[] spells = { UserSkillType.Meteo, UserSkillType.Invincible, UserSkillType.Fear, UserSkillType.Heal };
@@ -154,7 +153,7 @@ public class GameMaster : MonoBehaviour
         campAtk.shotLabel.gameObject.AddComponent<TweenScale>();
         foreach (System.Type part in new[] { typeof(BattleManager), typeof(StageBossAppear), typeof(MiniMapManager), typeof(BuffCacheManager),
             typeof(SameCharViewer), typeof(PuzzleContents), typeof(PuzzleTopMenuInfo), typeof(BattleUserSkill), typeof(GameMoneyInfo),
-            typeof(GameMoneyGetEff), typeof(BattleSceneWarp), typeof(MoneyManager), typeof(LobbyCharManager), typeof(GiftManager),
+            typeof(GameMoneyGetEff), typeof(BattleSceneWarp), typeof(MoneyManager), typeof(LobbyCharManager), typeof(GiftManager), typeof(MenuContents),
             typeof(AdCashManager) })
         {
             Make(part, transform);

@@ -64,6 +64,7 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         internal bool isAsset;      // a prefab: never in the scene, never wakes
         internal int suspended;     // being built by Instantiate: not active until done
+        internal HashSet<string> emptyFields;  // fields the prefab holds empty: left null on waking
         Transform _transform;
         string _tag = "Untagged";
 

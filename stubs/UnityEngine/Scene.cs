@@ -8,7 +8,8 @@
 // - when a game component wakes, each serialized reference field still null is filled as a scene
 //   would hold it: a child named after the field, else the component on the object itself, else a
 //   singleton of the game's that already stands in the scene; otherwise a Component or GameObject
-//   field gets a fresh child carrying that type (depth and cycles guarded);
+//   field gets a fresh child carrying that type (depth and cycles guarded); a field that the
+//   prefab file names "empty" stays null;
 //   null arrays, lists, strings and serializable classes become empty ones, as Unity's serializer
 //   leaves them.
 using System;
@@ -183,7 +184,8 @@ namespace UnityEngine
 
         // A prefab asset: not in the scene, never awake; Instantiate makes live copies.
         // `file` is an optional ".prefab" file: one component type name a line; a line
-        // "child <name>" starts a child object that the following lines fill.
+        // "child <name>" starts a child object that the following lines fill; a line
+        // "empty <field>" names a field of the object's components that the prefab holds empty.
         internal static GameObject MakePrefab(string name, string file)
         {
             // The scene's own prefabs: <StreamingAssets>/Prefabs/<name>.prefab where one is listed.
@@ -201,6 +203,11 @@ namespace UnityEngine
                         current = new GameObject(line.Substring(6).Trim(), true);
                         current.transform.parentTr = root.transform;
                         root.transform.children.Add(current.transform);
+                        continue;
+                    }
+                    if (line.StartsWith("empty "))
+                    {
+                        (current.emptyFields ??= new HashSet<string>()).Add(line.Substring(6).Trim());
                         continue;
                     }
                     var t = FindType(line);
@@ -250,6 +257,7 @@ namespace UnityEngine
             map[src] = g;
             map[src.transform] = g.transform;
             g.tag = src.tag; g.layer = src.layer; g.activeSelfFlag = src.activeSelfFlag;
+            g.emptyFields = src.emptyFields;
             g.transform.localPosition = src.transform.localPosition;
             g.transform.localRotation = src.transform.localRotation;
             g.transform.localScale = src.transform.localScale;
@@ -330,6 +338,7 @@ namespace UnityEngine
                 foreach (var f in SerializedFields(type))
                 {
                     var v = f.GetValue(mb);
+                    if (v == null && mb.go.emptyFields != null && mb.go.emptyFields.Contains(f.Name)) continue;
                     if (v == null) v = MakeFieldValue(mb, f);
                     else if (v.GetType().IsSerializable && IsGameType(v.GetType()) && !v.GetType().IsEnum) FillNested(mb, v);
                     if (v != null) f.SetValue(mb, v);

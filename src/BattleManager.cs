@@ -838,8 +838,8 @@ public class BattleManager : MonoBehaviour
 
     #region Result
     /// <summary>
-    /// The enemy camp has fallen (its die animation done): the clear screen (StageClearInfo) takes
-    /// over the rewards and saving.
+    /// The enemy camp has fallen (its die animation done): the puzzle stops and the clear screen
+    /// (StageClearInfo) takes over the rewards, saving and analytics.
     /// </summary>
     public void OnStageClear()
     {
@@ -851,18 +851,12 @@ public class BattleManager : MonoBehaviour
 
         EndBattle();
 
-        if (_stageInfo != null)
-        {
-            Singleton<MyAnalytics>.Instance.StageClear(_stageInfo, true);
-        }
-
-        PuzzleManager.instance.stageClearInfoObj.SetActive(true);
-        PuzzleManager.instance.stageClearInfoObj.GetComponent<StageClearInfo>().InitStageClearInfo();
+        PuzzleManager.instance.ShowStageClear();
     }
 
     /// <summary>
-    /// Ends the stage. After the player's camp has fallen it shows the fail screen, the beginner's
-    /// one (StageFirstFailInfo) while no stage has been cleared yet; called from the pause menu
+    /// Ends the stage. After the player's camp has fallen the puzzle stops and the fail screen
+    /// shows (the beginner's one while no stage has been cleared yet); called from the pause menu
     /// (going back to the lobby, retrying) it only stops the battle.
     /// </summary>
     public void OnStageFail()
@@ -877,21 +871,7 @@ public class BattleManager : MonoBehaviour
         }
         _isStageResult = true;
 
-        if (_stageInfo != null)
-        {
-            Singleton<MyAnalytics>.Instance.StageClear(_stageInfo, false);
-        }
-
-        if (GameData.instance.userInfo.ClearStageInfoList.Count == 0)
-        {
-            PuzzleManager.instance.stageFirstFailInfoObj.SetActive(true);
-            PuzzleManager.instance.stageFirstFailInfoObj.GetComponent<StageFirstFailInfo>().InitStageFirstFailInfo();
-        }
-        else
-        {
-            PuzzleManager.instance.stageFailInfoObj.SetActive(true);
-            PuzzleManager.instance.stageFailInfoObj.GetComponent<StageFailInfo>().InitStageFailInfo();
-        }
+        PuzzleManager.instance.ShowStageFail();
     }
 
     private void EndBattle()

@@ -123,6 +123,8 @@ public class GameMaster : MonoBehaviour
         {
             stageInfo.difficultyTabButtons[i].difficultyType = (DifficultyType)i;
         }
+        stageInfo.prevSprite.gameObject.AddComponent<ChapterMoveBtn>().type = MoveChapterType.Prev;
+        stageInfo.nextSprite.gameObject.AddComponent<ChapterMoveBtn>().type = MoveChapterType.Next;
 
         // The lobby menu and the battle screen.
         MenuManager menu = Make<MenuManager>(transform);
@@ -158,6 +160,27 @@ public class GameMaster : MonoBehaviour
         {
             Make(part, transform);
         }
+
+        // The battle field: the background's two tile prefabs, the castle's three lanes, the
+        // minimap strip and its camera frame.
+        BattleBg battleBg = Make<BattleBg>(transform);
+        battleBg.bgTiledPrefab.AddComponent<MeshRenderer>();
+        battleBg.bgTiledPrefab.AddComponent<tk2dTiledSprite>();
+        battleBg.bgObjectPrefab.AddComponent<MeshRenderer>();
+        battleBg.bgObjectPrefab.AddComponent<tk2dSprite>();
+        GameObject castle = new GameObject("StageCastle");
+        castle.SetActive(false);
+        castle.transform.SetParent(transform, false);
+        Transform[] lanes = new Transform[3];
+        for (int i = 0; i < lanes.Length; i++)
+        {
+            lanes[i] = new GameObject("Lane" + i).transform;
+            lanes[i].SetParent(castle.transform, false);
+        }
+        castle.AddComponent<StageCastle>().laneTrArray = lanes;
+        castle.SetActive(true);
+        MiniMapManager.instance.miniMapSprite.gameObject.AddComponent<MiniMap>().name = "MiniMap";
+        MiniMapManager.instance.miniMapCameraSprite.gameObject.AddComponent<MiniMapBox>().name = "MiniMapBox";
 
         foreach (GameObject window in windows)
         {

@@ -24,7 +24,7 @@ public class StageBossAppear : MonoBehaviour
     public void ShowStageBossAppear(CharInfo charInfo)
     {
         bossInfoObj.SetActive(true);
-        nameLabel.text = MyStrings.GetAnimCharId(charInfo.CharId);
+        nameLabel.text = Language.Get(charInfo.CharId, "CharName");
         hpSlider.value = 1f;
         hpLabel.text = string.Empty;
     }

@@ -84,8 +84,11 @@ public class StageClearInfo : MonoBehaviour
 			userInfo.ClearStageInfoList[clearIndex] = clearStageInfo;
 		}
 
-		// The next stage of the difficulty opens when the furthest open stage is cleared.
-		if (stageInfo.StageNum >= GetBestStage(stageInfo.DifficultyType) && IsExistNextStage(stageInfo))
+		// Clearing the furthest open stage opens the next one. Past a difficulty's last stage the
+		// best stage is the next row's (the next difficulty's first), which the tabs read as the
+		// whole difficulty cleared; the table's last row stays the best.
+		if (stageInfo.StageNum >= GetBestStage(stageInfo.DifficultyType) && !StageTable.instance.IsLastStage(stageInfo.StageNum)
+			&& stageInfo.StageNum < StageTable.instance.tableList.Count)
 		{
 			SetBestStage(stageInfo.DifficultyType, stageInfo.StageNum + 1);
 		}

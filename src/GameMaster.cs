@@ -161,13 +161,19 @@ public class GameMaster : MonoBehaviour
             Make(part, transform);
         }
 
-        // The battle field: the background's two tile prefabs, the castle's three lanes, the
-        // minimap strip and its camera frame.
-        BattleBg battleBg = Make<BattleBg>(transform);
-        battleBg.bgTiledPrefab.AddComponent<MeshRenderer>();
-        battleBg.bgTiledPrefab.AddComponent<tk2dTiledSprite>();
-        battleBg.bgObjectPrefab.AddComponent<MeshRenderer>();
-        battleBg.bgObjectPrefab.AddComponent<tk2dSprite>();
+        // The battle field: the background's corners, layers and two tile prefabs, the castle's
+        // three lanes, the minimap strip and its camera frame.
+        GameObject bg = new GameObject("BattleBg");
+        bg.SetActive(false);
+        bg.transform.SetParent(transform, false);
+        foreach (string part in new[] { "bottomLeftTr", "topRightTr", "bgPivotTr", "bgTopPivotTr", "bgBottomPivotTr", "bgObjStuffPivotTr" })
+        {
+            new GameObject(part).transform.SetParent(bg.transform, false);
+        }
+        BattleBg battleBg = bg.AddComponent<BattleBg>();
+        battleBg.bgTiledPrefab = Resources.Load<GameObject>("BattleBgTiled");
+        battleBg.bgObjectPrefab = Resources.Load<GameObject>("BattleBgObject");
+        bg.SetActive(true);
         GameObject castle = new GameObject("StageCastle");
         castle.SetActive(false);
         castle.transform.SetParent(transform, false);

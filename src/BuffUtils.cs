@@ -249,10 +249,16 @@ public class BuffUtils
             coinCount = _enemyCoinCount;
         }
 
+        // Whole coins (each credits a whole amount); what doesn't divide comes as one more coin.
         gold = GetStageGoldWithBuff(gold);
-        if (gold > 0d)
+        double coinValue = System.Math.Floor(gold / coinCount);
+        if (coinValue > 0d)
         {
-            GameMoneyGetEff.instance.ShowGold(dropPos, coinCount, gold / coinCount);
+            GameMoneyGetEff.instance.ShowGold(dropPos, coinCount, coinValue);
+        }
+        if (gold - coinValue * coinCount >= 1d)
+        {
+            GameMoneyGetEff.instance.ShowGold(dropPos, 1, gold - coinValue * coinCount);
         }
 
         yield return Timing.WaitForOneFrame;

@@ -69,7 +69,9 @@ public class BattleTests
             User.ClearStageInfoList.Add(new ClearStageInfo { StageId = "stage_00" + i, Star = 3, Chapter = 1, Difficulty = DifficultyType.Easy });
         }
         string shown = game.Run("tap MenuManager ShowStageInfo", "wait 1", "show StageInfoManager/currentStarLabel",
-            "tap StarRewardItem0 GetStarReward", "tap StarRewardItem0 GetStarReward", "tap StarRewardItem1 GetStarReward");
+            "tap StarRewardItem0 GetStarReward", "tap StarRewardItem0 GetStarReward", "tap StarRewardItem1 GetStarReward",
+            "tap StageInfoManager OnStarInfoButtonClick", "wait 1");
+        Assert.NotNull(GameObject.Find("PopupStarInfo"));
         Assert.Contains("currentStarLabel: 21/60", shown);
         Assert.Equal(1000, (int)User.Gold);           // 20 stars: 1000 gold, once; 40 stars not reached
         Assert.Equal(new[] { "Easy_1_1" }, User.GetChapterRewardList.Select(x => (string)x));

@@ -154,6 +154,8 @@ public class GameMaster : MonoBehaviour
         {
             stageInfo.difficultyTabButtons[i].difficultyType = (DifficultyType)i;
         }
+        stageInfo.prevSprite.gameObject.AddComponent<ChapterMoveBtn>().type = MoveChapterType.Prev;
+        stageInfo.nextSprite.gameObject.AddComponent<ChapterMoveBtn>().type = MoveChapterType.Next;
 
         // The lobby menu and the battle screen.
         MenuManager menu = Make<MenuManager>(transform);
@@ -166,11 +168,10 @@ public class GameMaster : MonoBehaviour
 
         PuzzleManager puzzle = Make<PuzzleManager>(transform);
         menu.PuzzleManagerObj = puzzle.gameObject;
-        puzzle.stagePauseObj.AddComponent<StagePause>();
-        puzzle.stageClearInfoObj.AddComponent<StageClearInfo>();
-        puzzle.stageFailInfoObj.AddComponent<StageFailInfo>();
-        puzzle.stageFirstFailInfoObj.AddComponent<StageFirstFailInfo>();
-        windows.AddRange(new[] { puzzle.stagePauseObj, puzzle.stageClearInfoObj, puzzle.stageFailInfoObj, puzzle.stageFirstFailInfoObj });
+        Window<StagePause>(puzzle.stagePauseObj, windows);
+        Window<StageClearInfo>(puzzle.stageClearInfoObj, windows);
+        Window<StageFailInfo>(puzzle.stageFailInfoObj, windows);
+        Window<StageFirstFailInfo>(puzzle.stageFirstFailInfoObj, windows);
         UseSkillManager useSkill = Make<UseSkillManager>(puzzle.transform);
         useSkill.listSkillButton = Items<UseSkillButton>(useSkill, 4);
         UserSkillType[] spells = { UserSkillType.Meteo, UserSkillType.Invincible, UserSkillType.Fear, UserSkillType.Heal };
@@ -195,6 +196,34 @@ public class GameMaster : MonoBehaviour
 
         // The help tip waits hidden until a help icon is pressed.
         windows.Add(HelpNotice.instance.pivot);
+
+        // The battle field: the background's corners, layers and two tile prefabs, the castle's
+        // three lanes, the minimap strip and its camera frame.
+        GameObject bg = new GameObject("BattleBg");
+        bg.SetActive(false);
+        bg.transform.SetParent(transform, false);
+        foreach (string part in new[] { "bottomLeftTr", "topRightTr", "bgPivotTr", "bgTopPivotTr", "bgBottomPivotTr", "bgObjStuffPivotTr" })
+        {
+            new GameObject(part).transform.SetParent(bg.transform, false);
+        }
+        BattleBg battleBg = bg.AddComponent<BattleBg>();
+        battleBg.bgTiledPrefab = Resources.Load<GameObject>("BattleBgTiled");
+        battleBg.bgObjectPrefab = Resources.Load<GameObject>("BattleBgObject");
+        bg.SetActive(true);
+        GameObject castle = new GameObject("StageCastle");
+        castle.SetActive(false);
+        castle.transform.SetParent(transform, false);
+        Transform[] lanes = new Transform[3];
+        for (int i = 0; i < lanes.Length; i++)
+        {
+            lanes[i] = new GameObject("Lane" + i).transform;
+            lanes[i].SetParent(castle.transform, false);
+        }
+        castle.AddComponent<StageCastle>().laneTrArray = lanes;
+        castle.SetActive(true);
+        MiniMapManager.instance.miniMapSprite.gameObject.AddComponent<MiniMap>().name = "MiniMap";
+        MiniMapManager.instance.miniMapCameraSprite.gameObject.AddComponent<MiniMapBox>().name = "MiniMapBox";
+
         foreach (GameObject window in windows)
         {
             window.SetActive(false);

@@ -5,6 +5,7 @@
 //                                     as a tap on a button does
 //   key <KeyCode>                     press a key (Escape is the phone's back button)
 //   wait <seconds>                    let the game run (a long wait takes longer frames)
+//   pointer <x> <y>                   put a finger (touch 0) at that screen point
 //   show <object>                     print the labels under an object
 //   quit
 // Settings: STUDIO_SERVER_FOLDER serves that folder as the studio's servers on this machine;
@@ -71,6 +72,10 @@ public static class Host
                 // At most 3000 frames: a long wait (a day) takes longer frames.
                 float seconds = float.Parse(words[1], CultureInfo.InvariantCulture);
                 EngineLoop.Run(seconds, Math.Max(EngineLoop.DefaultFrameTime, seconds / 3000f));
+                break;
+            case "pointer" when words.Length >= 3:
+                Input.mousePosition = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0f);
+                UICamera.currentTouchID = 0;
                 break;
             case "show" when words.Length >= 2:
                 var shown = FindObject(words[1]);

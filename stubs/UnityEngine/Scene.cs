@@ -474,6 +474,8 @@ namespace UnityEngine
             {
                 if (to.IsEnum) return Enum.Parse(to, s, true);
                 if (to == typeof(bool)) return bool.Parse(s);
+                // A drag's delta as "x,y".
+                if (to == typeof(Vector2)) { var xy = s.Split(','); return new Vector2(float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture)); }
                 return System.Convert.ChangeType(s, to, System.Globalization.CultureInfo.InvariantCulture);
             }
             return to.IsEnum ? Enum.ToObject(to, value) : System.Convert.ChangeType(value, to);

@@ -28,6 +28,10 @@ public sealed class GameRun : IDisposable
     {
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", SaveFolder);
         EngineLoop.Reset();
+        // A new process starts without the names the pools' static lists kept (in Unity their
+        // OnDestroy clears them when the old scene goes).
+        Pool_Char._poolItemNameList = null;
+        Pool_Eff._poolItemNameList = null;
         Assert.True(Host.Start(), "the game did not get ready");
     }
 

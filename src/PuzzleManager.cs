@@ -962,7 +962,8 @@ public class PuzzleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A trail of the run's colour flies from the run to the gauges and goes back to the pool.
+    /// A trail of the run's colour, leaving ghosts on the board, flies from the run to the gauges;
+    /// then it and its ghosts go back to the pool.
     /// </summary>
     void ShowMatchEff(MatchEffParam effParam)
     {
@@ -976,8 +977,14 @@ public class PuzzleManager : MonoBehaviour
         effTr.localPosition = effParam.pos;
         effTr.GetComponent<PuzzleTrailEff>().UpdateSprite(effParam.type);
 
+        PuzzleGhostTrailRenderer ghost = effTr.GetComponent<PuzzleGhostTrailRenderer>();
+        ghost.gridTransform = boardTr;
+        ghost.InitGhost(effParam.type);
+
         LeanTween.move(effTr.gameObject, pointGetEffPivotTr.position, 0.5f).setEase(LeanTweenType.easeInQuad).setOnComplete(() =>
         {
+            ghost.IsEnd = true;
+            ghost.DestroyGhost();
             PoolManager.Pools["UI"].Despawn(effTr, Pool_UI.instance.transform);
         });
     }

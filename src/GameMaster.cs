@@ -160,6 +160,8 @@ public class GameMaster : MonoBehaviour
         {
             Make(part, transform);
         }
+        // The battle bar's user skill slots: one per skill, so every equipped skill has its button.
+        BattleUserSkill.instance.userSkillButtonArray = Items<UserSkillButton>(BattleUserSkill.instance, 5);
 
         // The battle field: the background's two tile prefabs, the castle's three lanes, the
         // minimap strip and its camera frame.

@@ -141,12 +141,12 @@ public class UserSkillButton : MonoBehaviour
 			// skill pick up the running countdown instead of starting over.
 			int index = userSkillCoolTimeInfoList.FindIndex(x => _skillType == x.skillType);
 
-			// With no entry yet, "now" stands in for the saved end time, giving diffSec of zero so
-			// the skill starts ready.
+			// With no entry yet (a new run), the saved end time gives the remaining cooldown, so a
+			// cooldown survives a restart; with none saved the skill starts ready.
 			string currentDatetimeText = "";
 			if (index == -1)
 			{
-				currentDatetimeText = MyDeviceTime.Instance.DateTimeNow().ToString();
+				currentDatetimeText = PPManager.GetUserSkillTime(_skillType);
 			}
 			else
 			{

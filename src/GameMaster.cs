@@ -193,6 +193,8 @@ public class GameMaster : MonoBehaviour
         }
         // The full-screen daily shop waits out of view until the menu shows it.
         MyUtils.MoveToHidePosX(DailyShopManager.instance.transform);
+        // The battle bar's user skill slots: one per skill, so every equipped skill has its button.
+        BattleUserSkill.instance.userSkillButtonArray = Items<UserSkillButton>(BattleUserSkill.instance, 5);
 
         // The help tip waits hidden until a help icon is pressed.
         windows.Add(HelpNotice.instance.pivot);

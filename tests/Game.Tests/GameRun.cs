@@ -28,8 +28,7 @@ public sealed class GameRun : IDisposable
     {
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", SaveFolder);
         EngineLoop.Reset();
-        // A new process starts without the pools' static lists of loaded prefabs (in Unity the
-        // pools clear them when they are destroyed at quit).
+        // A new process starts without the pools' static lists of loaded prefabs.
         Pool_Char._poolItemNameList = null;
         Pool_Eff._poolItemNameList = null;
         Assert.True(Host.Start(), "the game did not get ready");

@@ -187,9 +187,6 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get; set; }
         public static int touchCount => 0;
 
-        // A key pressed in a run that was reset is not down in the next one.
-        static Input() { EngineLoop.ResetHooks += () => { downThisFrame.Clear(); downFrame = -1; }; }
-
         // Presses a key for the next frame.
         public static void PressKey(KeyCode key)
         {

@@ -192,7 +192,10 @@ public class PuzzleTests
         game.Run("tap UserSkillButton0 OnSkillButtonClick");
         Assert.Equal(end, PPManager.GetUserSkillTime(UserSkillType.Meteo));
 
-        Assert.DoesNotContain("remainTimeLabel", game.Run("wait 300", "show BattleUserSkill"));
+        // The cooldown runs out while the player is in the lobby (a stage is lost sooner).
+        game.Run("key Escape", "tap StagePause GoMenu", "wait 300");
+        game.Run(StartStage);
+        Assert.DoesNotContain("remainTimeLabel", game.Run("wait 1", "show BattleUserSkill"));
         game.Run("tap UserSkillButton0 OnSkillButtonClick");
         Assert.NotEqual(end, PPManager.GetUserSkillTime(UserSkillType.Meteo));
         Assert.Empty(game.Problems);

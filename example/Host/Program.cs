@@ -106,7 +106,7 @@ public static class Host
     static string PathOf(Transform t, Transform top)
     {
         var path = t.name;
-        for (var p = t.parent; p != null && p != top; p = p.parent) path = p.name + "/" + path;
+        for (var p = t.parent; t != top && p != null && p != top; p = p.parent) path = p.name + "/" + path;
         return path;
     }
 }

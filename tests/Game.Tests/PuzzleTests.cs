@@ -105,10 +105,9 @@ public class PuzzleTests
         Assert.Contains("LabelGetItem2: 0", game.Run("wait 1", "show PuzzleTopMenuInfo"));
         Assert.Contains("LabelGetItem2: 1", game.Run("wait 2", "show PuzzleTopMenuInfo"));
 
-        // The enemy camp falls: the clear screen opens the capsule.
-        BattleManager.instance.OnStageClear();
-        string clear = game.Run("wait 1", "show StageClearInfo");
-        Assert.Contains("GetStageCapsule(Clone)001/countLabel: x1", clear);
+        // The heroes take the enemy camp: the clear screen opens the capsules.
+        string clear = game.Run("tap PuzzleManager OnAutoButtonClick", "wait 60", "show StageClearInfo");
+        Assert.Matches(@"GetStageCapsule\(Clone\)001/countLabel: x\d", clear);
         Assert.True(GameData.instance.charList.Count > heroes || GameData.instance.userInfo.Gold > gold + 100 || GameData.instance.GetTotalCash() > gems);
         Assert.Matches("GetCapsule(Char|Money)Item", clear);
         Assert.Equal(0, GameData.instance.userInfo.HaveCapsuleCnt.RareCapsuleCnt);

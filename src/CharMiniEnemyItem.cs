@@ -27,14 +27,6 @@ public class CharMiniEnemyItem : MonoBehaviour
 
 	private StringBuilder _sb = new StringBuilder();
 
-	public GD_Char GD_Char
-	{
-		get
-		{
-			return this._gd_char;
-		}
-	}
-
 	public void SetCharMiniItem(GD_Char gd_char)
 	{
 		this._gd_char = gd_char;

@@ -10,7 +10,6 @@ public class CharSortBtn : MonoBehaviour
 
     public UISprite bgSprite;
     public UISprite arrowSprite;
-    public UILabel nameLabel;
 
     private bool _isActive;
     public bool IsActive

@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class InDeckCharBg : MonoBehaviour
 {
-    public UISprite bgSprite;
     public UISprite lockSprite;
     public UISprite selectPointSprite;
 

@@ -48,7 +48,6 @@ public class PuzzleManager : MonoBehaviour
     public UILabel mpLabel;
     public UILabel apLabel;
     public Transform pointGetEffPivotTr;
-    public GameObject capsuleTargetObj;
 
     // Board
     public int boardWidth = 5;
@@ -79,10 +78,8 @@ public class PuzzleManager : MonoBehaviour
 
     private StageInfo _stageInfo;
     private int _stageStartGoldValue;
-    private float _stageTime;
     private int _currMp;
     private int _summonIndex;
-    private int _spawnedCapsuleCount;
     private readonly List<CharMiniItem> _deckItemList = new List<CharMiniItem>();
 
     private readonly StringBuilder _sb = new StringBuilder();
@@ -90,7 +87,6 @@ public class PuzzleManager : MonoBehaviour
     private string _charMiniItemName = "CharMiniItem";
     private string _pointGetEffName = "PointGetEff";
     private string _puzzleTrailEffName = "PuzzleTrailEff";
-    private string _capsuleItemName = "CapsuleItem";
 
     public CoroutineHandle StageTimeCoroutine;
     public CoroutineHandle AutoBattleCoroutine;
@@ -133,14 +129,10 @@ public class PuzzleManager : MonoBehaviour
     /// </summary>
     public int RealGetStageGoldValue { get { return GameData.instance.userInfo.Gold - _stageStartGoldValue; } }
 
-    public int CurrMp { get { return _currMp; } }
-
     /// <summary>
     /// The MP cap: the gauge at its first level, with the lab's MP buff.
     /// </summary>
     public int MaxMp { get { return PuzzleUtils.GetCurrentMaxMP(0); } }
-
-    public float StageTime { get { return _stageTime; } }
 
     void Awake()
     {
@@ -196,10 +188,8 @@ public class PuzzleManager : MonoBehaviour
 
         _stageInfo = StageTable.instance.GetStageInfoSimple(GameData.instance.userInfo.CurrStage);
         _stageStartGoldValue = GameData.instance.userInfo.Gold;
-        _stageTime = 0f;
         _currMp = 0;
         _summonIndex = 0;
-        _spawnedCapsuleCount = 0;
         GameData.instance.userInfo.HaveCapsuleCnt = new HaveCapsuleCnt();
 
         ResetStageStartEffect();
@@ -252,16 +242,14 @@ public class PuzzleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The stage clock: counts the seconds played and keeps the money labels current until the
-    /// battle's end stops them.
+    /// The stage clock: keeps the money labels current, once a second, until the battle's end
+    /// stops it.
     /// </summary>
     IEnumerator<float> _StageTime()
     {
         while (true)
         {
             yield return Timing.WaitForSeconds(1f);
-
-            _stageTime += 1f;
 
             if (!IsStopUpdateGameMoney)
             {
@@ -653,22 +641,6 @@ public class PuzzleManager : MonoBehaviour
     #endregion
 
     #region Capsule
-    /// <summary>
-    /// Flies a capsule from pos to the capsule counter; the stage hands out at most its
-    /// MaxCapsuleCount.
-    /// </summary>
-    public void SpawnCapsule(CapsuleType_P type, Vector3 pos)
-    {
-        if (_spawnedCapsuleCount >= (int)_stageInfo.MaxCapsuleCount)
-        {
-            return;
-        }
-        _spawnedCapsuleCount++;
-
-        Transform capsuleTr = PoolManager.Pools["UI"].Spawn(_capsuleItemName, pos, Quaternion.identity);
-        capsuleTr.GetComponent<CapsuleItem>().Init(type, capsuleTargetObj);
-    }
-
     /// <summary>
     /// Counts a capsule that arrived; the clear screen pays them, a lost stage loses them.
     /// </summary>

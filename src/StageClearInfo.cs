@@ -37,7 +37,6 @@ public class StageClearInfo : MonoBehaviour
 	private StringBuilder _sb = new StringBuilder();
 
 	private int _star;
-	public int Star { get { return _star; } }
 
 	private bool _isMovedNextStage;
 

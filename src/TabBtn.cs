@@ -15,15 +15,6 @@ public class TabBtn : MonoBehaviour
     public string selectSpriteName = "btn_tab_n";
     public string unselectSpriteName = "btn_tab_d";
 
-    private bool _isSelected;
-    public bool IsSelected
-    {
-        get
-        {
-            return _isSelected;
-        }
-    }
-
     /// <summary>
     /// Only the tabs directly under the same parent count as one tab bar, so tabs of a window
     /// nested inside are left alone.
@@ -49,8 +40,6 @@ public class TabBtn : MonoBehaviour
 
     void SetSelect(bool isSelect)
     {
-        _isSelected = isSelect;
-
         if (isSelect)
         {
             tabSprite.spriteName = selectSpriteName;

@@ -12,7 +12,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     {
         [SerializeField] int value;
         ObscuredInt(int value) { this.value = value; }
-        public int GetDecrypted() => value;
         public static implicit operator ObscuredInt(int value) => new ObscuredInt(value);
         public static implicit operator int(ObscuredInt value) => value.value;
         public bool Equals(ObscuredInt obj) => value == obj.value;
@@ -42,7 +41,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     {
         [SerializeField] double value;
         ObscuredDouble(double value) { this.value = value; }
-        public double GetDecrypted() => value;
         public static implicit operator ObscuredDouble(double value) => new ObscuredDouble(value);
         public static implicit operator double(ObscuredDouble value) => value.value;
         public bool Equals(ObscuredDouble obj) => value.Equals(obj.value);
@@ -56,10 +54,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     public struct ObscuredBool : IEquatable<ObscuredBool>
     {
         [SerializeField] bool value;
-        ObscuredBool(bool value) { this.value = value; }
-        public bool GetDecrypted() => value;
-        public static implicit operator ObscuredBool(bool value) => new ObscuredBool(value);
-        public static implicit operator bool(ObscuredBool value) => value.value;
         public bool Equals(ObscuredBool obj) => value == obj.value;
         public override bool Equals(object obj) => obj is ObscuredBool o && Equals(o);
         public override int GetHashCode() => value.GetHashCode();
@@ -73,7 +67,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         [SerializeField] string value;
         ObscuredString() { }
         ObscuredString(string value) { this.value = value; }
-        public string GetDecrypted() => value;
         public static implicit operator ObscuredString(string value) => value == null ? null : new ObscuredString(value);
         public static implicit operator string(ObscuredString value) => value?.value;
         public static bool operator ==(ObscuredString a, ObscuredString b) =>

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear, easeOutQuad, easeInQuad, easeInCubic, easeInOutQuart, easeInOutBounce, pingPong }
+public enum LeanTweenType { linear, easeOutQuad, easeInQuad, easeInCubic, easeInOutQuart, easeInOutBounce, pingPong }
 
 public class LTDescr
 {

@@ -38,7 +38,7 @@ public class SpringPanel : MonoBehaviour { }
 public class UIGrid : MonoBehaviour
 {
     public delegate void OnReposition();
-    public enum Arrangement { Horizontal, Vertical }
+    public enum Arrangement { Horizontal }
 
     public Arrangement arrangement = Arrangement.Horizontal;
     public int maxPerLine = 0;

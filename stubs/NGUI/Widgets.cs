@@ -12,7 +12,6 @@ public abstract class UIRect : MonoBehaviour
     [System.Serializable]
     public class AnchorPoint
     {
-        public Transform target;
         public float relative;
         public int absolute;
         public AnchorPoint() { }
@@ -81,7 +80,7 @@ public class UITexture : UIWidget
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline, Outline8 }
+    public enum Effect { None, Outline8 }
 
     [SerializeField] string mText = "";
     [SerializeField] int mFontSize = 16;

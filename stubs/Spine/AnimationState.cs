@@ -42,8 +42,6 @@ namespace Spine
 
         internal AnimationState(SkeletonData data) { this.data = data; }
 
-        public TrackEntry GetCurrent(int trackIndex) => trackIndex >= 0 && trackIndex < tracks.Count ? tracks[trackIndex] : null;
-
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             var entry = new TrackEntry(Find(animationName), loop);

@@ -148,12 +148,6 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, object key)
-        {
-            foreach (var c in coroutines.Where(c => c.owner == (object)owner && c.Matches(key)).ToList()) c.Stop();
-            coroutines.RemoveAll(c => c.done);
-        }
-
         internal static void StopAllCoroutines(MonoBehaviour owner)
         {
             foreach (var c in coroutines.Where(c => c.owner == (object)owner).ToList()) c.Stop();
@@ -192,7 +186,6 @@ namespace UnityEngine
             stack.Push(routine);
         }
 
-        internal bool Matches(object key) => key == this || key == root || (key is string s && s == name);
         internal void Stop() { done = true; stack.Clear(); }
 
         internal bool IsWaiting()
@@ -239,8 +232,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -249,32 +240,10 @@ namespace UnityEngine
         public bool MoveNext() => keepWaiting;
         public void Reset() { }
     }
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        public float waitTime { get; set; }
-        readonly double end;
-        public WaitForSecondsRealtime(float time) { waitTime = time; end = Time.realtimeSinceStartupAsDouble + time; }
-        public override bool keepWaiting => Time.realtimeSinceStartupAsDouble < end;
-    }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
 
     public class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone { get; internal set; }
-        public virtual float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Complete() { isDone = true; completed?.Invoke(this); }
     }
@@ -285,14 +254,10 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float time => (float)_time;
         public static double timeAsDouble => _time;
         public static float unscaledTime => (float)_unscaled;
         public static double unscaledTimeAsDouble => _unscaled;
-        public static float timeSinceLevelLoad => (float)_time;
         public static float realtimeSinceStartup => (float)_realtime;
         public static double realtimeSinceStartupAsDouble => _realtime;
         public static int frameCount { get; private set; }

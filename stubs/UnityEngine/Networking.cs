@@ -32,13 +32,6 @@ namespace UnityEngine.Networking
 
     public interface IMultipartFormSection { }
 
-    public class WWWForm
-    {
-        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-    }
-
     public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -52,14 +45,11 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; set; } = new DownloadHandlerBuffer();
         public long responseCode { get; private set; }
         public string error { get; private set; }
-        public bool isDone => op != null && op.isDone;
         public bool isNetworkError { get; private set; }
         public bool isHttpError => responseCode >= 400;
         public ulong downloadedBytes => (ulong)(downloadHandler?.data?.Length ?? 0);
-        public int timeout { get; set; }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET");
-        public static UnityWebRequest Post(string uri, WWWForm form) => new UnityWebRequest(uri, "POST") { content = new FormUrlEncodedContent(form.fields) };
         public static UnityWebRequest Post(string uri, Dictionary<string, string> form) => new UnityWebRequest(uri, "POST") { content = new FormUrlEncodedContent(form) };
         public void SetRequestHeader(string name, string value) => headers[name] = value;
 
@@ -104,7 +94,6 @@ namespace UnityEngine.Networking
             return url;
         }
 
-        public void Abort() { }
         public void Dispose() { }
     }
 
@@ -119,10 +108,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name => "scMain";
-        public bool isLoaded => true;
-        public int buildIndex => 0;
     }
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
     public static class SceneManager
     {
         // The game has one scene, scMain.

@@ -25,7 +25,6 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
-        internal static List<Transform> Roots => Objects.Where(g => g.transform.parentTr == null).Select(g => g.transform).ToList();
 
         internal static void Register(GameObject g) => Objects.Add(g);
         internal static void RegisterBehaviour(MonoBehaviour mb) { if (!mb.go.isAsset) Behaviours.Add(mb); }

@@ -18,32 +18,19 @@ using System.Text.Json.Nodes;
 
 namespace UnityEngine
 {
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
     public static class Debug
     {
-        public static bool isDebugBuild => true;
         static void Write(LogType type, string text)
         {
             Console.Out.WriteLine((type == LogType.Log ? "" : type + ": ") + text);
             Application.RaiseLog(text, type);
         }
         public static void Log(object message) => Write(LogType.Log, message?.ToString() ?? "Null");
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, message?.ToString() ?? "Null");
-        public static void LogWarning(object message, Object context) => LogWarning(message);
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
         public static void LogError(object message) => Write(LogType.Error, message?.ToString() ?? "Null");
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception e) => Write(LogType.Exception, e.ToString());
-        public static void LogException(Exception e, Object context) => LogException(e);
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message?.ToString()); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void Break() { }
     }
 
     public class UnityException : Exception
@@ -52,14 +39,14 @@ namespace UnityEngine
         public UnityException(string message) : base(message) { }
     }
 
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
     public enum SystemLanguage
     {
         Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
         Finnish, French, German, Greek, Hebrew, Hungarian = 18, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian,
         Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai,
-        Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hindi
+        Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
     }
 
     public static class Application
@@ -88,22 +75,12 @@ namespace UnityEngine
                 return string.IsNullOrEmpty(p) ? Path.Combine(AppContext.BaseDirectory, "StreamingAssets") : p;
             }
         }
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string temporaryCachePath => Path.Combine(persistentDataPath, "cache");
         public static NetworkReachability internetReachability =>
             string.Equals(Setting("UNITY_INTERNET"), "none", StringComparison.OrdinalIgnoreCase)
                 ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => true;
-        public static bool isPlaying => true;
         public static string identifier => "com.studio.game";
-        public static string version => "1.0.0";
-        public static string productName => "Game";
-        public static string companyName => "Studio";
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-        public static int targetFrameRate { get; set; } = 30;
-        public static bool runInBackground { get; set; }
 
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
         public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.quitRequested = true; }
@@ -131,17 +108,13 @@ namespace UnityEngine
         internal static void Reload() => values = null;
 
         public static void SetInt(string key, int value) => Values[key] = JsonValue.Create(value);
-        public static void SetFloat(string key, float value) => Values[key] = JsonValue.Create(value);
         public static void SetString(string key, string value) => Values[key] = JsonValue.Create(value ?? "");
         public static int GetInt(string key, int defaultValue = 0) =>
             Values.TryGetValue(key, out var v) && v is JsonValue j && j.TryGetValue<int>(out var i) ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) =>
-            Values.TryGetValue(key, out var v) && v is JsonValue j && j.TryGetValue<float>(out var f) ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out var v) && v is JsonValue j && j.TryGetValue<string>(out var s) ? s : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteKey(string key) => Values.Remove(key);
-        public static void DeleteAll() => Values.Clear();
         public static void Save()
         {
             var o = new JsonObject();
@@ -150,31 +123,22 @@ namespace UnityEngine
         }
     }
 
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
-
     public static class Screen
     {
         public static int width { get; set; } = 720;
         public static int height { get; set; } = 1280;
-        public static float dpi => 320f;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static int sleepTimeout { get; set; }
-        public static bool fullScreen { get; set; } = true;
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Moved = 1 }
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324 }
+    public enum KeyCode { Escape = 27 }
 
     // Input fed from outside: the host and the tests place the pointer and press keys.
     public static class Input
@@ -184,8 +148,6 @@ namespace UnityEngine
         // A key pressed before the engine starts again is not pressed after.
         static Input() { EngineLoop.ResetHooks += () => { downThisFrame.Clear(); downFrame = -1; }; }
         public static Vector3 mousePosition { get; set; }
-        public static bool multiTouchEnabled { get; set; }
-        public static int touchCount => 0;
 
         // Presses a key for the next frame.
         public static void PressKey(KeyCode key)
@@ -194,30 +156,20 @@ namespace UnityEngine
             downThisFrame.Add(key);
         }
         public static bool GetKeyDown(KeyCode key) => downFrame == Time.frameCount && downThisFrame.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetKey(KeyCode key) => GetKeyDown(key);
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
         public static Touch GetTouch(int index) => new Touch { fingerId = index, position = mousePosition, phase = TouchPhase.Moved };
     }
-
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => "device-0001";
-        public static string deviceModel => "Stand-in";
-        public static string operatingSystem => "Android";
         public static int systemMemorySize => 4096;
-        public static DeviceType deviceType => DeviceType.Handheld;
     }
 
     // Unity's Social API over the platform's sign-in (Google Play Games / Game Center): here the
     // player is never signed in, so nothing behind sign-in is reached; a report fails.
     public static class Social
     {
-        public sealed class LocalUser { public bool authenticated => false; public string id => ""; }
+        public sealed class LocalUser { public bool authenticated => false; }
         public static LocalUser localUser { get; } = new LocalUser();
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) => callback?.Invoke(false);
     }
@@ -236,7 +188,6 @@ namespace UnityEngine
             Fill(o, JsonNode.Parse(json) as JsonObject);
             return o;
         }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) => Fill(objectToOverwrite, JsonNode.Parse(json) as JsonObject);
 
         static IEnumerable<FieldInfo> Fields(Type t) =>
             t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -317,7 +268,6 @@ namespace UnityEngine
                 return default;
             return CallStatic<T>(methodName, args);
         }
-        public void Call(string methodName, params object[] args) { }
         public T GetStatic<T>(string fieldName)
         {
             if (className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity")

@@ -18,7 +18,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => _localPosition; set { _localPosition = value; hasChanged = true; } }
         public Quaternion localRotation { get => _localRotation; set { _localRotation = value; hasChanged = true; } }
         public Vector3 localScale { get => _localScale; set { _localScale = value; hasChanged = true; } }
-        public Vector3 localEulerAngles { get => _localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public Vector3 position
         {
@@ -30,12 +29,7 @@ namespace UnityEngine
             get => parentTr == null ? _localRotation : parentTr.rotation * _localRotation;
             set => localRotation = parentTr == null ? value : Quaternion.Inverse(parentTr.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentTr == null ? _localScale : Vector3.Scale(parentTr.lossyScale, _localScale);
-
-        public Vector3 right { get => rotation * Vector3.right; }
-        public Vector3 up { get => rotation * Vector3.up; }
-        public Vector3 forward { get => rotation * Vector3.forward; }
 
         public Matrix4x4 localToWorldMatrix => Matrix4x4.TRS(position, rotation, lossyScale);
         public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
@@ -45,7 +39,6 @@ namespace UnityEngine
             var world = _localRotation * Vector3.Scale(_localScale, p) + _localPosition;
             return parentTr == null ? world : parentTr.TransformPoint(world);
         }
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var local = parentTr == null ? p : parentTr.InverseTransformPoint(p);
@@ -53,22 +46,8 @@ namespace UnityEngine
             return new Vector3(Div(local.x, _localScale.x), Div(local.y, _localScale.y), Div(local.z, _localScale.z));
         }
         static float Div(float a, float b) => b == 0f ? 0f : a / b;
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
-
-        public void Translate(Vector3 translation) => position += translation;
-        public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.World ? translation : rotation * translation;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-        public void Rotate(Vector3 eulers, Space relativeTo) => Rotate(eulers);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-        public void LookAt(Transform target) => LookAt(target.position);
-        public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
 
         public Transform parent { get => parentTr; set => SetParent(value, true); }
-        public Transform root { get { var t = this; while (t.parentTr != null) t = t.parentTr; return t; } }
         public int childCount => children.Count;
 
         public void SetParent(Transform p) => SetParent(p, true);
@@ -92,17 +71,7 @@ namespace UnityEngine
         public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => parentTr == null ? Scene.Roots.IndexOf(this) : parentTr.children.IndexOf(this);
-        public void SetSiblingIndex(int index)
-        {
-            if (parentTr == null) return;
-            parentTr.children.Remove(this);
-            parentTr.children.Insert(Mathf.Clamp(index, 0, parentTr.children.Count), this);
-        }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentTr) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
 
         // Find by name among the children, or by a path of names separated by '/'; inactive ones too.
         public Transform Find(string path)
@@ -118,10 +87,7 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) => Find(path);
 
         public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
     }
-
-    public enum Space { World = 0, Self = 1 }
 }

@@ -34,7 +34,7 @@ internal static class tk2dRenderers
 
 public abstract class tk2dBaseSprite : MonoBehaviour
 {
-    public enum Anchor { LowerLeft, LowerCenter, LowerRight, MiddleLeft, MiddleCenter, MiddleRight, UpperLeft, UpperCenter, UpperRight }
+    public enum Anchor { LowerLeft, UpperLeft }
 
     [SerializeField] tk2dSpriteCollectionData collection;
     [SerializeField] int sortingOrder;
@@ -43,7 +43,6 @@ public abstract class tk2dBaseSprite : MonoBehaviour
     [SerializeField] Vector3 _scale = Vector3.one;
 
     public tk2dSpriteCollectionData Collection { get => collection; set => collection = value; }
-    public int spriteId { get => _spriteId; set => _spriteId = value; }
     public tk2dSpriteDefinition CurrentSprite => collection != null ? collection.Definition(_spriteId) : null;
     public Color color { get => _color; set => _color = value; }
     public Vector3 scale { get => _scale; set => _scale = value; }

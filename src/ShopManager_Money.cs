@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The money shop, opened from the money header's plus buttons: a gold tab (GoldShopManager: gold
 /// for gems) and a gem tab (CashShopItem rows of CashShopTable, bought with real money). Only one
-/// tab's contents are shown at a time.
+/// tab's contents are shown at a time. ShopManager is this window with a chest tab more.
 /// </summary>
 public class ShopManager_Money : MonoBehaviour
 {
@@ -14,8 +14,8 @@ public class ShopManager_Money : MonoBehaviour
     private Action<bool> _callbackFunc;
 
     // Show Tab
-    // The gold shop manager is the scene's one GoldShopManager, shared with ShopManager; the window
-    // showing it takes it under its own object.
+    // The gold shop manager is the scene's one GoldShopManager, shared by both money windows; the
+    // window showing it takes it under its own object.
     public GoldShopManager goldShopManager;
     public GameObject cashShopObj;
     public UIGrid cashShopGrid;
@@ -40,7 +40,7 @@ public class ShopManager_Money : MonoBehaviour
             Destroy(gameObject);
     }
 
-    public void InitShop(ShopTabType type, Action<bool> callback)
+    public virtual void InitShop(ShopTabType type, Action<bool> callback)
     {
         _callbackFunc = callback;
 
@@ -68,7 +68,7 @@ public class ShopManager_Money : MonoBehaviour
         ShowGoldShop();
     }
 
-    public void ShowGoldShop(bool isButtonSound = true)
+    public virtual void ShowGoldShop(bool isButtonSound = true)
     {
         if (goldShopManager.gameObject.activeSelf && goldShopManager.transform.parent == transform)
             return;
@@ -93,7 +93,7 @@ public class ShopManager_Money : MonoBehaviour
         ShowCashShop();
     }
 
-    public void ShowCashShop(bool isButtonSound = true)
+    public virtual void ShowCashShop(bool isButtonSound = true)
     {
         if (cashShopObj.activeSelf)
             return;
@@ -111,7 +111,7 @@ public class ShopManager_Money : MonoBehaviour
         ShowCashShopItems();
     }
 
-    void HideGoldShop()
+    protected void HideGoldShop()
     {
         if (goldShopManager.transform.parent == transform)
         {
@@ -120,7 +120,7 @@ public class ShopManager_Money : MonoBehaviour
         }
     }
 
-    void HideCashShop()
+    protected void HideCashShop()
     {
         DestroyCashShop();
         cashShopObj.SetActive(false);
@@ -176,7 +176,7 @@ public class ShopManager_Money : MonoBehaviour
         }
     }
 
-    public void RemoveShop()
+    public virtual void RemoveShop()
     {
         // The shared gold shop is emptied only while this window holds it.
         if (goldShopManager.transform.parent == transform)

@@ -323,16 +323,7 @@ public class GameMaster : MonoBehaviour
     /// </summary>
     public void UpdateAllyBuffInfoList()
     {
-        AllyBuffInfo info = new AllyBuffInfo
-        {
-            userId = gameData.userInfo.UserId,
-            buffTeamType = BuffTeamType.StageTeam,
-            lvSkillBuffInfoList = new List<BuffInfo>(),
-            evolveBuffInfoList = new List<BuffInfo>(),
-            transcendBuffInfoList = new List<BuffInfo>(),
-            equipSetBuffInfoList = new List<BuffInfo>(),
-            teamBuffInfoList = new List<BuffInfo>()
-        };
+        AllyBuffInfo info = EmptyAllyBuffInfo(gameData.userInfo.UserId, BuffTeamType.StageTeam);
         foreach (GD_Char gd_char in gameData.charList)
         {
             if (!gd_char.IsEvolve)
@@ -360,6 +351,11 @@ public class GameMaster : MonoBehaviour
         {
             return _allyBuffInfoList[idx];
         }
+        return EmptyAllyBuffInfo(userId, type);
+    }
+
+    static AllyBuffInfo EmptyAllyBuffInfo(string userId, BuffTeamType type)
+    {
         return new AllyBuffInfo
         {
             userId = userId,

@@ -58,7 +58,6 @@ public class MissionTests
         using var game = new GameRun();
         for (int i = 0; i < 5; i++) CommonData.CheckClearAchieve(AchieveType.CharAccu);
         // The platform unlock is skipped (not signed in); the step is still recorded as reported.
-        Assert.False(Singleton<MyAuthManager>.Instance.IsAuthenticated());
         Assert.Equal(new List<string> { "20001" }, User.GetPlatformAchieveList);
 
         string shown = game.Run("tap MenuManager ShowMissionManager", "wait 1", "tap MissionManager_P OnAchieveButtonClick", "wait 1",

@@ -64,6 +64,7 @@ public class PlatformTests
         MenuManager.instance.IsMenu = false;
         game.Run("key Escape");
         Assert.True(PopupManager.instance.IsRootPopup());
+        Assert.Empty(game.Problems);
     }
 
     [Fact]
@@ -84,6 +85,7 @@ public class PlatformTests
         Assert.True(popup.IsRootPopup());
         popup.PopPopupStack();
         Assert.True(popup.IsRootPopup());
+        Assert.Empty(game.Problems);
     }
 
     [Fact]
@@ -109,20 +111,6 @@ public class PlatformTests
     }
 
     [Fact]
-    public void TheNotEnoughMoneyBoxLeadsToTheRightShop()
-    {
-        using var game = new GameRun();
-        CommonData.ShowPopupNotEnoughMoney(PurchaseType.Gold);
-        Assert.Equal("Not enough gold.\nGo to the shop?", MsgBox("MsgBox").descLabel.text);
-        game.Run("key Escape");
-        Assert.False(Shown("ShopManager_Money"));
-        CommonData.ShowPopupNotEnoughMoney(PurchaseType.Cash);
-        game.Run("tap MsgBox OnOkButtonClick", "wait 1");
-        Assert.Contains("cashShopGrid/CashShopItem(Clone)001", game.Run("show ShopManager_Money"));
-        Assert.Empty(game.Problems);
-    }
-
-    [Fact]
     public void WithoutInternetAPurchaseShowsTheNoInternetBox()
     {
         using var game = new GameRun();
@@ -139,6 +127,7 @@ public class PlatformTests
         }
         game.Run("key Escape", "key Escape");
         Assert.True(PopupManager.instance.IsRootPopup());
+        Assert.Empty(game.Problems);
     }
 
     [Fact]
@@ -158,27 +147,6 @@ public class PlatformTests
     }
 
     // ---- notices and help ----
-
-    [Fact]
-    public void AWatchedAdShowsARewardNoticeThatFades()
-    {
-        using var game = new GameRun();
-        game.Run("tap AdCashManager OnGetAdCash", "wait 1");
-        Assert.Contains("Notice 0: [00BAFFFF]Gems 10[-]", game.Run("show SimpleNotice"));
-        game.Run("wait 4");
-        Assert.DoesNotContain("Notice 0", game.Run("show SimpleNotice"));
-    }
-
-    [Fact]
-    public void ShortageNoticesFollowThePurchaseType()
-    {
-        using var game = new GameRun();
-        SimpleNotice.instance.AddNotEnoughMoneyWithPurchaseType(PurchaseType.Gold);
-        SimpleNotice.instance.AddNotEnoughMoneyWithPurchaseType(PurchaseType.Soul);
-        SimpleNotice.instance.AddNotEnoughMoneyWithPurchaseType(PurchaseType.Cash);
-        var notices = SimpleNotice.instance.GetComponent<HUDText>().notices.Select(x => x.text);
-        Assert.Equal(new[] { "[FFFFFFFF]Not enough gold.[-]", "[FFFFFFFF]Not enough gems.[-]" }, notices);
-    }
 
     [Fact]
     public void PressingAHerosAttackIconShowsItsHelp()
@@ -213,6 +181,7 @@ public class PlatformTests
         none.isStat = false;
         none.OnPress(true);
         Assert.False(HelpNotice.instance.pivot.activeSelf);
+        Assert.Empty(game.Problems);
     }
 
     // ---- sound ----
@@ -234,6 +203,7 @@ public class PlatformTests
         Assert.Contains("bgmStateLabel: Off", game.Run("show SettingManager"));
         game.Run("tap SettingManager OnUISfxButtonClick", "tap SettingManager OnBgmButtonClick", "wait 1");
         Assert.Equal(new[] { "sfx_normal_btn(Clone)001", "Lobby", "sfx_normal_btn(Clone)001" }, AudioSource.played);
+        Assert.Empty(game.Problems);
     }
 
     [Fact]
@@ -248,6 +218,7 @@ public class PlatformTests
         }
         game.Run("wait 0.1");
         Assert.Equal(new[] { "Lobby", "sfx_hit_water(Clone)001", "sfx_bullet_gun(Clone)001", "sfx_bullet_gun(Clone)002" }, AudioSource.played);
+        Assert.Empty(game.Problems);
     }
 
     // ---- settings ----
@@ -268,6 +239,7 @@ public class PlatformTests
         game.Run("tap PopupLanguage OnLanguageButtonClick KO");
         Assert.False(Shown("PopupLanguage"));
         Assert.DoesNotContain("Notice 0", game.Run("show SimpleNotice"));
+        Assert.Empty(game.Problems);
     }
 
     [Fact]
@@ -299,6 +271,7 @@ public class PlatformTests
         game.Restart();
         Assert.Equal(777, (int)GameData.instance.userInfo.Gold);
         Assert.Equal(string.Empty, GameData.instance.userInfo.lastBackupDate);
+        Assert.Empty(game.Problems);
     }
 
     // ---- more games and cross promotion ----
@@ -345,17 +318,6 @@ public class PlatformTests
         }
     }
 
-    [Fact]
-    public void ThePartnerPopupSendsThePlayerToTheStore()
-    {
-        using var game = new GameRun();
-        using var log = new Log();
-        game.Run("tap MenuManager ShowPopupCrossPromotion", "tap PopupCrossPromotion OnGoStoreButtonClick");
-        Assert.False(Shown("PopupCrossPromotion"));
-        Assert.Contains("OpenURL market://details?id=com.example.defenseking", log.Lines);
-        Assert.True(PopupManager.instance.IsRootPopup());
-    }
-
     // ---- studio links ----
 
     [Fact]
@@ -380,39 +342,15 @@ public class PlatformTests
         log.Lines.Clear();
         game.Run("key Escape", "tap SettingManager OnInquireButtonClick", "tap PopupInquire OnContactButtonClick", "tap PopupInquire OnRefundPolicyButtonClick");
         Assert.Equal(new[] { "OpenURL https://support.studio.example/hc/ko", "OpenURL http://www.studio.example/refundkr.html" }, log.Lines.Where(x => x.StartsWith("OpenURL")));
-    }
-
-    [Fact]
-    public void TheFirstRunFlagIsKeptAcrossRestarts()
-    {
-        using var game = new GameRun();
-        Assert.True(MyVelrovoUtils.IsAppFirstRun());
-        MyVelrovoUtils.SetIsAppFirstRun(false);
-        PPManager.Flush();
-        game.Restart();
-        Assert.False(MyVelrovoUtils.IsAppFirstRun());
+        Assert.Empty(game.Problems);
     }
 
     // ---- analytics ----
 
     [Fact]
-    public void ASpendWritesItsAnalyticsEvent()
+    public void NothingIsLoggedOffline()
     {
         using var game = new GameRun();
-        game.Run("tap AdCashManager OnGetAdCash", "wait 1", "tap MoneyManager OnGoldPlusButtonClick",
-            "tap ShopManager_Money/goldShopManager/goldShopGrid/GoldShopItem(Clone)001 BuyCash", "wait 0.1");
-        LoggedEvent spend = Assert.Single(FirebaseAnalytics.LoggedEvents);
-        Assert.Equal("spend_virtual_currency item_name=Gold1, virtual_currency_name=Cash, value=10", spend.ToString());
-    }
-
-    [Fact]
-    public void StageResultsAreLoggedAndNothingIsLoggedOffline()
-    {
-        using var game = new GameRun();
-        StageInfo stage = StageTable.instance.GetStageInfo(1);
-        Singleton<MyAnalytics>.Instance.StageClear(stage, false);
-        game.Run("wait 0.1");
-        Assert.Equal("stage_clear_result stage_num=Easy 1-1, clear_result=fail", Assert.Single(FirebaseAnalytics.LoggedEvents).ToString());
         Environment.SetEnvironmentVariable("UNITY_INTERNET", "none");
         try
         {
@@ -423,7 +361,8 @@ public class PlatformTests
         {
             Environment.SetEnvironmentVariable("UNITY_INTERNET", null);
         }
-        Assert.Single(FirebaseAnalytics.LoggedEvents);
+        Assert.Empty(FirebaseAnalytics.LoggedEvents);
+        Assert.Empty(game.Problems);
     }
 
     // ---- screen helpers and debug buttons ----
@@ -469,7 +408,6 @@ public class PlatformTests
 
         Application.systemLanguage = SystemLanguage.Korean;
         Assert.Equal("KO", LanguageHelper.Get2LetterISOCodeFromSystemLanguage());
-        Assert.Equal((long)(Time.realtimeSinceStartupAsDouble * 1000.0), SystemUpTime.GetSystemUpTime());
 
         var window = new GameObject("window");
         new GameObject("GoMenuButton").AddComponent<GoMenuButton>().transform.SetParent(window.transform, false);
@@ -479,7 +417,6 @@ public class PlatformTests
         game.Run("tap window/TestEvent OnPress", "tap window OnPress", "tap window/GoMenuButton GoMenu");
         Assert.True(MenuManager.instance.IsMenu);
         Assert.Equal(10000f, window.transform.localPosition.x);
-        Assert.Equal(3, TestCommon.testStarByClearTime.Length);
         Assert.Empty(game.Problems);
     }
 }

@@ -82,6 +82,7 @@ public class PuzzleTests
         Assert.Equal(PuzzleManager.Direction.NONE, PuzzleManager.instance.direction);
         Assert.Equal(board, Board());
         Assert.Equal(before, Earned());
+        Assert.Empty(game.Problems);
     }
 
     static PuzzlePointType[,] Swapped(PuzzlePointType[,] board, int x, int y, int dx, int dy)
@@ -168,6 +169,7 @@ public class PuzzleTests
         Assert.Equal("img_userskill_01_d", buttons[0].spriteSkillImg.spriteName);
         game.Run("tap UseSkillButton0 OnUseSkillButtonClick", "wait 1");
         Assert.Equal(0f, buttons[0].sliderCoolTime.value);
+        Assert.Empty(game.Problems);
     }
 
     [Fact]

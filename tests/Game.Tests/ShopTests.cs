@@ -112,7 +112,8 @@ public class ShopTests
         Assert.Equal(10, (int)User.FreeCash);
 
         string shown = game.Run("show AdShopItem(Clone)001", "tap AdShopItem(Clone)001 OnAdGetButtonClick", "wait 2");
-        Assert.Contains("timeLabel: 01 : 58", shown);
+        // The saved time keeps whole seconds and the label ticks once a second.
+        Assert.Matches("timeLabel: 01 : 5[789]", shown);
         Assert.Equal(10, (int)User.FreeCash);
 
         shown = game.Run("wait 120", "show AdShopItem(Clone)001", "tap AdShopItem(Clone)001 OnAdGetButtonClick", "wait 2");

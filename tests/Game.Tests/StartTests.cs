@@ -34,5 +34,6 @@ public class StartTests
         Assert.Equal(3, GameData.instance.charList.Count);
         Assert.Equal(7, GameData.instance.GetGDCharFromObjectId(hero.objectId).Level);
         Assert.Contains("goldLabel: 1,234", game.Run("show MoneyManager"));
+        Assert.Empty(game.Problems);
     }
 }

@@ -209,6 +209,11 @@ public class MenuManager : MonoBehaviour
     public void ShowVelrovoMoreGames()
     {
         SoundManager.instance.PlayUISFX(UISoundType.sfx_normal_btn);
+        if (Singleton<VelrovoDownloader>.Instance.IsReadyMoreGame(true) == false)
+        {
+            Singleton<MyVelrovoUtils>.Instance.OpenMoreGameURL();
+            return;
+        }
         PopupManager.instance.ShowMeltatixMoreGames(bRc =>
         {
         });

@@ -42,6 +42,10 @@ public class VelrovoCrossPromotion : MonoBehaviour
 		{
 			_index = 0;
 		}
+		if (Singleton<VelrovoDownloader>.Instance.crossPromotionItemList.Count > 0)
+		{
+			imgTexture.mainTexture = Singleton<VelrovoDownloader>.Instance.crossPromotionItemList[_index].texture;
+		}
 	}
 
 	public void OnCrossPromotionButtonClick()

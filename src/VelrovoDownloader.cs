@@ -44,6 +44,15 @@ public class VelrovoDownloader : Singleton<VelrovoDownloader>
                 }
             }
             );
+        LoadCrossPromotionFromWeb(
+            (success) =>
+            {
+                if (success)
+                {
+                    StartCoroutine(LoadAllCrossPromotionImages());
+                }
+            }
+            );
     }
 
     StringBuilder _sb = new StringBuilder();

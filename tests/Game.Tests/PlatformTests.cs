@@ -304,6 +304,46 @@ public class PlatformTests
     // ---- more games and cross promotion ----
 
     [Fact]
+    public void OfflineTheMoreGamesButtonOpensTheMoreGamesPage()
+    {
+        Environment.SetEnvironmentVariable("UNITY_INTERNET", "none");
+        try
+        {
+            using var game = new GameRun();
+            using var log = new Log();
+            game.Run("tap MenuManager ShowVelrovoMoreGames");
+            Assert.False(Shown("MeltatixMoreGames"));
+            Assert.Contains("OpenURL " + MyVelrovoUtils.velrovo_moregame_google_url, log.Lines);
+            Assert.Empty(game.Problems);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_INTERNET", null);
+        }
+    }
+
+    [Fact]
+    public void ClosingTheMoreGamesPanelShowsTheServedPromotionPicture()
+    {
+        string studio = Path.Combine(AppContext.BaseDirectory, "studio");
+        Environment.SetEnvironmentVariable("STUDIO_SERVER_FOLDER", studio);
+        try
+        {
+            using var game = new GameRun();
+            game.Run("tap MenuManager ShowVelrovoMoreGames", "key Escape");
+            Texture2D picture = (Texture2D)VelrovoCrossPromotion.instance.imgTexture.mainTexture;
+            Assert.Equal(File.ReadAllBytes(Path.Combine(studio, "ExtNotify", "img", "defenseking.png")), picture.EncodeToPNG());
+            Assert.Empty(game.Problems);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUDIO_SERVER_FOLDER", null);
+            Environment.SetEnvironmentVariable("UNITY_HOST_MAP", null);
+            StudioServer.Stop();
+        }
+    }
+
+    [Fact]
     public void TheMoreGamesPanelListsTheServedGamesAndThenTheCrossPromotion()
     {
         Environment.SetEnvironmentVariable("STUDIO_SERVER_FOLDER", Path.Combine(AppContext.BaseDirectory, "studio"));

@@ -1,0 +1,8 @@
+{
+ "notilist": [
+  {
+   "id": "defenseking",
+   "url": "http://cross.studio.example/ExtNotify/img/defenseking"
+  }
+ ]
+}

@@ -360,6 +360,11 @@ public class SoundManager : MonoBehaviour
                     SpawnBattleSfx(sfx.sfx_campexplosion);
                 }
                 break;
+            case SfxType.sfx_die:
+                {
+                    SpawnBattleSfx(sfx.sfx_die);
+                }
+                break;
             case SfxType.sfx_heal_skill:
                 {
                     SpawnBattleSfx(sfx.sfx_heal_skill);

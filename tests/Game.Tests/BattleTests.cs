@@ -160,13 +160,14 @@ public class BattleTests
     }
 
     [Fact]
-    public void FallenEnemiesPayTheStagesGoldAndTheFortAnOrb()
+    public void FallenEnemiesPlayTheDeathSoundAndPayTheStagesGoldAndTheFortAnOrb()
     {
         using var game = new GameRun();
         StartStage(game);
         game.Run("wait 1");
         Enemy("E_mossbeetle").SetDamageByMaxHP(100d);
         game.Run("wait 3");
+        Assert.Contains(AudioSource.played, x => x.StartsWith("sfx_die"));
         Assert.Equal(10, (int)User.Gold);               // EnemyRewardGold
         Enemy("E_bramblelord").SetDamageByMaxHP(100d);
         game.Run("wait 3");

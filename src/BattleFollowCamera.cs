@@ -8,8 +8,7 @@ public class BattleFollowCamera : MonoBehaviour
 {
     public static BattleFollowCamera instance;
 
-    // The view runs this far ahead of the target and closes on it at this rate (per second).
-    private const float _followOffsetX = 5f;
+    // The view closes on the target at this rate (per second).
     private const float _followSpeed = 3f;
 
     private CharBase _targetCharBase;
@@ -53,7 +52,7 @@ public class BattleFollowCamera : MonoBehaviour
         }
 
         BattleCamera battleCamera = BattleCamera.instance;
-        float targetX = battleCamera.GetClampedPosX(_targetCharBase._tr.position.x + _followOffsetX);
+        float targetX = battleCamera.GetClampedPosX(_targetCharBase._tr.position.x);
         float currX = battleCamera.CameraTr.localPosition.x;
         battleCamera.SetCameraPosX(Mathf.Lerp(currX, targetX, Mathf.Clamp01(Time.deltaTime * _followSpeed)));
     }

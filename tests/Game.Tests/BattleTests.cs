@@ -295,6 +295,25 @@ public class BattleTests
     }
 
     [Fact]
+    public void TheCameraShowsTheCampThenTheLeadingHeroAndAMeteorLandsOnWhatItShows()
+    {
+        using var game = new GameRun();
+        User.CurrentUserSkills.AddRange(new[] { "None", "Meteo" });
+        StartStage(game);
+        bool InView(CharBase c) => Mathf.Abs(c._tr.position.x - Camera.main.transform.position.x) < BattleCamera.instance.GetHalfViewWidth();
+        Assert.True(InView(Battle.UserCamp));
+        game.Run("wait 20");                               // a beetle at the camp, the next on its way
+        var shown = Battle.GetUnitEnemy().Where(x => !x.IsCamp && InView(x)).ToList();
+        game.Run("tap UserSkillButton0 OnSkillButtonClick", "wait 1");
+        Assert.NotEmpty(shown);
+        Assert.Equal(shown, Battle.GetUnitEnemy().Where(x => x._currCharStat.Hp < 150d));
+        game.Run("tap PuzzleManager OnAutoButtonClick", "wait 10");
+        Assert.False(Battle.GetLeadingUnit().IsCamp);
+        Assert.True(InView(Battle.GetLeadingUnit()));
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
     public void TheMinimapMovesTheBattleCameraWhileHeldAndLetsItFollowAgain()
     {
         using var game = new GameRun();

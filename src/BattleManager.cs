@@ -31,7 +31,7 @@ public class BattleManager : MonoBehaviour
     private const int _defaultBattleTextLayer = 7000;
     // Camps stand this far inside the two ends of the stage; heroes and enemies appear this far in
     // front of their camp; the boss waits just inside the distance CharBase keeps it from its camp.
-    private const float _campMarginX = 10f;
+    private const float _campMarginX = 3f;
     private const float _spawnOffsetX = 5f;
     private const float _bossOffsetX = 16f;
     // Copies of a hero's or an enemy's prefab made ready before the stage.

@@ -110,6 +110,7 @@ public class BattleTests
     {
         using var game = new GameRun();
         StartStage(game);
+        Assert.True(Enemy("E_bramblelord")._tr.position.x > (Battle.UserCamp._tr.position.x + Battle.EnemyCamp._tr.position.x) / 2f);
         int Beetles() => Battle.GetUnitEnemy().Count(x => x._charInfo.CharId == "E_mossbeetle");
         var counts = new System.Collections.Generic.List<int> { Beetles() };
         foreach (float wait in new[] { 1f, 8f, 8f, 30f })

@@ -54,7 +54,7 @@ public class SameCharItem : MonoBehaviour {
 
     /// <summary>
     /// Does nothing once there are no moves left or the battle is over; with too little AP it also
-    /// does nothing.
+    /// does nothing, and the AP is taken only when the hero's skill starts.
     /// </summary>
     public void UseCharSkill() {
         if (PuzzleManager.instance.IsNoMoreMoves) {
@@ -65,10 +65,9 @@ public class SameCharItem : MonoBehaviour {
             return;
         }
 
-        if (GameData.instance.userInfo.AP - this._needAp >= 0) {
+        if (GameData.instance.userInfo.AP - this._needAp >= 0 && this.CharBaseS.ForceSetSkill()) {
             GameData.instance.userInfo.AP -= this._needAp;
             PuzzleManager.instance.UpdateGameMoneyLabel();
-            this.CharBaseS.ForceSetSkill();
         } else {
             //돈 없음.
         }

@@ -201,12 +201,12 @@ public class PuzzleTests
     }
 
     [Fact]
-    public void AHerosSkillIsForcedForFiftyApAndRefusedWithLess()
+    public void AHerosSkillIsForcedForFiftyApAndRefusedWithLessOrWhileBusy()
     {
         using var game = new GameRun();
         game.Run(StartStage);
         game.Run("tap PuzzleManager OnAutoButtonClick", "wait 10", "tap PuzzleManager OnAutoButtonClick");
-        Assert.True(GameData.instance.userInfo.AP >= 50);
+        Assert.True(GameData.instance.userInfo.AP >= 100);
 
         game.Run("tap PuzzleManager OnChangeContentsButtonClick", "wait 1");
         Assert.False(PuzzleManager.instance.IsActive);
@@ -215,8 +215,8 @@ public class PuzzleTests
         Assert.Equal("img_unit_bg", item.BgSprite.spriteName);
         int ap = GameData.instance.userInfo.AP;
 
-        game.Run($"tap {item.name} UseCharSkill");
-        Assert.Equal(ap - 50, GameData.instance.userInfo.AP);
+        game.Run($"tap {item.name} UseCharSkill", $"tap {item.name} UseCharSkill");
+        Assert.Equal(ap - 50, GameData.instance.userInfo.AP);   // the second tap finds the hero busy: no AP taken
         Assert.False(item.CharBaseS.GetCharState());
         Assert.Contains("apLabel: " + (ap - 50), game.Run("show PuzzleManager/apLabel"));
 

@@ -110,6 +110,7 @@ public class BattleTests
     {
         using var game = new GameRun();
         StartStage(game);
+        Assert.True(Enemy("E_bramblelord")._tr.position.x > (Battle.UserCamp._tr.position.x + Battle.EnemyCamp._tr.position.x) / 2f);
         int Beetles() => Battle.GetUnitEnemy().Count(x => x._charInfo.CharId == "E_mossbeetle");
         var counts = new System.Collections.Generic.List<int> { Beetles() };
         foreach (float wait in new[] { 1f, 8f, 8f, 30f })
@@ -160,13 +161,14 @@ public class BattleTests
     }
 
     [Fact]
-    public void FallenEnemiesPayTheStagesGoldAndTheFortAnOrb()
+    public void FallenEnemiesPlayTheDeathSoundAndPayTheStagesGoldAndTheFortAnOrb()
     {
         using var game = new GameRun();
         StartStage(game);
         game.Run("wait 1");
         Enemy("E_mossbeetle").SetDamageByMaxHP(100d);
         game.Run("wait 3");
+        Assert.Contains(AudioSource.played, x => x.StartsWith("sfx_die"));
         Assert.Equal(10, (int)User.Gold);               // EnemyRewardGold
         Enemy("E_bramblelord").SetDamageByMaxHP(100d);
         game.Run("wait 3");
@@ -290,6 +292,25 @@ public class BattleTests
         Assert.Contains(log, x => x.Contains("InterstitialAd OnAdOpening"));
         Assert.True(MenuManager.instance.IsMenu);
         Assert.Empty(Battle.GetUnitEnemy());
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
+    public void TheCameraShowsTheCampThenTheLeadingHeroAndAMeteorLandsOnWhatItShows()
+    {
+        using var game = new GameRun();
+        User.CurrentUserSkills.AddRange(new[] { "None", "Meteo" });
+        StartStage(game);
+        bool InView(CharBase c) => Mathf.Abs(c._tr.position.x - Camera.main.transform.position.x) < BattleCamera.instance.GetHalfViewWidth();
+        Assert.True(InView(Battle.UserCamp));
+        game.Run("wait 20");                               // a beetle at the camp, the next on its way
+        var shown = Battle.GetUnitEnemy().Where(x => !x.IsCamp && InView(x)).ToList();
+        game.Run("tap UserSkillButton0 OnSkillButtonClick", "wait 1");
+        Assert.NotEmpty(shown);
+        Assert.Equal(shown, Battle.GetUnitEnemy().Where(x => x._currCharStat.Hp < 150d));
+        game.Run("tap PuzzleManager OnAutoButtonClick", "wait 10");
+        Assert.False(Battle.GetLeadingUnit().IsCamp);
+        Assert.True(InView(Battle.GetLeadingUnit()));
         Assert.Empty(game.Problems);
     }
 

@@ -19,7 +19,7 @@ public class BuffUtils
     // Orbs the fallen enemy camp gives.
     private const int _stageClearOrbCount = 1;
 
-    public const string str_battle_gold_up = "battle_gold_up";
+    public const string str_puzzle_gold_up = "puzzle_gold_up";
     public const string str_CapsuleItem = "CapsuleItem";
 
     private int _stageCapsuleCount = 0;
@@ -141,11 +141,11 @@ public class BuffUtils
     }
 
     /// <summary>
-    /// The stage's gold for a kill raised by the lab's battle gold buff (percent).
+    /// The stage's gold for a kill or a match raised by the lab's puzzle gold research (percent).
     /// </summary>
-    private double GetStageGoldWithBuff(double gold)
+    public double GetStageGoldWithBuff(double gold)
     {
-        double buffPercent = (double)LabBuffTable.instance.BattleBuffValue(str_battle_gold_up, BuffType.BattleGoldUp);
+        double buffPercent = LabBuffTable.instance.PuzzleBuffValue(str_puzzle_gold_up, BuffType.GetGpUp);
         return gold + gold * buffPercent * 0.01d;
     }
 
@@ -251,7 +251,7 @@ public class BuffUtils
 
     /// <summary>
     /// A gold-steal skill takes SkillValue percent of the stage's reward for an enemy, raised by the
-    /// lab's battle gold buff.
+    /// lab's puzzle gold research.
     /// </summary>
     public double GetTotalSkillGoldValue(double skillValue)
     {

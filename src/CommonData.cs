@@ -709,11 +709,11 @@ public class CommonData: MonoBehaviour
         }
         if (GameData.instance.userInfo.BestStage_Hard > 201)
         {
-            maxLvUp += ((int)GameData.instance.userInfo.BestStage_Hard - 1) * CommonTable.instance.StageClearMaxLvUp[1];
+            maxLvUp += ((int)GameData.instance.userInfo.BestStage_Hard - 201) * CommonTable.instance.StageClearMaxLvUp[1];
         }
         if (GameData.instance.userInfo.BestStage_Hell > 401)
         {
-            maxLvUp += ((int)GameData.instance.userInfo.BestStage_Hell - 1) * CommonTable.instance.StageClearMaxLvUp[2];
+            maxLvUp += ((int)GameData.instance.userInfo.BestStage_Hell - 401) * CommonTable.instance.StageClearMaxLvUp[2];
         }
         return maxLvUp;
     }

@@ -34,15 +34,15 @@ public class GD_UserInfo
     public List<LabUserBuffInfo> LabCampBuffs = new List<LabUserBuffInfo>();
     public int CampUpgradeCount = 0;
 
-    // stages: the shipped stage table has one chapter of 20 stages a difficulty, numbered on
-    // across difficulties: Easy from 1, Hard from 21, Hell from 41
+    // stages: the shipped stage table has one chapter of 20 stages a difficulty, numbered as the
+    // game numbers them: Easy from 1, Hard from 201, Hell from 401
     public int CurrStage = 1;
     public int CurrStage_Easy = 1;
-    public int CurrStage_Hard = 21;
-    public int CurrStage_Hell = 41;
+    public int CurrStage_Hard = 201;
+    public int CurrStage_Hell = 401;
     public int BestStage_Easy = 1;                  // the furthest stage open to play
-    public int BestStage_Hard = 21;
-    public int BestStage_Hell = 41;
+    public int BestStage_Hard = 201;
+    public int BestStage_Hell = 401;
     public List<ClearStageInfo> ClearStageInfoList = new List<ClearStageInfo>();
     public List<string> GetChapterRewardList = new List<string>();
     public List<string> RegistNewEnemyList = new List<string>();

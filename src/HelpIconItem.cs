@@ -11,6 +11,8 @@ public class HelpIconItem : MonoBehaviour {
 	//! 프레스 함수
 	public void OnPress(bool isPress)
 	{
+		// A stat icon of no type works its type out from its sprite on each press; type stays as set.
+		HelpNoticeType type = this.type;
 		if (type == HelpNoticeType.NONE)
 		{
 			if (isStat)

@@ -178,6 +178,14 @@ public class LabBuffTable : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A puzzle upgrade (the gold the stage pays).
+	/// </summary>
+	public double PuzzleBuffValue(string buffId, BuffType buffType)
+	{
+		return GetBuffValue(GameData.instance.userInfo.LabPuzzleBuffs, buffId, buffType, true);
+	}
+
+	/// <summary>
 	/// A battle upgrade (puzzle MP cap and cost).
 	/// </summary>
 	public float BattleBuffValue(string buffId, BuffType buffType)

@@ -922,7 +922,7 @@ public class PuzzleManager : MonoBehaviour
 
         if (type == PuzzlePointType.Gold)
         {
-            GameMoneyInfo.instance.IncreaseGold(value);
+            GameMoneyInfo.instance.IncreaseGold(GameMaster.instance.buffUtils.GetStageGoldWithBuff(value));
             return;
         }
 

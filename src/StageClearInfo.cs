@@ -84,10 +84,10 @@ public class StageClearInfo : MonoBehaviour
 		}
 
 		// Clearing the furthest open stage opens the next one. Past a difficulty's last stage the
-		// best stage is the next row's (the next difficulty's first), which the tabs read as the
-		// whole difficulty cleared; the table's last row stays the best.
+		// best stage is one past it, which StageTable reads as the next row (the next difficulty's
+		// first) and the tabs as the whole difficulty cleared; the table's last row stays the best.
 		if (stageInfo.StageNum >= GetBestStage(stageInfo.DifficultyType) && !StageTable.instance.IsLastStage(stageInfo.StageNum)
-			&& stageInfo.StageNum < StageTable.instance.tableList.Count)
+			&& stageInfo.StageNum < StageTable.instance.tableList[StageTable.instance.tableList.Count - 1].StageNum)
 		{
 			SetBestStage(stageInfo.DifficultyType, stageInfo.StageNum + 1);
 		}
@@ -193,7 +193,7 @@ public class StageClearInfo : MonoBehaviour
 			return false;
 		}
 
-		if (stageInfo.StageNum >= StageTable.instance.tableList.Count)
+		if (stageInfo.StageNum >= StageTable.instance.tableList[StageTable.instance.tableList.Count - 1].StageNum)
 		{
 			return false;
 		}

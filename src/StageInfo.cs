@@ -3,8 +3,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// One stage row of StageTable. A class: GetStageInfoSimple hands out the stored instance.
-/// StageNum counts across difficulties and is the row number (the shipped table: Easy 1-20,
-/// Hard 21-40, Hell 41-60).
+/// StageNum counts across difficulties, Hard from 201 and Hell from 401 (the shipped table: Easy
+/// 1-20, Hard 201-220, Hell 401-420).
 /// </summary>
 [System.Serializable]
 public class StageInfo

@@ -615,10 +615,10 @@ public class StageTable : MonoBehaviour
 	/// </summary>
 	public StageInfo GetStageInfo(int stageNum)
 	{
-		// stageNum is 1-based and maps straight to a list position, so stage 1 reads tableList[0].
-		// This relies on rows being stored in StageNum order with no gaps. A stageNum of 0, or one
-		// above the row count, throws ArgumentOutOfRangeException.
-		int index = stageNum - 1;
+		// The row of that StageNum, or past a difficulty's last stage the next row (the next
+		// difficulty's first); rows are stored in StageNum order. A stageNum above the last row's
+		// throws ArgumentOutOfRangeException.
+		int index = tableList.FindIndex(x => x.StageNum >= stageNum);
 		StageInfo stageInfo = AllocateNewStateInfo(index);
 
 		return stageInfo;
@@ -729,12 +729,11 @@ public class StageTable : MonoBehaviour
 
 	/// <summary>
 	/// Unlike GetStageInfo, this returns the stored instance itself, so any change a caller makes
-	/// is seen by every later lookup. It uses the same 1-based indexing, where stage 1 is
-	/// tableList[0].
+	/// is seen by every later lookup. It finds the row the same way; null above the last row.
 	/// </summary>
 	public StageInfo GetStageInfoSimple(int stageNum)
 	{
-		return tableList[stageNum - 1];
+		return tableList.Find(x => x.StageNum >= stageNum);
 	}
 
 	public StageInfo GetStageInfoChapterFirst(int chapter, DifficultyType type)

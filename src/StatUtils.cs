@@ -116,6 +116,23 @@ public class StatUtils
         {
             return buffUtils.GetAllyBuffValue(allyBuffInfo, buffType);
         }
-        return buffUtils.GetOwnBuffValue(charInfo, gd_char, buffType);
+        return buffUtils.GetOwnBuffValue(charInfo, gd_char, buffType) + GetLegendBuff(gd_char, buffType);
+    }
+
+    /// <summary>
+    /// The legend researches bought for this hero (their LegendCharId is its objectId) that raise
+    /// buffType, at their level.
+    /// </summary>
+    private double GetLegendBuff(GD_Char gd_char, BuffType buffType)
+    {
+        double value = 0d;
+        foreach (LabUserBuffInfo legendBuff in GameData.instance.userInfo.LabLegendBuffs)
+        {
+            if (legendBuff.LabBuff.LegendCharId == gd_char.objectId && legendBuff.LabBuff.BuffType == buffType)
+            {
+                value += LabBuffTable.instance.GetLabBuffValue(legendBuff.LabBuff, legendBuff.BuffLv);
+            }
+        }
+        return value;
     }
 }

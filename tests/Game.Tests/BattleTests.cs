@@ -48,8 +48,8 @@ public class BattleTests
             "tap StageInfoManager/chapterGrid/ChapterItem(Clone)001 SelectChapterItem",
             "tap StageInfoManager BattleReady", "wait 1", "show StageCharInfoManager");
         Assert.Equal(DifficultyType.Hard, StageInfoManager.instance.CurrDifficultyType);   // Hell still locked
-        Assert.Equal(21, User.CurrStage);
-        Assert.Equal(21, User.CurrStage_Hard);
+        Assert.Equal(201, User.CurrStage);
+        Assert.Equal(201, User.CurrStage_Hard);
         Assert.Contains("stageLabel: 1-1", shown);
         Assert.Contains("enemyCharGrid/CharMiniEnemyItem(Clone)002/levelLabel: Lv.", shown);
 

@@ -119,6 +119,27 @@ public class HeroTests
     }
 
     [Fact]
+    public void TheLevelSkillTabFillsTheSkillTextWithItsValues()
+    {
+        using var game = new GameRun();
+        game.Run("tap MenuManager ShowCharSettingManager", "wait 1");
+        string shown = game.Run("tap " + Card("deckCharsGrid", "hero_archer") + " SelectChar", "wait 1", "tap CharInfoManager ShowCharLevelSkill", "wait 1", "show CharLevelSkill");
+        Assert.Contains("actSkillLabel: Deals 50 extra damage to an enemy.", shown);
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
+    public void TheAttackIconTellsEachHerosAttackTypeOnEachPress()
+    {
+        using var game = new GameRun();
+        game.Run("tap MenuManager ShowCharSettingManager", "wait 1");
+        foreach (string id in new[] { "hero_knight", "hero_cleric" })
+            game.Run("tap " + Card("deckCharsGrid", id) + " SelectChar", "wait 1", "tap CharDetail/atkTypeSprite OnPress true", "tap CharDetail/atkTypeSprite OnPress false");
+        Assert.Contains("desc: [FFE612FF][Magic Attack][-]", game.Run("tap CharDetail/atkTypeSprite OnPress true", "show HelpNotice"));
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
     public void LevelUpSpendsGoldAndStopsAtTheStageAndGradeCaps()
     {
         using var game = new GameRun();
@@ -154,6 +175,31 @@ public class HeroTests
         Assert.Equal(20, Hero("hero_knight").Level);
         Assert.Equal(gold, (int)Data.userInfo.Gold);
         Assert.True(CharDetail.instance.levelMaxBtnObj.activeSelf);
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
+    public void HardStagesCountFrom201ForTheLevelCapAndAHardClearRaisesIt()
+    {
+        using var game = new GameRun();
+        AddHero("hero_paladin");                           // grade 3: levels to 30
+        Data.userInfo.Gold = 100000;
+        Data.userInfo.BestStage_Hard = 205;                // four Hard stages cleared: 10 + 4 * 3
+        game.Run("tap MenuManager ShowCharSettingManager", "wait 1");
+        game.Run("tap " + Card("charsGrid", "hero_paladin") + " SelectChar", "wait 1");
+        for (int i = 0; i < 25; i++) game.Run("tap CharDetail LevelUpChar");
+        Assert.Equal(22, Hero("hero_paladin").Level);
+
+        game.Run("tap CharInfoManager CloseCharInfo", "tap CharSettingManager OnCloseButtonClick", "tap MenuManager ShowStageInfo", "wait 1");
+        Data.userInfo.CurrStage = 205;
+        game.Run("tap StageInfoManager BattleStart", "wait 3");
+        BattleManager.instance.EnemyCamp.SetDamageByMaxHP(100d);
+        game.Run("wait 5", "tap StageClearInfo GoMenu", "wait 1");
+        Assert.Equal(206, Data.userInfo.BestStage_Hard);
+        game.Run("tap MenuManager ShowCharSettingManager", "wait 1");
+        game.Run("tap " + Card("charsGrid", "hero_paladin") + " SelectChar", "wait 1");
+        for (int i = 0; i < 5; i++) game.Run("tap CharDetail LevelUpChar");
+        Assert.Equal(25, Hero("hero_paladin").Level);
         Assert.Empty(game.Problems);
     }
 
@@ -271,6 +317,22 @@ public class HeroTests
         game.Restart();
         Assert.Equal(2, Data.GetLabBattleBuffFromBuffId("battle_mpmax_up").BuffLv);
         Assert.Equal(1, Data.GetLabLegendBuffFromBuffId("legend_dawnkeeper").BuffLv);
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
+    public void ALegendResearchLevelRaisesItsHerosCardPower()
+    {
+        using var game = new GameRun();
+        AddHero("hero_dawnkeeper");
+        Data.userInfo.Cash = 125;                           // Lv. 1 for 50 gems, Lv. 2 for 75
+        game.Run("tap MenuManager ShowCharSettingManager", "wait 1");
+        string card = Card("charsGrid", "hero_dawnkeeper") + "/powerLabel";
+        string before = game.Run("show " + card);
+        string after = game.Run("tap CharSettingManager OnLegendLabButtonClick", "wait 1", "tap LaboratoryLegendMenuItem(Clone)001 OnUpgradeButtonClick",
+            "tap LaboratoryLegendMenuItem(Clone)001 OnUpgradeButtonClick", "tap CharSettingManager ShowCharSettingContents", "wait 1", "show " + card);
+        Assert.Contains("powerLabel: 3108", before);
+        Assert.Contains("powerLabel: 3134", after);         // Atk +10% at Lv. 2
         Assert.Empty(game.Problems);
     }
 

@@ -65,6 +65,22 @@ public class PuzzleTests
     }
 
     [Fact]
+    public void ThePuzzleGoldResearchRaisesTheGoldAMatchPays()
+    {
+        using var game = new GameRun();
+        GameData.instance.userInfo.Gold = 5000;
+        game.Run("tap MenuManager ShowLaboratoryManager", "wait 1", "tap LaboratoryManager/TabBtn2 ShowLaboratoryCatMenu", "wait 1");
+        for (int i = 0; i < 5; i++) game.Run("tap LaboratoryMenuItem(Clone)001 OnUpgradeButtonClick");   // Lv. 5: +5%
+        game.Run("tap LaboratoryManager OnCloseButtonClick", "wait 1");
+        game.Run(StartStage);
+        game.Run("tap PuzzleManager OnAutoButtonClick");
+        string shown = "";
+        for (int i = 0; i < 20 && !shown.Contains(": +31"); i++) shown = game.Run("wait 0.5", "show PuzzleManager");
+        Assert.Matches(@"PointGetEff\(Clone\)\d+: \+31\s", shown);   // three gold blocks: 30 and 5%
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
     public void ASwipeThatMakesNoRowIsTakenBackAndATapMovesNothing()
     {
         using var game = new GameRun();

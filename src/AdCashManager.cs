@@ -82,8 +82,9 @@ public class AdCashManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Waits for GameData to be ready before reading CommonTable. After that, every 0.3 s it shows
-	/// the dimmed "_d" sprites or the normal "_n" sprites, depending on whether a video is loaded.
+	/// Waits for GameData to be ready before reading CommonTable. After that, every 0.3 s it brings
+	/// the cooldown up to date (SetAdCash) and shows the dimmed "_d" sprites or the normal "_n"
+	/// sprites, depending on whether a video is loaded.
 	/// The "AdCashCoroutine" tag lets this loop be killed by name.
 	/// </summary>
 	private IEnumerator<float> _Init()
@@ -95,6 +96,7 @@ public class AdCashManager : MonoBehaviour
 		this.cashValueLabel.text = CommonTable.instance.AdCashGet.ToString();
 		for (;;)
 		{
+			this.SetAdCash();
 			if (!Singleton<MyAdsManager>.Instance.IsRewardVideoAdLoaded())
 			{
 				this.adCashButton.normalSprite = "btn_01_d_p";
@@ -149,7 +151,7 @@ public class AdCashManager : MonoBehaviour
 
 	public void OnGetAdCash()
 	{
-		if (!Singleton<MyAdsManager>.Instance.IsRewardVideoAdLoaded())
+		if (!this._isAble || !Singleton<MyAdsManager>.Instance.IsRewardVideoAdLoaded())
 		{
 			return;
 		}

@@ -63,11 +63,15 @@ public class GameMaster : MonoBehaviour
         mainCamera.gameObject.AddComponent<BattleCamera>();
         mainCamera.gameObject.AddComponent<BattleFollowCamera>();
 
-        // The message boxes, found by their tags.
+        // The message boxes, found by their tags; each box's panel is hidden until a caller opens it.
         Make<PopupMsgBox>("MsgBox", transform).tag = "MsgBox";
         Make<PopupMsgBox>("ErrMsgBox", transform).tag = "ErrMsgBox";
         Make<PopupMsgBoxRedButton>("MsgBoxRedButton", transform).tag = "MsgBoxRedButton";
         Make<PopupNetworkMsgBox>("NetworkMsgBox", transform).tag = "NetworkMsgBox";
+        foreach (string box in new[] { "MsgBox", "ErrMsgBox", "MsgBoxRedButton", "NetworkMsgBox" })
+        {
+            transform.Find(box).GetComponentInChildren<UIPanel>().gameObject.SetActive(false);
+        }
         Make<SimpleNotice>(transform).gameObject.AddComponent<HUDText>();
 
         // The windows PopupManager opens.

@@ -155,5 +155,6 @@ public class GiftManager : MonoBehaviour
 		// recomputes _isAble from the new GiftTime.
 		_isAble = false;
     	GameData.instance.userInfo.GiftTime = Singleton<MyDeviceTime>.Instance.DateTimeNow().ToString();
+		CommonData.SaveUserInfoInLocal();
 	}
 }

@@ -43,6 +43,7 @@ public class ShopManager_Package : MonoBehaviour
 
     public void InitShop(ShopTabType type, Action<bool> callback)
     {
+        DailyShopManager_New.instance.CalcDay();
         withdrawalLabel.text = Language.Get("SHOP_CASH_LBL_ShopDesc", "UIShop");
 
         _callbackFunc = callback;

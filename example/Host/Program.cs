@@ -24,6 +24,8 @@ public static class Host
         string line;
         while (!EngineLoop.quitRequested && (line = Console.ReadLine()) != null)
             if (!Execute(line, Console.Out)) break;
+        // The end of the input ends the game too.
+        if (!EngineLoop.quitRequested) EngineLoop.Quit();
         return 0;
     }
 
@@ -84,6 +86,7 @@ public static class Host
                     output.WriteLine("  " + PathOf(label.transform, shown.transform) + ": " + label.text);
                 break;
             case "quit":
+                EngineLoop.Quit();
                 return false;
             default:
                 output.WriteLine("> unknown command");

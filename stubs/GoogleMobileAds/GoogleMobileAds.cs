@@ -2,8 +2,8 @@
 // interstitial ads. A requested ad loads at once: OnAdLoaded is raised on the next frame of the
 // player loop. Showing a loaded ad raises, one frame apart, opening (and started, for a rewarded
 // ad), rewarded (rewarded ads only) and closed; the ad is used up by showing it. With setting
-// GOOGLE_ADS_FAIL=1 (environment variable, read at each load) loads fail: OnAdFailedToLoad on the
-// next frame. Every event is written to the log.
+// GOOGLE_ADS_FAIL=1 (environment variable, read at each load), or with no network, loads fail:
+// OnAdFailedToLoad on the next frame. Every event is written to the log.
 using System;
 using UnityEngine;
 
@@ -52,7 +52,8 @@ namespace GoogleMobileAds.Api
             adUnitId = unitId;
             loaded = false;
             int gen = ++generation;
-            bool fail = Environment.GetEnvironmentVariable("GOOGLE_ADS_FAIL") == "1";
+            bool fail = Environment.GetEnvironmentVariable("GOOGLE_ADS_FAIL") == "1"
+                || Application.internetReachability == NetworkReachability.NotReachable;
             Later(() =>
             {
                 if (gen != generation) return;

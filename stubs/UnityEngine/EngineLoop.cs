@@ -21,6 +21,10 @@ namespace UnityEngine
 
         public static bool quitRequested { get; internal set; }
 
+        // The game ends (the host's quit or the end of its input, or Application.Quit): as Unity
+        // does then, the PlayerPrefs are written.
+        public static void Quit() { quitRequested = true; PlayerPrefs.Save(); }
+
         // Called once per frame after LateUpdate; the stand-ins that run on their own clock use it.
         public static event Action afterFrame;
 

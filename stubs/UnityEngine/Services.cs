@@ -1,7 +1,7 @@
 // Stand-in for Unity's services: the log, Application (paths and network from settings),
-// PlayerPrefs (kept in memory, written to a file on Save), Screen, Input (fed by the host and the
-// tests), JsonUtility, SystemInfo and the Android bridge for android.os.SystemClock and the
-// package manager.
+// PlayerPrefs (kept in memory, written to a file on Save and when the game ends), Screen, Input
+// (fed by the host and the tests), JsonUtility, SystemInfo and the Android bridge for
+// android.os.SystemClock and the package manager.
 //
 // Settings (environment variables):
 //   UNITY_PERSISTENT_DATA_PATH  the folder for saves (default: ./persistent under the working folder)
@@ -83,7 +83,7 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-        public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.quitRequested = true; }
+        public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.Quit(); }
 
         internal static void ResetState() { systemLanguage = SystemLanguage.English; }
     }
@@ -248,16 +248,19 @@ namespace UnityEngine
         }
     }
 
-    // Android's Java bridge: android.os.SystemClock.elapsedRealtime, in milliseconds of the player
-    // loop's clock, and the activity's package manager, which finds no other app installed.
+    // Android's Java bridge: android.os.SystemClock.elapsedRealtime, counting from the boot as on a
+    // device: the machine's uptime when the engine started plus the player loop's time since, so it
+    // goes on between starts; and the activity's package manager, which finds no other app installed.
     public class AndroidJavaObject : IDisposable
     {
+        static long uptimeAtStart = Environment.TickCount64;
+        static AndroidJavaObject() { EngineLoop.ResetHooks += () => uptimeAtStart = Environment.TickCount64; }
         readonly string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
         public T CallStatic<T>(string methodName, params object[] args)
         {
             if (className == "android.os.SystemClock" && (methodName == "elapsedRealtime" || methodName == "uptimeMillis"))
-                return (T)(object)(long)(Time.realtimeSinceStartupAsDouble * 1000.0);
+                return (T)(object)(uptimeAtStart + (long)(Time.realtimeSinceStartupAsDouble * 1000.0));
             throw new NotSupportedException("AndroidJavaObject " + className + "." + methodName);
         }
         public T Call<T>(string methodName, params object[] args)

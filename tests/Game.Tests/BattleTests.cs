@@ -294,6 +294,19 @@ public class BattleTests
     }
 
     [Fact]
+    public void TheEffectSoundToggledInThePauseWindowIsKeptAfterQuitting()
+    {
+        using var game = new GameRun();
+        StartStage(game);
+        game.Run("tap PuzzleManager OnPauseButtonClick", "tap StagePause OnEffectSoundOnOffButtonClick", "tap StagePause GoMenu", "wait 2", "quit");
+        game.Restart();
+        string shown = game.Run("tap MenuManager ShowSettingManager", "show SettingManager");
+        Assert.Contains("uiSfxStateLabel: Off", shown);
+        Assert.Contains("battleSfxStateLabel: Off", shown);
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
     public void TheMinimapMovesTheBattleCameraWhileHeldAndLetsItFollowAgain()
     {
         using var game = new GameRun();

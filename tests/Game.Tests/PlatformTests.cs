@@ -469,7 +469,6 @@ public class PlatformTests
 
         Application.systemLanguage = SystemLanguage.Korean;
         Assert.Equal("KO", LanguageHelper.Get2LetterISOCodeFromSystemLanguage());
-        Assert.Equal((long)(Time.realtimeSinceStartupAsDouble * 1000.0), SystemUpTime.GetSystemUpTime());
 
         var window = new GameObject("window");
         new GameObject("GoMenuButton").AddComponent<GoMenuButton>().transform.SetParent(window.transform, false);

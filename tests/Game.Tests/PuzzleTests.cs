@@ -186,7 +186,8 @@ public class PuzzleTests
         game.Run("key Escape", "tap StagePause GoMenu", "wait 1", "tap MenuManager ShowStageInfo", "wait 1", "tap StageInfoManager OnCloseButtonClick");
         game.Restart();
         game.Run(StartStage);
-        // (The device clock of the new run starts from the wall clock, so about the full time is left.)
+        // (The device clock goes on by the real time between the runs, shorter than the simulated
+        // time, so about the full time is left.)
         Assert.Matches(@"UserSkillButton0/remainTimeLabel: 0[45]:\d\d", game.Run("wait 1", "show BattleUserSkill"));
         game.Run("tap UserSkillButton0 OnSkillButtonClick");
         Assert.Equal(end, PPManager.GetUserSkillTime(UserSkillType.Meteo));

@@ -87,6 +87,19 @@ public class ShopTests
     }
 
     [Fact]
+    public void ThePackageWindowShowsTheNewDaysOffersAfterADayInTheLobby()
+    {
+        using var game = new GameRun();
+        string[] openDaily = { "tap MenuManager ShowShopManager_Package", "tap ShopManager_Package OnDailyShopButtonClick" };
+        game.Run(openDaily);
+        game.Run("tap DailyShopItem(Clone)001 BuyDailyShopItem", "tap ShopManager_Package OnCloseButtonClick", "wait 86400");
+        game.Run(openDaily);
+        Assert.Contains("buyCountLabel: 0/1", game.Run("show DailyShopItem(Clone)001"));
+        Assert.Equal(2, (int)User.CurrentDay);
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
     public void PackageShopBadgeGoesOutWithTheFreeOfferAndItsAdRowLeavesWithTheTab()
     {
         using var game = new GameRun();
@@ -141,6 +154,35 @@ public class ShopTests
         finally
         {
             Environment.SetEnvironmentVariable("GOOGLE_ADS_FAIL", null);
+        }
+    }
+
+    [Fact]
+    public void ALobbyAdInsideItsCooldownGivesNothingWhileTheCooldownCountsDown()
+    {
+        using var game = new GameRun();
+        string shown = game.Run("tap AdCashManager OnGetAdCash", "wait 1", "tap AdCashManager OnGetAdCash", "wait 1", "show AdCashManager");
+        Assert.Equal(10, (int)User.FreeCash);
+        Assert.Matches("coolTimeLabel: 04:5[7-9]", shown);
+        Assert.Matches("coolTimeLabel: 04:4[7-9]", game.Run("wait 10", "show AdCashManager"));
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
+    public void OfflineTheLobbyAdDoesNotLoad()
+    {
+        Environment.SetEnvironmentVariable("UNITY_INTERNET", "none");
+        try
+        {
+            using var game = new GameRun();
+            string shown = game.Run("wait 6", "tap AdCashManager OnGetAdCash", "wait 1", "show MoneyManager");
+            Assert.False(Singleton<MyAdsManager>.Instance.IsRewardVideoAdLoaded());
+            Assert.Contains("cashLabel: 0", shown);
+            Assert.Empty(game.Problems);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_INTERNET", null);
         }
     }
 
@@ -227,6 +269,22 @@ public class ShopTests
         {
             Environment.SetEnvironmentVariable("UNITY_INTERNET", null);
         }
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
+    public void AGiftTakenIsKeptAndItsCoolTimeRunsOnBetweenStarts()
+    {
+        using var game = new GameRun();
+        game.Run("tap GiftManager GetGift", "wait 1");
+        int gifts = User.Gold + User.FreeCash + User.HaveChestCnt.NormalCharChestCnt;
+        Assert.True(gifts > 0);
+
+        // The game is started again after three real seconds: the device clock went on.
+        System.Threading.Thread.Sleep(3000);
+        game.Restart();
+        Assert.Equal(gifts, User.Gold + User.FreeCash + User.HaveChestCnt.NormalCharChestCnt);
+        Assert.Matches("coolLabel: 09:[0-5]\\d", game.Run("show GiftManager"));
         Assert.Empty(game.Problems);
     }
 

@@ -17,6 +17,18 @@ public class StartTests
     }
 
     [Fact]
+    public void NoMessageBoxShowsAfterTheStartUntilOneIsOpened()
+    {
+        using var game = new GameRun();
+        foreach (string box in new[] { "MsgBox", "ErrMsgBox", "MsgBoxRedButton", "NetworkMsgBox" })
+        {
+            Assert.Contains("no active object", game.Run("show " + box + "/uiPanel"));
+        }
+        Assert.DoesNotContain("no active object", game.Run("key Escape", "show MsgBoxRedButton/uiPanel"));
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
     public void SavedProgressIsBackAfterARestart()
     {
         using var game = new GameRun();

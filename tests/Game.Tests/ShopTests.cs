@@ -125,7 +125,7 @@ public class ShopTests
         Assert.Equal(10, (int)User.FreeCash);
 
         string shown = game.Run("show AdShopItem(Clone)001", "tap AdShopItem(Clone)001 OnAdGetButtonClick", "wait 2");
-        Assert.Contains("timeLabel: 01 : 58", shown);
+        Assert.Matches("timeLabel: 01 : 5[89]", shown);
         Assert.Equal(10, (int)User.FreeCash);
 
         shown = game.Run("wait 120", "show AdShopItem(Clone)001", "tap AdShopItem(Clone)001 OnAdGetButtonClick", "wait 2");

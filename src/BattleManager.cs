@@ -29,8 +29,9 @@ public class BattleManager : MonoBehaviour
     public const string str_Battle = "Battle";
 
     private const int _defaultBattleTextLayer = 7000;
-    // Camps stand this far inside the two ends of the stage; heroes and enemies appear this far in
-    // front of their camp; the boss waits just inside the distance CharBase keeps it from its camp.
+    // Camps stand this far inside the two ends of the stage; enemies appear this far in front of
+    // their camp (heroes appear at theirs); the boss waits just inside the distance CharBase keeps
+    // it from its camp.
     private const float _campMarginX = 3f;
     private const float _spawnOffsetX = 5f;
     private const float _bossOffsetX = 16f;

@@ -131,7 +131,7 @@ public class MeltatixMoreGames : MonoBehaviour
             _callbackFunc(true);
         }
         // Cross Promotion
-        if(MenuManager.instance.IsAbleShowCrossPromotion == true)
+        if(MenuManager.instance.IsAbleShowCrossPromotion == true && Singleton<VelrovoDownloader>.Instance.IsReadyCrossPromotion())
         {
             // The flag is cleared before the install check, so the cross promotion is offered at
             // most once per flag setting, even when the app is already installed.

@@ -184,7 +184,8 @@ namespace UnityEngine
         // A prefab asset: not in the scene, never awake; Instantiate makes live copies.
         // `file` is an optional ".prefab" file: one component type name a line; a line
         // "child <name>" starts a child object that the following lines fill; a line
-        // "empty <field>" names a field of the object's components that the prefab holds empty.
+        // "empty <field>" names a field of the object's components that the prefab holds empty;
+        // "asset <field> <name>" sets that field of them to the asset <name> beside the file.
         internal static GameObject MakePrefab(string name, string file)
         {
             // The scene's own prefabs: <StreamingAssets>/Prefabs/<name>.prefab where one is listed.
@@ -207,6 +208,16 @@ namespace UnityEngine
                     if (line.StartsWith("empty "))
                     {
                         (current.emptyFields ??= new HashSet<string>()).Add(line.Substring(6).Trim());
+                        continue;
+                    }
+                    if (line.StartsWith("asset "))
+                    {
+                        var p = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        foreach (var c in current.components)
+                        {
+                            var f = c.GetType().GetField(p[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                            f?.SetValue(c, AssetFiles.Load(Path.GetDirectoryName(file), p[2], f.FieldType));
+                        }
                         continue;
                     }
                     var t = FindType(line);

@@ -296,12 +296,29 @@ public class PlatformTests
     }
 
     [Fact]
-    public void ClosingTheMoreGamesPanelShowsTheServedPromotionPicture()
+    public void ClosingTheMoreGamesPanelShowsThePromotionOnlyWhenItsListIsServed()
     {
         string studio = Path.Combine(AppContext.BaseDirectory, "studio");
-        Environment.SetEnvironmentVariable("STUDIO_SERVER_FOLDER", studio);
+        string noPromotion = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        foreach (string file in Directory.GetFiles(Path.Combine(studio, "new_morelist"), "*", SearchOption.AllDirectories))
+        {
+            string copy = Path.Combine(noPromotion, Path.GetRelativePath(studio, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(file, copy);
+        }
         try
         {
+            Environment.SetEnvironmentVariable("STUDIO_SERVER_FOLDER", noPromotion);
+            using (var listOnly = new GameRun())
+            {
+                listOnly.Run("tap MenuManager ShowVelrovoMoreGames");
+                Assert.True(Shown("MeltatixMoreGames"));
+                listOnly.Run("key Escape");
+                Assert.False(Shown("VelrovoCrossPromotion"));
+                Assert.Empty(listOnly.Problems);
+            }
+            StudioServer.Stop();
+            Environment.SetEnvironmentVariable("STUDIO_SERVER_FOLDER", studio);
             using var game = new GameRun();
             game.Run("tap MenuManager ShowVelrovoMoreGames", "key Escape");
             Texture2D picture = (Texture2D)VelrovoCrossPromotion.instance.imgTexture.mainTexture;
@@ -313,6 +330,7 @@ public class PlatformTests
             Environment.SetEnvironmentVariable("STUDIO_SERVER_FOLDER", null);
             Environment.SetEnvironmentVariable("UNITY_HOST_MAP", null);
             StudioServer.Stop();
+            Directory.Delete(noPromotion, true);
         }
     }
 

@@ -189,6 +189,31 @@ public class PuzzleTests
     }
 
     [Fact]
+    public void AMeteorLandsAtTheViewsMiddleAndHitsWithinHalfAView()
+    {
+        using var game = new GameRun();
+        BuySpells("spell_meteo_enhance");
+        game.Run(StartStage);
+        float half = BattleCamera.instance.GetHalfViewWidth();
+        // The boss waits at x 21 until hit; the view is held where the minimap puts it.
+        double BossHpAfterMeteor(float cameraFromBoss)
+        {
+            CharBase boss = BattleManager.instance.GetUnitEnemy().Find(x => x._charInfo.IsBoss);
+            Assert.Equal(21f, boss._tr.position.x, 1);
+            game.Run("tap MiniMap OnPress true");
+            MiniMapBox.instance.OnMapBoxMoving(boss._tr.position.x + cameraFromBoss);
+            game.Run("tap UseSkillButton0 OnUseSkillButtonClick", "wait 1", "tap MiniMap OnPress false");
+            double hp = boss._currCharStat.Hp;
+            game.Run("wait 30", "key Escape", "tap StagePause Retry", "wait 3");
+            return hp;
+        }
+        Assert.Equal(720d - 125d, BossHpAfterMeteor(0f));
+        Assert.Equal(720d - 125d, BossHpAfterMeteor(half - 0.1f));     // the boss just inside the left edge
+        Assert.Equal(720d, BossHpAfterMeteor(-half - 0.1f));           // just past the right edge
+        Assert.Empty(game.Problems);
+    }
+
+    [Fact]
     public void AUserSkillCooldownIsStillRunningAfterARestartAndEndsOnTime()
     {
         using var game = new GameRun();

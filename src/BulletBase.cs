@@ -1131,7 +1131,7 @@ public class BulletBase : MonoBehaviour
     {
         // Nothing is launched once the object is inactive, because a despawned pooled bullet must
         // not keep running coroutines.
-        if (_fsmState.Equals(Bullet_FSM_State.EndState) || !isActiveAndEnabled)
+        if (!isActiveAndEnabled)
         {
             return;
         }

@@ -112,35 +112,35 @@ public class CampUpgradeTable : MonoBehaviour
                 CampUpgradeDetailsInfo detailsInfo_1 = new CampUpgradeDetailsInfo();
                 detailsInfo_1.BuffType = (BuffType)Enum.Parse(typeof(BuffType), words[colBuffType1]);
                 detailsInfo_1.BuffTarget = (TargetType)Enum.Parse(typeof(TargetType), words[colBuffTarget1]);
-                detailsInfo_1.BuffValue = double.Parse(words[colBuffValue1]);
+                detailsInfo_1.BuffValue = double.Parse(words[colBuffValue1], System.Globalization.CultureInfo.InvariantCulture);
 
                 info.CampUpgradeDetailsInfoList.Add(detailsInfo_1);
 
                 CampUpgradeDetailsInfo detailsInfo_2 = new CampUpgradeDetailsInfo();
                 detailsInfo_2.BuffType = (BuffType)Enum.Parse(typeof(BuffType), words[colBuffType2]);
                 detailsInfo_2.BuffTarget = (TargetType)Enum.Parse(typeof(TargetType), words[colBuffTarget2]);
-                detailsInfo_2.BuffValue = double.Parse(words[colBuffValue2]);
+                detailsInfo_2.BuffValue = double.Parse(words[colBuffValue2], System.Globalization.CultureInfo.InvariantCulture);
 
                 info.CampUpgradeDetailsInfoList.Add(detailsInfo_2);
 
                 CampUpgradeDetailsInfo detailsInfo_3 = new CampUpgradeDetailsInfo();
                 detailsInfo_3.BuffType = (BuffType)Enum.Parse(typeof(BuffType), words[colBuffType3]);
                 detailsInfo_3.BuffTarget = (TargetType)Enum.Parse(typeof(TargetType), words[colBuffTarget3]);
-                detailsInfo_3.BuffValue = double.Parse(words[colBuffValue3]);
+                detailsInfo_3.BuffValue = double.Parse(words[colBuffValue3], System.Globalization.CultureInfo.InvariantCulture);
 
                 info.CampUpgradeDetailsInfoList.Add(detailsInfo_3);
 
                 CampUpgradeDetailsInfo detailsInfo_4 = new CampUpgradeDetailsInfo();
                 detailsInfo_4.BuffType = (BuffType)Enum.Parse(typeof(BuffType), words[colBuffType4]);
                 detailsInfo_4.BuffTarget = (TargetType)Enum.Parse(typeof(TargetType), words[colBuffTarget4]);
-                detailsInfo_4.BuffValue = double.Parse(words[colBuffValue4]);
+                detailsInfo_4.BuffValue = double.Parse(words[colBuffValue4], System.Globalization.CultureInfo.InvariantCulture);
 
                 info.CampUpgradeDetailsInfoList.Add(detailsInfo_4);
 
                 CampUpgradeDetailsInfo detailsInfo_5 = new CampUpgradeDetailsInfo();
                 detailsInfo_5.BuffType = (BuffType)Enum.Parse(typeof(BuffType), words[colBuffType5]);
                 detailsInfo_5.BuffTarget = (TargetType)Enum.Parse(typeof(TargetType), words[colBuffTarget5]);
-                detailsInfo_5.BuffValue = double.Parse(words[colBuffValue5]);
+                detailsInfo_5.BuffValue = double.Parse(words[colBuffValue5], System.Globalization.CultureInfo.InvariantCulture);
 
                 info.CampUpgradeDetailsInfoList.Add(detailsInfo_5);
 

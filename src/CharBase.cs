@@ -935,13 +935,15 @@ public class CharBase : MonoBehaviour
         AddBattleStasDie();
 
         // On resurrection, every coroutine on this object is killed, including buff and debuff
-        // timers. Then the die-and-revive sequence starts. The state is set to DieState first so
-        // NextState and OnHit ignore the body meanwhile.
+        // timers, and the crowd-control debuffs are ended. Then the die-and-revive sequence
+        // starts. The state is set to DieState first so NextState and OnHit ignore the body
+        // meanwhile.
         if (CheckResurrect())
         {
             _fsmState = FSM_State.DieState;
             Timing.KillCoroutines(this.gameObject.GetInstanceID());
             Timing.KillCoroutines(this.gameObject);
+            RemoveAllDebuff();
             Timing.RunCoroutine(_Resurrect(), this.gameObject.GetInstanceID(), tag_FSM);
         }
         else
@@ -2248,10 +2250,10 @@ public class CharBase : MonoBehaviour
                         {
                             if (inRangeChar._charInfo.IsBoss)
                             {
-                                // tempCharStat is shared across the loop, so each target's boss
-                                // and reduction changes build on the ones before. Example: with a
-                                // 10% reduction on two targets in a row, Atk 100 becomes 90, then
-                                // 81.
+                                // tempCharStat is reset from the current stats for each target in
+                                // the range loop, so one target's boss and reduction changes do not
+                                // carry over. Example: with a 10% reduction on two targets in a
+                                // row, Atk 100 becomes 90 for each.
                                 tempCharStat.Atk += tempCharStat.Atk * BuffBossAddDamageValue * 0.01d;
                             }
                         }
@@ -2280,6 +2282,7 @@ public class CharBase : MonoBehaviour
 
                     for (int i = 0; i < inRangeCharBaseList.Count; i++)
                     {
+                        tempCharStat = _currCharStat;
                         // 저주 대상 공격 시 저주 스킬 타입을 보내준다.
                         if (_su.IsUsingCurseSkill(_skillApplyInfoList))
                         {

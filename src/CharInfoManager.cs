@@ -580,7 +580,7 @@ public class CharInfoManager : MonoBehaviour {
 		}
 
         // Once Transcend reaches the grade's maximum, no upgrade is flagged.
-        if(GD_Char.Transcend >= CharSettingManager.instance.MaxTranscendByGrade(CharTable.instance.GetCharInfo(GD_Char.objectId).Grade)){
+        if(GD_Char.Transcend >= CharSettingManager.instance.MaxTranscendByGrade(CharTable.instance.GetCharInfo(GD_Char.CharId).Grade)){
             return;
         }
 
@@ -602,7 +602,7 @@ public class CharInfoManager : MonoBehaviour {
 		// The body uses GD_Char.Transcend, not i, so every pass repeats one check for the next
 		// transcend step. It runs whenever Transcend is below the maximum, which the check above
 		// already ensures.
-		for (int i = 0; i < CharSettingManager.instance.MaxTranscendByGrade (CharTable.instance.GetCharInfo (GD_Char.objectId).Grade); i++) {
+		for (int i = 0; i < CharSettingManager.instance.MaxTranscendByGrade (CharTable.instance.GetCharInfo (GD_Char.CharId).Grade); i++) {
 			if (GD_Char.Transcend < (i + 1)) {
 				if (GD_Char.Enhance - CharSettingManager.instance.TranscendEnhanceByTransend (GD_Char.Transcend, charInfo.Grade) >= 0) {
                     int cash = CharSettingManager.instance.TranscendCashByGrade(charInfo.Grade, GD_Char);

@@ -165,6 +165,7 @@ public class CharSettingManager : MonoBehaviour
         else
         {
             Destroy(instance.gameObject);
+            instance = this;
         }
 	}
 	#endregion

@@ -628,7 +628,8 @@ public void SetCharLv(GD_Char gd_char)
 			return;
 		
 		try{
-			this.userInfo.Team1.RemoveAt (idx);
+			List<string> currentTeam = GetCurrentTeamIncludeNone ();
+			currentTeam.RemoveAt (currentTeam.IndexOf (GetCharObjectIdInCurrentTeam (idx)));
 		}
 		catch(ArgumentOutOfRangeException)
 		{

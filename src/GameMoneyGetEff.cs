@@ -114,17 +114,25 @@ public class GameMoneyGetEff : MonoBehaviour
 			{
 				GameMoneyEffParams effParams = _gameMoneyEffQueue.Dequeue();
 
-				// Landscape skips the pickups. Gold and orb entries are credited at once and then
+				// Landscape skips the pickups. Every entry is credited at once and then
 				// consumed.
 				if (_bc.IsLandscape == true)
 				{
 					if (effParams.type == GameMoneyEffType.BattleGold)
 					{
-						GameMoneyInfo.instance.IncreaseGold(effParams.coinValue);
+						GameMoneyInfo.instance.IncreaseGold(effParams.coinValue * effParams.coinCount);
 					}
 					else if (effParams.type == GameMoneyEffType.BattleOrb)
 					{
 						GameMoneyInfo.instance.IncreaseOrb((int)effParams.coinValue);
+					}
+					else if (effParams.type == GameMoneyEffType.BattleCash)
+					{
+						GameMoneyInfo.instance.IncreaseCash((int)effParams.coinValue * effParams.coinCount);
+					}
+					else if (effParams.type == GameMoneyEffType.QuestGold)
+					{
+						GameMoneyInfo.instance.IncreaseGold(effParams.coinValue);
 					}
 
 					effParams = null;
@@ -158,7 +166,7 @@ public class GameMoneyGetEff : MonoBehaviour
 						LeanTween.moveLocalY(tempTr.gameObject, effParams.spawnPos.y + Random.Range(-2f,0f), moveTime).
 												setDelay(moveTime).
                                                 setEase(LeanTweenType.easeInCubic).
-												setOnComplete(LeanTweenShowGoldComplete).
+												setOnComplete(LeanTweenShowOrbComplete).
                                                 setOnCompleteParam(spawnedCoinInfo);
 
 
@@ -330,6 +338,32 @@ public class GameMoneyGetEff : MonoBehaviour
 
 
 
+
+	private void LeanTweenShowOrbComplete(object obj)
+	{
+		Timing.RunCoroutine(_StartMoveOrb(obj as SpawnedCoinInfo));
+	}
+
+	private IEnumerator<float> _StartMoveOrb(SpawnedCoinInfo spawnedCoinInfo)
+	{
+		if (BattleManager.instance.IsBattleDone == true)
+		{
+			yield return Timing.WaitForOneFrame;
+		}
+		else
+		{
+			yield return Timing.WaitForSeconds(0.9f + Random.Range(-0.1f, 0.2f));
+		}
+
+		if (Pool_Battle.instance == null ||
+			spawnedCoinInfo == null ||
+			spawnedCoinInfo.spawnedTr == null)
+		{
+			yield break;
+		}
+
+		PathologicalGames.PoolManager.Pools["Battle"].Despawn(spawnedCoinInfo.spawnedTr, Pool_Battle.instance.transform);
+	}
 
 	public void ShowOrb(Vector3 spawnPos, int coinCount, double coinValue)
 	{

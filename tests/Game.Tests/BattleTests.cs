@@ -179,7 +179,8 @@ public class BattleTests
         string shown = game.Run("wait 0.5", "show GameMoneyInfo");
         Assert.Contains("OrbGetEff(Clone)001: [3385FFFF]+1[-]", shown);
         game.Run("wait 5");
-        Assert.True(User.Gold >= 310);                   // CampRewardGold 200, at once: the battle is over
+        Assert.Equal(310, (int)User.Gold);              // CampRewardGold 200, at once: the battle is over;
+                                                        // the orb pays no gold
         Assert.Empty(game.Problems);
     }
 

@@ -42,8 +42,10 @@ public class LaboratoryManager : MonoBehaviour
     {
         if (instance == null)
             instance = this;
-        else
+        else {
             Destroy(instance.gameObject);
+            instance = this;
+        }
     }
 
     public TabBtn[] tabBtns;

@@ -88,10 +88,10 @@ public class LanguageHelper
             case SystemLanguage.Arabic: langString = "SA"; break;
             case SystemLanguage.Basque: langString = "US"; break;//국가 코드 없음.
             case SystemLanguage.Belarusian: langString = "BY"; break;
-            case SystemLanguage.Bulgarian: langString = "BJ"; break;
+            case SystemLanguage.Bulgarian: langString = "BG"; break;
             case SystemLanguage.Catalan: langString = "ES"; break;//국가 코드 없음.
             case SystemLanguage.Chinese: langString = "CN"; break;
-            case SystemLanguage.Czech: langString = "HK"; break;
+            case SystemLanguage.Czech: langString = "CZ"; break;
             case SystemLanguage.Danish: langString = "DK"; break;
             case SystemLanguage.Dutch: langString = "BE"; break;
             case SystemLanguage.English: langString = "US"; break;
@@ -100,7 +100,7 @@ public class LanguageHelper
             case SystemLanguage.Finnish: langString = "FI"; break;
             case SystemLanguage.French: langString = "FR"; break;
             case SystemLanguage.German: langString = "DE"; break;
-            case SystemLanguage.Greek: langString = "JR"; break;
+            case SystemLanguage.Greek: langString = "GR"; break;
             case SystemLanguage.Hebrew: langString = "IL"; break;
             case SystemLanguage.Hungarian: langString = "HU"; break;
             case SystemLanguage.Icelandic: langString = "IS"; break;

@@ -153,12 +153,15 @@ public class MyGoogleAdx : Singleton<MyGoogleAdx>
         rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
         rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
         rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
-        if (interstitial != null)
+        Dispatcher.instance.ToMainThread(() =>
         {
-            interstitial.Destroy();
-        }
-        
-        Singleton<MyGoogleAdmob>.Instance.Init();
+            if (interstitial != null)
+            {
+                interstitial.Destroy();
+            }
+
+            Singleton<MyGoogleAdmob>.Instance.Init();
+        });
     }
 
     public void HandleRewardBasedVideoOpened(object sender, System.EventArgs args)
@@ -246,19 +249,29 @@ public class MyGoogleAdx : Singleton<MyGoogleAdx>
         rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
         rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
         rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
-        Singleton<MyGoogleAdmob>.Instance.Init();
+        Dispatcher.instance.ToMainThread(() =>
+        {
+            Singleton<MyGoogleAdmob>.Instance.Init();
+        });
     }
 
     public void HandleOnAdOpened(object sender, System.EventArgs args)
     {
         // Only interstitials pause game time; rewarded video does not. Closing sets timeScale back
         // to 1, not to whatever it was before.
-        Time.timeScale = 0;            
+        Dispatcher.instance.ToMainThread(() =>
+        {
+            Time.timeScale = 0;
+        });
     }
 
     public void HandleOnAdClosed(object sender, System.EventArgs args)
     {
-        Time.timeScale = 1;
+        Dispatcher.instance.ToMainThread(() =>
+        {
+            Time.timeScale = 1;
+            RequestInterstitialAds();
+        });
         if (_callback != null)
         {
             // Closing an interstitial counts as Success whether or not it was watched through.

@@ -2843,6 +2843,7 @@ public class MySprites
 				targetTexture.SetPixel (j, i, pixelColor);
 			}
 		}
+		targetTexture.Apply ();
 		return targetTexture;
 	}
 
@@ -3381,11 +3382,11 @@ public class MySprites
         string icoStr;
         if (isEnable)
         {
-            icoStr = string.Format("{0}{1:D2}_n", img_campskill_, group.ToString());
+            icoStr = string.Format("{0}{1:D2}_n", img_campskill_, group);
         }
         else
         {
-            icoStr = string.Format("{0}{1:D2}_d", img_campskill_, group.ToString());
+            icoStr = string.Format("{0}{1:D2}_d", img_campskill_, group);
         }
 
         return icoStr;

@@ -174,6 +174,8 @@ namespace UnityEngine
         public byte[] EncodeToPNG() => image != null ? (byte[])image.Clone() : new byte[0];
         public Color GetPixel(int x, int y) => x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : Color.clear;
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
+        // Uploads the set pixels to the GPU in Unity; here they are already what GetPixel reads.
+        public void Apply() { }
     }
 
     public class Shader : Object

@@ -128,9 +128,9 @@ public class PopupMsgBoxRedButton : MonoBehaviour
             _callbackFunc.Invoke(_isOk);
         }
 
-        // The saved parent is restored only in scMain with a landscape battle camera; otherwise
-        // the dialog stays under the UI camera.
-        if (SceneManager.GetActiveScene().name == "scMain" && BattleCamera.instance.IsLandscape)
+        // The saved parent, if any, is restored only in scMain with a landscape battle camera; otherwise
+        // the dialog stays under its current parent.
+        if (originParent != null && SceneManager.GetActiveScene().name == "scMain" && BattleCamera.instance.IsLandscape)
         {
             this.transform.parent = originParent;
         }

@@ -44,10 +44,10 @@ public class PuzzleBlock : MonoBehaviour
 			return;
 		
         if (isPressed) {
-			// Stored so that drag events read the position of the same touch that pressed this
-			// block.
+			// NGUI sends the drag to the block that this touch pressed, so the drag reads the
+			// same touch's position.
 			PuzzleManager.instance.selectBlockTouchId  = UICamera.currentTouchID;
-			PuzzleManager.instance.firstPressPos        = new Vector2 (Input.GetTouch (PuzzleManager.instance.selectBlockTouchId).position.x, Input.GetTouch (PuzzleManager.instance.selectBlockTouchId).position.y);
+			PuzzleManager.instance.firstPressPos        = new Vector2 (UICamera.currentTouch.pos.x, UICamera.currentTouch.pos.y);
             // Cleared on press and on release, so a new press never inherits an old direction.
             PuzzleManager.instance.direction            = PuzzleManager.Direction.NONE;
             _isDragAble                                 = true;
@@ -79,7 +79,7 @@ public class PuzzleBlock : MonoBehaviour
             return;
         }
 
-		PuzzleManager.instance.secondPressPos    = new Vector2 (Input.GetTouch (PuzzleManager.instance.selectBlockTouchId).position.x, Input.GetTouch (PuzzleManager.instance.selectBlockTouchId).position.y);
+		PuzzleManager.instance.secondPressPos    = new Vector2 (UICamera.currentTouch.pos.x, UICamera.currentTouch.pos.y);
 		PuzzleManager.instance.currentSwipe      = new Vector2 (PuzzleManager.instance.secondPressPos.x - PuzzleManager.instance.firstPressPos.x, PuzzleManager.instance.secondPressPos.y - PuzzleManager.instance.firstPressPos.y);
 
         //make sure it was a legit swipe, not a tap

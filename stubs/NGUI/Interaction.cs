@@ -2,7 +2,8 @@
 // for the OnPress/OnDrag messages), UIButton (its normal sprite) and UISlider (its value).
 // NGUI hands a touch to the object under it as messages sent by name (OnPress(bool),
 // OnDrag(Vector2), OnClick()); here the host and the tests send those messages themselves
-// (GameObject.SendMessage), setting UICamera.currentTouchID first when a handler reads it.
+// (GameObject.SendMessage), setting UICamera.currentTouchID and the pointer first when a
+// handler reads them.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -10,6 +11,10 @@ public class UICamera : MonoBehaviour
     // The id of the touch whose event is being delivered: a finger id from 0, -1 for the mouse;
     // -100 when none.
     public static int currentTouchID = -100;
+
+    // The touch whose event is being delivered: here always the pointer the host or a test placed.
+    public class MouseOrTouch { public Vector2 pos; }
+    public static MouseOrTouch currentTouch => new MouseOrTouch { pos = Input.mousePosition };
 
     static UICamera() { EngineLoop.ResetHooks += () => currentTouchID = -100; }
 }

@@ -130,14 +130,6 @@ namespace UnityEngine
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
     }
 
-    public enum TouchPhase { Moved = 1 }
-    public struct Touch
-    {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
-    }
-
     public enum KeyCode { Escape = 27 }
 
     // Input fed from outside: the host and the tests place the pointer and press keys.
@@ -156,7 +148,6 @@ namespace UnityEngine
             downThisFrame.Add(key);
         }
         public static bool GetKeyDown(KeyCode key) => downFrame == Time.frameCount && downThisFrame.Contains(key);
-        public static Touch GetTouch(int index) => new Touch { fingerId = index, position = mousePosition, phase = TouchPhase.Moved };
     }
 
     public static class SystemInfo

@@ -201,7 +201,7 @@ public class SpineUtils : MonoBehaviour
 	}
 
 	public static GameObject SpawnChar (string charId, Transform parentTr, Vector3 pos, float scale, int layer) {
-		GameObject charPrefab = MyUtils.GetCharPrefab (charId);
+		GameObject charPrefab = MyUtils.GetCharPrefab (MyStrings.GetAnimCharId(charId));
 		GameObject go = (GameObject)GameObject.Instantiate (charPrefab, pos, Quaternion.identity);
 		go.layer = layer;
 		Transform[] trs = go.GetComponentsInChildren<Transform> ();

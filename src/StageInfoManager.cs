@@ -535,12 +535,12 @@ public class StageInfoManager : MonoBehaviour {
         bestStages[2] = StageTable.instance.GetStageInfoSimple(GameData.instance.userInfo.BestStage_Hell);
 
         StageInfo bestStage = bestStages[0];
-        // A difficulty replaces the current best only if both its chapter and its stage number are
-        // greater than or equal. Ties go to the later difficulty, so Hell wins over Hard, and Hard
-        // over Easy.
+        // A difficulty replaces the current best if its chapter is greater, or if its chapter is
+        // equal and its stage number is greater than or equal. Ties go to the later difficulty,
+        // so Hell wins over Hard, and Hard over Easy.
         for (int i = 1; i < bestStages.Length; i++)
         {
-            if (bestStages[i].Chapter >= bestStage.Chapter && bestStages[i].ChapterStageNum >= bestStage.ChapterStageNum)
+            if (bestStages[i].Chapter > bestStage.Chapter || (bestStages[i].Chapter == bestStage.Chapter && bestStages[i].ChapterStageNum >= bestStage.ChapterStageNum))
             {
                 bestStage = bestStages[i];
             }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using MEC;
 using UnityEngine;
 
@@ -199,9 +200,9 @@ public class StageTable : MonoBehaviour
 				stageInfo.DifficultyType = (DifficultyType)System.Enum.Parse(typeof(DifficultyType), dataString[colDifficultyType]);
 				stageInfo.ChapterStageNum = int.Parse(dataString[colChapterStageNum]);
 				stageInfo.StageNum = int.Parse(dataString[colStageNum]);
-				stageInfo.EnemyRewardGold = double.Parse(dataString[colEnemyRewardGold]);
-				stageInfo.BossRewardGold = double.Parse(dataString[colBossRewardGold]);
-				stageInfo.CampRewardGold = double.Parse(dataString[colCampRewardGold]);
+				stageInfo.EnemyRewardGold = double.Parse(dataString[colEnemyRewardGold], CultureInfo.InvariantCulture);
+				stageInfo.BossRewardGold = double.Parse(dataString[colBossRewardGold], CultureInfo.InvariantCulture);
+				stageInfo.CampRewardGold = double.Parse(dataString[colCampRewardGold], CultureInfo.InvariantCulture);
 				stageInfo.MaxCapsuleCount = int.Parse(dataString[colMaxCapsuleCount]);
 				stageInfo.SpRewardType = (RewardType)System.Enum.Parse(typeof(RewardType), dataString[colSpRewardType]);
 				stageInfo.SpRewardValue = dataString[colSpRewardValue];
@@ -216,8 +217,8 @@ public class StageTable : MonoBehaviour
 				{
 					EnemySpawnInfo spawnInfo = new EnemySpawnInfo();
 					spawnInfo.E_CharId = dataString[colE1_CharId];
-					spawnInfo.E_Start = float.Parse(dataString[colE1_Start]);
-					spawnInfo.E_Interval = float.Parse(dataString[colE1_Interval]);
+					spawnInfo.E_Start = float.Parse(dataString[colE1_Start], CultureInfo.InvariantCulture);
+					spawnInfo.E_Interval = float.Parse(dataString[colE1_Interval], CultureInfo.InvariantCulture);
 					spawnInfo.E_Count = int.Parse(dataString[colE1_Count]);
 					spawnInfo.E_Lv = int.Parse(dataString[colE1_Lv]);
 					spawnInfo.E_Shield = (CharShieldType)System.Enum.Parse(typeof(CharShieldType), dataString[colE1_Shield]);
@@ -229,8 +230,8 @@ public class StageTable : MonoBehaviour
 				{
 					EnemySpawnInfo spawnInfo = new EnemySpawnInfo();
 					spawnInfo.E_CharId = dataString[colE2_CharId];
-					spawnInfo.E_Start = float.Parse(dataString[colE2_Start]);
-					spawnInfo.E_Interval = float.Parse(dataString[colE2_Interval]);
+					spawnInfo.E_Start = float.Parse(dataString[colE2_Start], CultureInfo.InvariantCulture);
+					spawnInfo.E_Interval = float.Parse(dataString[colE2_Interval], CultureInfo.InvariantCulture);
 					spawnInfo.E_Count = int.Parse(dataString[colE2_Count]);
 					spawnInfo.E_Lv = int.Parse(dataString[colE2_Lv]);
 					spawnInfo.E_Shield = (CharShieldType)System.Enum.Parse(typeof(CharShieldType), dataString[colE2_Shield]);
@@ -242,8 +243,8 @@ public class StageTable : MonoBehaviour
 				{
 					EnemySpawnInfo spawnInfo = new EnemySpawnInfo();
 					spawnInfo.E_CharId = dataString[colE3_CharId];
-					spawnInfo.E_Start = float.Parse(dataString[colE3_Start]);
-					spawnInfo.E_Interval = float.Parse(dataString[colE3_Interval]);
+					spawnInfo.E_Start = float.Parse(dataString[colE3_Start], CultureInfo.InvariantCulture);
+					spawnInfo.E_Interval = float.Parse(dataString[colE3_Interval], CultureInfo.InvariantCulture);
 					spawnInfo.E_Count = int.Parse(dataString[colE3_Count]);
 					spawnInfo.E_Lv = int.Parse(dataString[colE3_Lv]);
 					spawnInfo.E_Shield = (CharShieldType)System.Enum.Parse(typeof(CharShieldType), dataString[colE3_Shield]);
@@ -255,8 +256,8 @@ public class StageTable : MonoBehaviour
 				{
 					EnemySpawnInfo spawnInfo = new EnemySpawnInfo();
 					spawnInfo.E_CharId = dataString[colE4_CharId];
-					spawnInfo.E_Start = float.Parse(dataString[colE4_Start]);
-					spawnInfo.E_Interval = float.Parse(dataString[colE4_Interval]);
+					spawnInfo.E_Start = float.Parse(dataString[colE4_Start], CultureInfo.InvariantCulture);
+					spawnInfo.E_Interval = float.Parse(dataString[colE4_Interval], CultureInfo.InvariantCulture);
 					spawnInfo.E_Count = int.Parse(dataString[colE4_Count]);
 					spawnInfo.E_Lv = int.Parse(dataString[colE4_Lv]);
 					spawnInfo.E_Shield = (CharShieldType)System.Enum.Parse(typeof(CharShieldType), dataString[colE4_Shield]);
@@ -268,8 +269,8 @@ public class StageTable : MonoBehaviour
 				{
 					EnemySpawnInfo spawnInfo = new EnemySpawnInfo();
 					spawnInfo.E_CharId = dataString[colE5_CharId];
-					spawnInfo.E_Start = float.Parse(dataString[colE5_Start]);
-					spawnInfo.E_Interval = float.Parse(dataString[colE5_Interval]);
+					spawnInfo.E_Start = float.Parse(dataString[colE5_Start], CultureInfo.InvariantCulture);
+					spawnInfo.E_Interval = float.Parse(dataString[colE5_Interval], CultureInfo.InvariantCulture);
 					spawnInfo.E_Count = int.Parse(dataString[colE5_Count]);
 					spawnInfo.E_Lv = int.Parse(dataString[colE5_Lv]);
 					spawnInfo.E_Shield = (CharShieldType)System.Enum.Parse(typeof(CharShieldType), dataString[colE5_Shield]);
@@ -281,8 +282,8 @@ public class StageTable : MonoBehaviour
 				{
 					EnemySpawnInfo spawnInfo = new EnemySpawnInfo();
 					spawnInfo.E_CharId = dataString[colE6_CharId];
-					spawnInfo.E_Start = float.Parse(dataString[colE6_Start]);
-					spawnInfo.E_Interval = float.Parse(dataString[colE6_Interval]);
+					spawnInfo.E_Start = float.Parse(dataString[colE6_Start], CultureInfo.InvariantCulture);
+					spawnInfo.E_Interval = float.Parse(dataString[colE6_Interval], CultureInfo.InvariantCulture);
 					spawnInfo.E_Count = int.Parse(dataString[colE6_Count]);
 					spawnInfo.E_Lv = int.Parse(dataString[colE6_Lv]);
 					spawnInfo.E_Shield = (CharShieldType)System.Enum.Parse(typeof(CharShieldType), dataString[colE6_Shield]);
@@ -292,16 +293,16 @@ public class StageTable : MonoBehaviour
 
 				stageInfo.BossSpawnInfo = new BossSpawnInfo();
 				stageInfo.BossSpawnInfo.Boss_CharId = dataString[colBoss_CharId];
-				stageInfo.BossSpawnInfo.Boss_Move = float.Parse(dataString[colBoss_Move]);
+				stageInfo.BossSpawnInfo.Boss_Move = float.Parse(dataString[colBoss_Move], CultureInfo.InvariantCulture);
 				stageInfo.BossSpawnInfo.Boss_Lv = int.Parse(dataString[colBoss_Lv]);
-				stageInfo.BossSpawnInfo.Boss_Scale = float.Parse(dataString[colBoss_Scale]);
+				stageInfo.BossSpawnInfo.Boss_Scale = float.Parse(dataString[colBoss_Scale], CultureInfo.InvariantCulture);
 				stageInfo.BossSpawnInfo.BossCharShield = (CharShieldType)System.Enum.Parse(typeof(CharShieldType), dataString[colBossCharShield]);
 
 				stageInfo.CampSpawnInfo = new CampSpawnInfo();
 				stageInfo.CampSpawnInfo.Camp_CharId = dataString[colCamp_CharId];
 				stageInfo.CampSpawnInfo.Camp_Lv = int.Parse(dataString[colCamp_Lv]);
 
-				stageInfo.StageLength = float.Parse(dataString[colStageLength]);
+				stageInfo.StageLength = float.Parse(dataString[colStageLength], CultureInfo.InvariantCulture);
 
 				stageInfo.E_HpAddBuff = int.Parse(dataString[colE_HpAddBuff]);
 				stageInfo.E_AtkAddBuff = int.Parse(dataString[colE_AtkAddBuff]);
@@ -571,6 +572,8 @@ public class StageTable : MonoBehaviour
 		stageInfo.MaxCapsuleCount = tableList[index].MaxCapsuleCount;
 		stageInfo.SpRewardType = tableList[index].SpRewardType;
 		stageInfo.SpRewardValue = tableList[index].SpRewardValue;
+		stageInfo.SpRewardCount = tableList[index].SpRewardCount;
+		stageInfo.StageTip = tableList[index].StageTip;
 
 		stageInfo.EnemySpawnInfoList = new List<EnemySpawnInfo>();
 		for (int i = 0; i < tableList[index].EnemySpawnInfoList.Count; i++)
@@ -582,6 +585,7 @@ public class StageTable : MonoBehaviour
 			spawnInfo.E_Count = tableList[index].EnemySpawnInfoList[i].E_Count;
 			spawnInfo.E_Lv = tableList[index].EnemySpawnInfoList[i].E_Lv;
 			spawnInfo.E_Shield = tableList[index].EnemySpawnInfoList[i].E_Shield;
+			spawnInfo.E_New = tableList[index].EnemySpawnInfoList[i].E_New;
 
 			stageInfo.EnemySpawnInfoList.Add(spawnInfo);
 		}

@@ -10,7 +10,7 @@ public static class SystemUpTime
 	static long GetDeviceUpTime()
 	{
 		long deviceUpTime = 0;
-		using (AndroidJavaObject systemClock = new AndroidJavaObject("android.os.SystemClock"))
+		using (AndroidJavaClass systemClock = new AndroidJavaClass("android.os.SystemClock"))
 		{
 			deviceUpTime = systemClock.CallStatic<long>("elapsedRealtime");
 		}

@@ -81,7 +81,7 @@ public class tk2dUILayoutContainerSizer : tk2dUILayoutContainer
 			tk2dUILayoutItem item = (tk2dUILayoutItem) layoutItems[i];
 			// This is read only when expand is off, to keep the item's own extent across the
 			// layout axis.
-			Matrix4x4 itemToContainer = item.gameObj.transform.localToWorldMatrix * this.transform.worldToLocalMatrix;
+			Matrix4x4 itemToContainer = this.transform.worldToLocalMatrix * item.gameObj.transform.localToWorldMatrix;
 			if (horizontal) {
 				if (expand) {
 					bmin.y = bMin.y + margin.y;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using U3D.Threading;
 using GoogleMobileAds.Api;
 
 /// <summary>
@@ -87,11 +88,15 @@ public class MyGoogleAdmob : Singleton<MyGoogleAdmob>
             interstitial.Destroy();
         }
         interstitial = new InterstitialAd(interstitial_adUnitId);
-        interstitial.OnAdOpening += (sender, args) => Time.timeScale = 0;
+        // The ad's events can arrive off the main thread, so Unity is touched on the main thread.
+        interstitial.OnAdOpening += (sender, args) => Dispatcher.instance.ToMainThread(() => Time.timeScale = 0);
         interstitial.OnAdClosed += (sender, args) =>
         {
-            Time.timeScale = 1;
-            RequestInterstitialAds();
+            Dispatcher.instance.ToMainThread(() =>
+            {
+                Time.timeScale = 1;
+                RequestInterstitialAds();
+            });
             Answer(AdWatchResult.Success);
         };
         interstitial.LoadAd(new AdRequest.Builder().Build());

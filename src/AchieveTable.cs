@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System;
 
@@ -119,7 +120,7 @@ public class AchieveTable : MonoBehaviour
 					info.SubIndex = int.Parse(cells[colSubIndex]);
                     info.IconId = int.Parse(cells[colIconId]);
                     info.AchieveType = (AchieveType)Enum.Parse(typeof(AchieveType), cells[colAchieveType]);
-                    info.AchieveClearValue = double.Parse(cells[colAchieveClearValue]);
+                    info.AchieveClearValue = double.Parse(cells[colAchieveClearValue], CultureInfo.InvariantCulture);
                     info.RewardType = (RewardType)Enum.Parse(typeof(RewardType), cells[colRewardType]);
                     info.RewardValue = int.Parse(cells[colRewardValue]);
                     info.GooglePlayAchieveId = cells[colGooglePlayAchieveId];

@@ -1,5 +1,6 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Text;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -160,7 +161,7 @@ public class ChapterItem : MonoBehaviour
 			// SpRewardValue has to parse as a number here, or float.Parse throws. Values of 10000
 			// or more are shortened with f0 rounding, for example 12500 becomes "13K" and 10000
 			// becomes "10K".
-			num = float.Parse(info.SpRewardValue);
+			num = float.Parse(info.SpRewardValue, CultureInfo.InvariantCulture);
 			if (num >= 10000f)
 			{
 				num /= 1000f;
@@ -178,7 +179,7 @@ public class ChapterItem : MonoBehaviour
 			this.rewardBgSprite.spriteName = "img_message_n";
 			this.genericRewardObj.SetActive(true);
 			this.charRewardObj.SetActive(false);
-			num = float.Parse(info.SpRewardValue);
+			num = float.Parse(info.SpRewardValue, CultureInfo.InvariantCulture);
 			if (num >= 10000f)
 			{
 				num /= 1000f;

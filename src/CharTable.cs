@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 using MEC;
@@ -134,12 +135,12 @@ public class CharTable : MonoBehaviour
 				info.IsReverse = bool.Parse(cells[colIsReverse]);
 				info.Population = int.Parse(cells[colPopulation]);
 				info.MP = int.Parse(cells[colMP]);
-				info.Atk = double.Parse(cells[colAtk]);
-				info.Hp = double.Parse(cells[colHp]);
-				info.AtkSpeed = float.Parse(cells[colAtkSpeed]);
-				info.AtkDelay = float.Parse(cells[colAtkDelay]);
-				info.AtkRange = float.Parse(cells[colAtkRange]);
-				info.DamageRange = float.Parse(cells[colDamageRange]);
+				info.Atk = double.Parse(cells[colAtk], CultureInfo.InvariantCulture);
+				info.Hp = double.Parse(cells[colHp], CultureInfo.InvariantCulture);
+				info.AtkSpeed = float.Parse(cells[colAtkSpeed], CultureInfo.InvariantCulture);
+				info.AtkDelay = float.Parse(cells[colAtkDelay], CultureInfo.InvariantCulture);
+				info.AtkRange = float.Parse(cells[colAtkRange], CultureInfo.InvariantCulture);
+				info.DamageRange = float.Parse(cells[colDamageRange], CultureInfo.InvariantCulture);
 				info.AtkCount = int.Parse(cells[colAtkCount]);
 				info.AtkType = (AtkType)Enum.Parse(typeof(AtkType), cells[colAtkType]);
 				info.AtkRangeType = (AtkRangeType)Enum.Parse(typeof(AtkRangeType), cells[colAtkRangeType]);
@@ -148,8 +149,8 @@ public class CharTable : MonoBehaviour
 				info.HasBullet = bool.Parse(cells[colHasBullet]);
 				info.BulletType = (BulletType)Enum.Parse(typeof(BulletType), cells[colBulletType]);
 				info.BulletRangeType = (BulletRangeType)Enum.Parse(typeof(BulletRangeType), cells[colBulletRangeType]);
-				info.BulletRange = float.Parse(cells[colBulletRange]);
-				info.BulletMoveSpeed = float.Parse(cells[colBulletMoveSpeed]);
+				info.BulletRange = float.Parse(cells[colBulletRange], CultureInfo.InvariantCulture);
+				info.BulletMoveSpeed = float.Parse(cells[colBulletMoveSpeed], CultureInfo.InvariantCulture);
 				info.SpecialSkillType = (SpecialSkillType)Enum.Parse(typeof(SpecialSkillType), cells[colSpecialSkillType]);
 
 				// A buff type of "None" marks an unused ability slot; its target and value are not
@@ -180,7 +181,7 @@ public class CharTable : MonoBehaviour
 		BuffInfo buffInfo = new BuffInfo();
 		buffInfo.BuffType = (BuffType)Enum.Parse(typeof(BuffType), type);
 		buffInfo.BuffTarget = (TargetType)Enum.Parse(typeof(TargetType), target);
-		buffInfo.BuffValue = double.Parse(value);
+		buffInfo.BuffValue = double.Parse(value, CultureInfo.InvariantCulture);
 		list.Add(buffInfo);
 	}
 

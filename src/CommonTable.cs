@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using MEC;
 
@@ -219,19 +220,19 @@ public class CommonTable : MonoBehaviour
 			case "AdCashGetTime": AdCashGetTime = int.Parse(value); break;
 			case "GiftCoolTime": GiftCoolTime = int.Parse(value); break;
 
-			case "MinCharMoveSpeed": MinCharMoveSpeed = float.Parse(value); break;
-			case "MaxCharMoveSpeed": MaxCharMoveSpeed = float.Parse(value); break;
-			case "MaxCharAtkSpeed": MaxCharAtkSpeed = float.Parse(value); break;
-			case "MinCharAtkSpeed": MinCharAtkSpeed = float.Parse(value); break;
-			case "MaxCharInterVal": MaxCharInterVal = float.Parse(value); break;
-			case "ShieldDamageDecrease": ShieldDamageDecrease = float.Parse(value); break;
-			case "CharTribeAdvantageDamageRate": CharTribeAdvantageDamageRate = float.Parse(value); break;
-			case "MaxCharMp": MaxCharMp = float.Parse(value); break;
+			case "MinCharMoveSpeed": MinCharMoveSpeed = float.Parse(value, CultureInfo.InvariantCulture); break;
+			case "MaxCharMoveSpeed": MaxCharMoveSpeed = float.Parse(value, CultureInfo.InvariantCulture); break;
+			case "MaxCharAtkSpeed": MaxCharAtkSpeed = float.Parse(value, CultureInfo.InvariantCulture); break;
+			case "MinCharAtkSpeed": MinCharAtkSpeed = float.Parse(value, CultureInfo.InvariantCulture); break;
+			case "MaxCharInterVal": MaxCharInterVal = float.Parse(value, CultureInfo.InvariantCulture); break;
+			case "ShieldDamageDecrease": ShieldDamageDecrease = float.Parse(value, CultureInfo.InvariantCulture); break;
+			case "CharTribeAdvantageDamageRate": CharTribeAdvantageDamageRate = float.Parse(value, CultureInfo.InvariantCulture); break;
+			case "MaxCharMp": MaxCharMp = float.Parse(value, CultureInfo.InvariantCulture); break;
 
 			case "CampPoisonDuration": CampPoisonDuration = int.Parse(value); break;
 			case "CampStunDuration": CampStunDuration = int.Parse(value); break;
 			case "InvincibleSkillDuration": InvincibleSkillDuration = int.Parse(value); break;
-			case "FearSkillDuration": FearSkillDuration = float.Parse(value); break;
+			case "FearSkillDuration": FearSkillDuration = float.Parse(value, CultureInfo.InvariantCulture); break;
 			case "FearSkillEvCharHp": FearSkillEvCharHp = int.Parse(value); break;
 			case "FearSkillNormalCharHp": FearSkillNormalCharHp = int.Parse(value); break;
 			case "FreezeSkillEvCharHp": FreezeSkillEvCharHp = int.Parse(value); break;

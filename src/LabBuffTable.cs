@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using MEC;
 
@@ -86,11 +87,11 @@ public class LabBuffTable : MonoBehaviour
 				info.BuffId = cells[colBuffId];
 				info.BuffCat = (BuffCat)Enum.Parse(typeof(BuffCat), cells[colBuffCat]);
 				info.BuffType = (BuffType)Enum.Parse(typeof(BuffType), cells[colBuffType]);
-				info.InitValue = float.Parse(cells[colInitValue]);
-				info.IncValue = float.Parse(cells[colIncValue]);
+				info.InitValue = float.Parse(cells[colInitValue], CultureInfo.InvariantCulture);
+				info.IncValue = float.Parse(cells[colIncValue], CultureInfo.InvariantCulture);
 				info.PurchaseType = (PurchaseType)Enum.Parse(typeof(PurchaseType), cells[colPurchaseType]);
 				info.InitUse = int.Parse(cells[colInitUse]);
-				info.IncUse = float.Parse(cells[colIncUse]);
+				info.IncUse = float.Parse(cells[colIncUse], CultureInfo.InvariantCulture);
 				info.LegendCharId = cells[colLegendCharId];
 
 				// Hero ids are separated by ','; "None" leaves the list empty.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using MEC;
 
@@ -93,13 +94,13 @@ public class SkillTable : MonoBehaviour
 
 				SkillInfo info = new SkillInfo();
 				info.CharId = cells[colCharId];
-				info.CoolTime = float.Parse(cells[colCoolTime]);
-				info.AtkRange = float.Parse(cells[colAtkRange]);
-				info.TriggerRate = float.Parse(cells[colTriggerRate]);
+				info.CoolTime = float.Parse(cells[colCoolTime], CultureInfo.InvariantCulture);
+				info.AtkRange = float.Parse(cells[colAtkRange], CultureInfo.InvariantCulture);
+				info.TriggerRate = float.Parse(cells[colTriggerRate], CultureInfo.InvariantCulture);
 				info.AtkPosType = (AtkPosType)Enum.Parse(typeof(AtkPosType), cells[colAtkPosType]);
 				info.HasBullet = bool.Parse(cells[colHasBullet]);
 				info.BulletType = (BulletType)Enum.Parse(typeof(BulletType), cells[colBulletType]);
-				info.BulletMoveSpeed = float.Parse(cells[colBulletMoveSpeed]);
+				info.BulletMoveSpeed = float.Parse(cells[colBulletMoveSpeed], CultureInfo.InvariantCulture);
 				info.AtkCount = int.Parse(cells[colAtkCount]);
 				info.BulletAtkCount = int.Parse(cells[colBulletAtkCount]);
 
@@ -115,13 +116,13 @@ public class SkillTable : MonoBehaviour
 					item.HitDir = (HitDir)Enum.Parse(typeof(HitDir), cells[colHitDir[j]]);
 					item.SkillType = (SkillType)Enum.Parse(typeof(SkillType), cells[colSkillType[j]]);
 					item.SkillAtkType = (AtkType)Enum.Parse(typeof(AtkType), cells[colSkillAtkType[j]]);
-					item.SkillDuration = float.Parse(cells[colSkillDuration[j]]);
-					item.SkillRate = float.Parse(cells[colSkillRate[j]]);
+					item.SkillDuration = float.Parse(cells[colSkillDuration[j]], CultureInfo.InvariantCulture);
+					item.SkillRate = float.Parse(cells[colSkillRate[j]], CultureInfo.InvariantCulture);
 					item.SkillTarget = (TargetType)Enum.Parse(typeof(TargetType), cells[colSkillTarget[j]]);
-					item.SkillValue = double.Parse(cells[colSkillValue[j]]);
+					item.SkillValue = double.Parse(cells[colSkillValue[j]], CultureInfo.InvariantCulture);
 					item.SkillEff = cells[colSkillEff[j]];
 					item.RangeType = (AtkRangeType)Enum.Parse(typeof(AtkRangeType), cells[colRangeType[j]]);
-					item.Range = float.Parse(cells[colRange[j]]);
+					item.Range = float.Parse(cells[colRange[j]], CultureInfo.InvariantCulture);
 					info.SkillItemList.Add(item);
 				}
 

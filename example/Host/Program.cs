@@ -35,8 +35,6 @@ public static class Host
     // is ready (at most 20 simulated seconds).
     public static bool Start()
     {
-        // The shipped data writes numbers with '.'; the device's culture is the invariant one.
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         var studio = Environment.GetEnvironmentVariable("STUDIO_SERVER_FOLDER");
         if (!string.IsNullOrEmpty(studio) && !StudioServer.IsRunning)
         {

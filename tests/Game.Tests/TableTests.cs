@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -25,6 +26,24 @@ public class TableTests
         Assert.True(DailyRewardTable.instance.isReady && DailyRewardTable.instance.dailyRewardList.Count > 0);
         Assert.True(CashShopTable.instance.isReady && CashShopTable.instance.cashShopList.Count == 6);
         Assert.Equal("OK", Language.Get("BTN_Ok", "UICommon"));
+    }
+
+    [Fact]
+    public void ADeviceThatWritesDecimalsWithACommaReadsTheSameNumbers()
+    {
+        CultureInfo device = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            using var game = new GameRun();
+            Assert.Empty(game.Problems);
+            Assert.Equal(1.2f, (float)StageTable.instance.GetStageInfo(1).BossSpawnInfo.Boss_Scale);
+            Assert.Equal(1.2f, (float)CharTable.instance.GetCharInfo("hero_archer").AtkSpeed);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = device;
+        }
     }
 
     [Fact]

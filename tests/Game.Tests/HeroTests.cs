@@ -1,4 +1,4 @@
-// Heroes, deck, growth, laboratory and camp upgrade (issue 4), played from the menu as the host does.
+// Heroes, deck, growth, laboratory and camp upgrade, played from the menu as the host does.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -329,6 +329,6 @@ public class CommonTable : MonoBehaviour
 
 	float[] ParseFloatArray(string value)
 	{
-		return Array.ConvertAll(value.Split(','), float.Parse);
+		return Array.ConvertAll(value.Split(','), s => float.Parse(s, CultureInfo.InvariantCulture));
 	}
 }

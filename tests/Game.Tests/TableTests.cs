@@ -39,6 +39,7 @@ public class TableTests
             Assert.Empty(game.Problems);
             Assert.Equal(1.2f, (float)StageTable.instance.GetStageInfo(1).BossSpawnInfo.Boss_Scale);
             Assert.Equal(1.2f, (float)CharTable.instance.GetCharInfo("hero_archer").AtkSpeed);
+            Assert.Equal(0.8f, CommonTable.instance.AtkSpeedTypeMin[1]);
         }
         finally
         {

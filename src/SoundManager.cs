@@ -145,9 +145,7 @@ public class SoundManager : MonoBehaviour
             StopPlayBgm();
         }
 
-        // If the setting is fractional, the cast truncates it, so any value below 1 counts as
-        // muted here.
-        if ((int)PPManager.GetOptionBgmVolumn() == 0)
+        if (PPManager.GetOptionBgmVolumn() == SoundVolumn.Off)
             return;
 
         // The implicit bool check treats a missing or destroyed GameMaster as not idle, so sound
@@ -204,7 +202,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayUISFX(UISoundType type)
     {
-        if ((int)PPManager.GetOptionUISfxVolumn() == 0)
+        if (PPManager.GetOptionUISfxVolumn() == SoundVolumn.Off)
             return;
 
         if (GameMaster.instance && GameMaster.instance.IsIdleMode)
@@ -337,7 +335,7 @@ public class SoundManager : MonoBehaviour
     }
     public void PlayBattleSFX(SfxType type)
     {
-        if ((int)PPManager.GetOptionBattleSfxVolumn() == 0)
+        if (PPManager.GetOptionBattleSfxVolumn() == SoundVolumn.Off)
             return;
 
         if (GameMaster.instance && GameMaster.instance.IsIdleMode)
@@ -506,7 +504,7 @@ public class SoundManager : MonoBehaviour
         if (hitEffType == 0)
             return;
 
-        if ((int)PPManager.GetOptionBattleSfxVolumn() == 0)
+        if (PPManager.GetOptionBattleSfxVolumn() == SoundVolumn.Off)
             return;
 
         if (GameMaster.instance && GameMaster.instance.IsIdleMode)
@@ -547,7 +545,7 @@ public class SoundManager : MonoBehaviour
     {
         // Returning here, before PlayBgm, means a zero volume leaves whatever track is playing
         // untouched instead of pausing it.
-        if ((int)PPManager.GetOptionBgmVolumn() == 0)
+        if (PPManager.GetOptionBgmVolumn() == SoundVolumn.Off)
             return;
 
         // The type matches the current one, so PlayBgm pauses both tracks first and then calls
@@ -556,7 +554,7 @@ public class SoundManager : MonoBehaviour
     }
     public void ResumeBgm(BgmType type)
     {
-        if ((int)PPManager.GetOptionBgmVolumn() == 0)
+        if (PPManager.GetOptionBgmVolumn() == SoundVolumn.Off)
             return;
 
         PlayBgm(type);

@@ -178,11 +178,11 @@ public class AchieveItem_P : MonoBehaviour
 		{
 		case RewardType.Gold:
 			SimpleNotice.instance.AddSimpleNotice(NoticeTickerType.GoldGet, _achieveInfo.RewardValue.ToString());
-			GameData.instance.userInfo.Gold += (ObscuredInt)_achieveInfo.RewardValue;
+			GameData.instance.userInfo.Gold += _achieveInfo.RewardValue;
 			break;
 		case RewardType.Cash:
 			SimpleNotice.instance.AddSimpleNotice(NoticeTickerType.CashGet, _achieveInfo.RewardValue.ToString());
-			GameData.instance.userInfo.FreeCash += (ObscuredInt)_achieveInfo.RewardValue;
+			GameData.instance.userInfo.FreeCash += _achieveInfo.RewardValue;
 			break;
 		
 		case RewardType.NormalCharChest:
@@ -223,7 +223,7 @@ public class AchieveItem_P : MonoBehaviour
 		{
 			// Rebinding resets _isGetAble from the next step's progress, which blocks a second
 			// claim unless that step is already met.
-			SetAchieveItem(AchieveTable.instance.GetAchieveInfo((int)_achieveInfo.Group, (int)nextSubIndex));
+			SetAchieveItem(AchieveTable.instance.GetAchieveInfo((int)_achieveInfo.Group, nextSubIndex));
 		}
 
 		MoneyManager.instance.UpdateMoney();

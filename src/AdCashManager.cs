@@ -125,7 +125,7 @@ public class AdCashManager : MonoBehaviour
 	{
 		TimeSpan timeSpan = Singleton<MyDeviceTime>.Instance.DateTimeNow() - DateTime.Parse(PPManager.GetUserAddCashTime());
 		int num = (int)timeSpan.TotalSeconds;
-		if (num >= (int)CommonTable.instance.AdCashGetTime)
+		if (num >= CommonTable.instance.AdCashGetTime)
 		{
 			this.cashObj.SetActive(true);
 			this.coolTimeLabel.enabled = false;
@@ -137,7 +137,7 @@ public class AdCashManager : MonoBehaviour
 		{
 			this.cashObj.SetActive(false);
 			this.coolTimeLabel.enabled = true;
-			int num2 = (int)CommonTable.instance.AdCashGetTime - num;
+			int num2 = CommonTable.instance.AdCashGetTime - num;
 			int num3 = num2 / 60;
 			int num4 = num2 % 60;
 			this.coolTimeLabel.text = this._sb.AppendFormat("{0}:{1}", num3.ToString("D2"), num4.ToString("D2")).ToString();

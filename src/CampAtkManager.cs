@@ -112,10 +112,9 @@ public class CampAtkManager : MonoBehaviour {
 
         // The cooldown in seconds, with the lab buff subtracted, is turned into whole
         // milliseconds. For example, a cooldown of 3 with a buff of 0.5 gives 2500 ms, and a speed
-        // of 1000/2500 = 0.4 per second, so the gauge fills in 2.5 s. The integer cast truncates
-        // the base cooldown before the buff is subtracted. A result of 0 ms makes the speed
+        // of 1000/2500 = 0.4 per second, so the gauge fills in 2.5 s. A result of 0 ms makes the speed
         // infinite, and a negative result makes it negative.
-        int initAtkSpeed = (int)(((int)CommonTable.instance.InitCampAtkCoolTime - LabBuffTable.instance.CampBuffValue("camp_cooltime", BuffType.CampCoolTime)) * 1000d);
+        int initAtkSpeed = (int)((CommonTable.instance.InitCampAtkCoolTime - LabBuffTable.instance.CampBuffValue("camp_cooltime", BuffType.CampCoolTime)) * 1000d);
         _campAtkCoolTimeSpeed = 1000 / (float)initAtkSpeed;
 
         _isCoolTime = true;
@@ -159,7 +158,7 @@ public class CampAtkManager : MonoBehaviour {
         coolTimeSlider.value = 0.0f;
         coverCoolTimeSlider.value = 1.0f;
 
-        int initAtkSpeed = (int)(((int)CommonTable.instance.InitCampAtkCoolTime - LabBuffTable.instance.CampBuffValue("camp_cooltime", BuffType.CampCoolTime)) * 1000d);
+        int initAtkSpeed = (int)((CommonTable.instance.InitCampAtkCoolTime - LabBuffTable.instance.CampBuffValue("camp_cooltime", BuffType.CampCoolTime)) * 1000d);
         _campAtkCoolTimeSpeed = 1000 / (float)initAtkSpeed;
 
         _isCoolTime = true;

@@ -257,13 +257,13 @@ public class CampUpgradeTable : MonoBehaviour
     public CharStat AddCampSelfBuff(CharStat stat)
     {
         CharStat newStat = stat;
-        if((int)GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[0].LabBuffUpgrade)
+        if(GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[0].LabBuffUpgrade)
         {
             // A BuffValue of 10 on attack 200 gives 200 + 200 × 10 × 0.01 = 220.
             newStat.Atk += newStat.Atk * campUpgradeList[0].CampUpgradeDetailsInfoList[0].BuffValue * 0.01;
         }
 
-        if((int)GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[1].LabBuffUpgrade)
+        if(GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[1].LabBuffUpgrade)
         {
             newStat.Hp += newStat.Hp * campUpgradeList[1].CampUpgradeDetailsInfoList[1].BuffValue * 0.01;
         }
@@ -337,7 +337,7 @@ public class CampUpgradeTable : MonoBehaviour
     public CharStat AddCampCharBuff(CharStat stat)
     {
         CharStat newStat = stat;
-        if ((int)GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[4].LabBuffUpgrade)
+        if (GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[4].LabBuffUpgrade)
         {
             newStat.Atk += newStat.Atk * campUpgradeList[4].CampUpgradeDetailsInfoList[4].BuffValue * 0.01;
         }
@@ -352,7 +352,7 @@ public class CampUpgradeTable : MonoBehaviour
     public CharStat AddCampEnemyDebuff(CharStat stat)
     {
         CharStat newStat = stat;
-        if ((int)GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[2].LabBuffUpgrade)
+        if (GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[2].LabBuffUpgrade)
         {
             newStat.MoveSpeed -= newStat.MoveSpeed * (float)campUpgradeList[2].CampUpgradeDetailsInfoList[2].BuffValue * 0.01f;
         }
@@ -367,7 +367,7 @@ public class CampUpgradeTable : MonoBehaviour
     public double GetCampPoisonDebuffValue(double hp)
     {
         double val = 0;
-        if ((int)GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[3].LabBuffUpgrade)
+        if (GameData.instance.userInfo.CampUpgradeCount >= (int)campUpgradeList[3].LabBuffUpgrade)
         {
             val = hp * (double)campUpgradeList[3].CampUpgradeDetailsInfoList[3].BuffValue * 0.01;
         }

@@ -46,7 +46,7 @@ public class CapsuleItem : MonoBehaviour
                 break;
         }
 
-        _getCapsuleStage = (int)GameData.instance.userInfo.CurrStage;
+        _getCapsuleStage = GameData.instance.userInfo.CurrStage;
         Timing.RunCoroutine(_StartMove(capsuleType_p, obj));
     }
 
@@ -72,7 +72,7 @@ public class CapsuleItem : MonoBehaviour
         PathologicalGames.PoolManager.Pools["UI"].Despawn(transform, Pool_UI.instance.transform);
 
         // 이전 스테이지이면, 획득 불가 상자 => 먹은 처리 하지 않음
-        if (_getCapsuleStage != (int)GameData.instance.userInfo.CurrStage) return;
+        if (_getCapsuleStage != GameData.instance.userInfo.CurrStage) return;
 
         SoundManager.instance.PlayUISFX(UISoundType.sfx_normal_btn);
         PuzzleManager.instance.AddCapsule(_saveCapsuleType_p);

@@ -57,13 +57,13 @@ public class ChapterItem : MonoBehaviour
 		switch (StageInfoManager.instance.CurrDifficultyType)
 		{
 		case DifficultyType.Easy:
-			this._bestStage = (int)GameData.instance.userInfo.BestStage_Easy;
+			this._bestStage = GameData.instance.userInfo.BestStage_Easy;
 			break;
 		case DifficultyType.Hard:
-			this._bestStage = (int)GameData.instance.userInfo.BestStage_Hard;
+			this._bestStage = GameData.instance.userInfo.BestStage_Hard;
 			break;
 		case DifficultyType.Hell:
-			this._bestStage = (int)GameData.instance.userInfo.BestStage_Hell;
+			this._bestStage = GameData.instance.userInfo.BestStage_Hell;
 			break;
 		}
 		// A cleared stage counts before the frontier check, so a stage that is both cleared and

@@ -432,7 +432,7 @@ public class CharBase : MonoBehaviour
             else
             {
                 _orderInLayer = 0;
-                SpineUtils.SetSpineCampLayer(_tr, (int)UnityEngine.LayerMask.NameToLayer("Default"), _orderInLayer);
+                SpineUtils.SetSpineCampLayer(_tr, UnityEngine.LayerMask.NameToLayer("Default"), _orderInLayer);
             }
         }
         else
@@ -574,7 +574,7 @@ public class CharBase : MonoBehaviour
         }
         else
         {
-            if (_isUnit && !_isCamp && (bool)_bm.IsUnitAtkPower2X)
+            if (_isUnit && !_isCamp && _bm.IsUnitAtkPower2X)
             {
                 _orgCharStat.Atk = _orgCharStat.Atk * 2d;  // 2배
             }
@@ -675,7 +675,7 @@ public class CharBase : MonoBehaviour
                 _currCharStat = CampUpgradeTable.instance.AddCampSelfBuff(_currCharStat);
                 // The doubled attack is applied again here for the camp, on top of the camp buffs.
                 // The doubling in the stat block above skips camps.
-                if ((bool)_bm.IsUnitAtkPower2X)
+                if (_bm.IsUnitAtkPower2X)
                 {
                     _currCharStat.Atk = _currCharStat.Atk * 2d;  // 2배
                 }
@@ -2690,9 +2690,9 @@ public class CharBase : MonoBehaviour
         double value = currStat + newStat;
         if (statType == CharStatType.MoveSpeed)
         {
-            if (value < (float)CommonTable.instance.MinCharMoveSpeed)
+            if (value < CommonTable.instance.MinCharMoveSpeed)
             {
-                value = (float)CommonTable.instance.MinCharMoveSpeed;
+                value = CommonTable.instance.MinCharMoveSpeed;
             }
         }
         SetCurrCharStat(statType, value);
@@ -4309,7 +4309,7 @@ public class CharBase : MonoBehaviour
 
             if (_charInfo.IsEvolve)
             {
-                damageRate = (int)_gm.commonTable.FreezeSkillEvCharHp + buffValue;
+                damageRate = _gm.commonTable.FreezeSkillEvCharHp + buffValue;
             }
             else if (_charInfo.IsBoss)
             {
@@ -4317,7 +4317,7 @@ public class CharBase : MonoBehaviour
             }
             else
             {
-                damageRate = (int)_gm.commonTable.FreezeSkillNormalCharHp + buffValue;
+                damageRate = _gm.commonTable.FreezeSkillNormalCharHp + buffValue;
             }
         }
         else if (!_isUnit && !_isCamp && !IsDie() && !_isFreeze && isPVP)
@@ -4376,7 +4376,7 @@ public class CharBase : MonoBehaviour
         bool isPVP = false;
         double damageValue = LabBuffTable.instance.SpellBuffValue(UserLabBuffKey.spell_meteo_enhance.ToString(), BuffType.SplashDamage);
 
-        if ((bool)_bm.IsUnitAtkPower2X)
+        if (_bm.IsUnitAtkPower2X)
         {
             damageValue *= 2f;
         }
@@ -4450,7 +4450,7 @@ public class CharBase : MonoBehaviour
             SkillItem skillItem2 = new SkillItem();
             skillItem2.HitDir = HitDir.Both;
             skillItem2.SkillType = SkillType.Atk;
-            skillItem2.SkillDuration = (int)_gm.commonTable.InvincibleSkillDuration;
+            skillItem2.SkillDuration = _gm.commonTable.InvincibleSkillDuration;
             skillItem2.SkillRate = 100;
             skillItem2.SkillTarget = TargetType.Me;
             skillItem2.SkillValue = 200;
@@ -4566,7 +4566,7 @@ public class CharBase : MonoBehaviour
 
             if (_charInfo.IsEvolve)
             {
-                nHpPercent = (int)_gm.commonTable.FearSkillEvCharHp;
+                nHpPercent = _gm.commonTable.FearSkillEvCharHp;
             }
             else if (_charInfo.IsBoss)
             {
@@ -4574,7 +4574,7 @@ public class CharBase : MonoBehaviour
             }
             else
             {
-                nHpPercent = (int)_gm.commonTable.FearSkillNormalCharHp;
+                nHpPercent = _gm.commonTable.FearSkillNormalCharHp;
             }
 
         }
@@ -5112,21 +5112,21 @@ public class CharBase : MonoBehaviour
         {
             if (DefTribe == Tribe.Devil)
             {
-                newAtkDamage += (dAtkDamage) * (float)_gm.commonTable.CharTribeAdvantageDamageRate * 0.01d;
+                newAtkDamage += (dAtkDamage) * _gm.commonTable.CharTribeAdvantageDamageRate * 0.01d;
             }
         }
         else if (AtkTribe == Tribe.Middle)
         {
             if (DefTribe == Tribe.Heaven)
             {
-                newAtkDamage += (dAtkDamage) * (float)_gm.commonTable.CharTribeAdvantageDamageRate * 0.01d;
+                newAtkDamage += (dAtkDamage) * _gm.commonTable.CharTribeAdvantageDamageRate * 0.01d;
             }
         }
         else if (AtkTribe == Tribe.Devil)
         {
             if (DefTribe == Tribe.Middle)
             {
-                newAtkDamage += (dAtkDamage) * (float)_gm.commonTable.CharTribeAdvantageDamageRate * 0.01d;
+                newAtkDamage += (dAtkDamage) * _gm.commonTable.CharTribeAdvantageDamageRate * 0.01d;
             }
         }
         return newAtkDamage;
@@ -5290,7 +5290,7 @@ public class CharBase : MonoBehaviour
             {
                 // 탄환 사용
                 _currSkillInfo.CharId = _charInfo.CharId;
-                _currSkillInfo.CoolTime = (int)_gm.commonTable.CampPoisonDuration;
+                _currSkillInfo.CoolTime = _gm.commonTable.CampPoisonDuration;
                 _currSkillInfo.AtkRange = float.MaxValue;
                 _currSkillInfo.TriggerRate = 0;
                 _currSkillInfo.AtkPosType = AtkPosType.AtkPos;
@@ -5319,7 +5319,7 @@ public class CharBase : MonoBehaviour
                 stunSkill.HitDir = HitDir.Both;
                 stunSkill.SkillType = SkillType.Stun;
                 stunSkill.SkillAtkType = AtkType.Both;
-                stunSkill.SkillDuration = (int)_gm.commonTable.CampStunDuration;
+                stunSkill.SkillDuration = _gm.commonTable.CampStunDuration;
                 stunSkill.SkillRate = 100;
                 stunSkill.SkillTarget = TargetType.Enemy;
                 stunSkill.SkillValue = 2d;
@@ -5335,7 +5335,7 @@ public class CharBase : MonoBehaviour
                     poisonSkill.HitDir = HitDir.Both;
                     poisonSkill.SkillType = SkillType.Poison;
                     poisonSkill.SkillAtkType = AtkType.Both;
-                    poisonSkill.SkillDuration = (int)_gm.commonTable.CampPoisonDuration;
+                    poisonSkill.SkillDuration = _gm.commonTable.CampPoisonDuration;
                     poisonSkill.SkillRate = 100;
                     poisonSkill.SkillTarget = TargetType.Enemy;
                     poisonSkill.SkillValue = 5.0d;
@@ -5392,7 +5392,7 @@ public class CharBase : MonoBehaviour
                 {
                     // Only the first Transcend tiers count. Example: Transcend 2 uses tiers 0 and
                     // 1.
-                    if (z >= (int)_gd_Char.Transcend)
+                    if (z >= _gd_Char.Transcend)
                     {
                         break;
                     }
@@ -5459,7 +5459,7 @@ public class CharBase : MonoBehaviour
             {
                 for (int z = 0; z < _charInfo.TranscendBuffInfoList.Count; z++)
                 {
-                    if (z >= (int)_gd_Char.Transcend)
+                    if (z >= _gd_Char.Transcend)
                     {
                         break;
                     }
@@ -5529,7 +5529,7 @@ public class CharBase : MonoBehaviour
             {
                 for (int z = 0; z < _charInfo.TranscendBuffInfoList.Count; z++)
                 {
-                    if (z >= (int)_gd_Char.Transcend)
+                    if (z >= _gd_Char.Transcend)
                     {
                         break;
                     }
@@ -5585,7 +5585,7 @@ public class CharBase : MonoBehaviour
             {
                 for (int z = 0; z < _charInfo.TranscendBuffInfoList.Count; z++)
                 {
-                    if (z >= (int)_gd_Char.Transcend)
+                    if (z >= _gd_Char.Transcend)
                     {
                         break;
                     }

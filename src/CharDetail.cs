@@ -141,7 +141,7 @@ public class CharDetail : MonoBehaviour
         }
         else
         {
-            stageInfo = StageTable.instance.GetStageInfoSimple((int)GameData.instance.userInfo.CurrStage);
+            stageInfo = StageTable.instance.GetStageInfoSimple(GameData.instance.userInfo.CurrStage);
         }
 
         CharStat charStat = GameMaster.instance.statUtils.GetBattleCharStat(StatUseType.CharDetails, GameData.instance.userInfo.UserId, CharInfo_r, GD_Char_r);
@@ -195,14 +195,14 @@ public class CharDetail : MonoBehaviour
             charItem.enhanceLabel.enabled = true;
 
             charSubInfoObj.SetActive(true);
-            levelUpGoldLabel.text = CharSettingManager.instance.LevelUpGoldByGrade(CharInfo_r.Grade, (int)gd_char.Level).ToString();
+            levelUpGoldLabel.text = CharSettingManager.instance.LevelUpGoldByGrade(CharInfo_r.Grade, gd_char.Level).ToString();
 
             countLabel.text = _sb.AppendFormat("{0}/{1}", gd_char.Count,
-               CharSettingManager.instance.EnhanceCountByGrade((int)gd_char.Enhance, CharInfo_r.Grade)).ToString();
+               CharSettingManager.instance.EnhanceCountByGrade(gd_char.Enhance, CharInfo_r.Grade)).ToString();
             _sb.Length = 0;
             // Fill ratio of pieces held to pieces needed for the next enhance. For example, 7 of
             // 10 gives 0.7, and 12 of 10 would give 1.2, which is capped at 1.
-            float sliderValue = ((float)gd_char.Count /(float)CharSettingManager.instance.EnhanceCountByGrade((int)gd_char.Enhance, CharInfo_r.Grade));
+            float sliderValue = ((float)gd_char.Count /(float)CharSettingManager.instance.EnhanceCountByGrade(gd_char.Enhance, CharInfo_r.Grade));
             if(sliderValue>=1f)
             {
                 sliderValue = 1f;
@@ -215,7 +215,7 @@ public class CharDetail : MonoBehaviour
 
             // Uses >= so a level at or above the grade cap shows the max button instead of
             // level-up.
-            if ((int)gd_char.Level >= CharSettingManager.instance.MaxLevelByGrade(CharInfo_r.Grade, gd_char))  // 최대 레벨
+            if (gd_char.Level >= CharSettingManager.instance.MaxLevelByGrade(CharInfo_r.Grade, gd_char))  // 최대 레벨
             {
                 levelUpBtnObj.SetActive(false);
                 levelMaxBtnObj.SetActive(true);
@@ -226,7 +226,7 @@ public class CharDetail : MonoBehaviour
                 levelMaxBtnObj.SetActive(false);
             }
 
-            if ((int)gd_char.Enhance >= CharSettingManager.instance.MaxEnhanceByGrade(CharInfo_r.Grade))
+            if (gd_char.Enhance >= CharSettingManager.instance.MaxEnhanceByGrade(CharInfo_r.Grade))
             {
                 // 강화 최고레벨
                 enhanceBtnObj.SetActive(false);
@@ -434,12 +434,12 @@ public class CharDetail : MonoBehaviour
 
         // 강화 포인트 계산
 
-        if ((int)gd_char.Count - CharSettingManager.instance.EnhanceCountByGrade((int)gd_char.Enhance, CharInfo_r.Grade) < 0)
+        if (gd_char.Count - CharSettingManager.instance.EnhanceCountByGrade(gd_char.Enhance, CharInfo_r.Grade) < 0)
         {
             enhancePointSprite.enabled = false;
         }
 
-        else if ((int)GD_Char_r.Enhance - CharSettingManager.instance.MaxEnhanceByGrade(CharInfo_r.Grade) >= 0)
+        else if (GD_Char_r.Enhance - CharSettingManager.instance.MaxEnhanceByGrade(CharInfo_r.Grade) >= 0)
         {
             enhancePointSprite.enabled = false;
         }

@@ -584,7 +584,7 @@ public class CharInfoManager : MonoBehaviour {
             return;
         }
 
-		if ((bool)GD_Char.IsEvolve == false) {
+		if (GD_Char.IsEvolve == false) {
             // Evolve is flagged when Enhance reaches the grade's requirement and total cash covers
             // the cost. For example, Enhance 10 against a requirement of 8 passes, and cash 500
             // against a cost of 300 passes.

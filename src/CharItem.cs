@@ -244,7 +244,7 @@ public class CharItem : MonoBehaviour
 
 
 		// 갯수가 강화 비용보다 낮을 경우
-		if (gd_char.Count - CharSettingManager.instance.EnhanceCountByGrade((int)gd_char.Enhance, CharInfo_r.Grade) < 0) {
+		if (gd_char.Count - CharSettingManager.instance.EnhanceCountByGrade(gd_char.Enhance, CharInfo_r.Grade) < 0) {
 			upSprite.enabled = false;
 		}
 		// 등급당 최대 강화랑 같은 경우
@@ -705,7 +705,7 @@ public class CharItem : MonoBehaviour
 
 		// Ability and transcend buffs that target the hero itself count only for an evolved hero.
 		// Album buffs from the team above apply either way.
-		if((bool)GD_Char_r.IsEvolve)
+		if(GD_Char_r.IsEvolve)
 		{
 			// 각성 (Mp 감소 버프)
 			for (int i = 0; i < CharInfo_r.AbilityBuffInfoList.Count; ++i)

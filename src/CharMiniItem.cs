@@ -153,7 +153,7 @@ public class CharMiniItem : MonoBehaviour
 				for (int l = 0; l < this.charInfo.TranscendBuffInfoList.Count; l++)
 				{
 					// Only the first Transcend tiers apply. Transcend 2 uses tiers 0 and 1.
-					if (l >= (int)this.GD_Char.Transcend)
+					if (l >= this.GD_Char.Transcend)
 					{
 						break;
 					}
@@ -168,9 +168,9 @@ public class CharMiniItem : MonoBehaviour
 				}
 			}
 		}
-		if (num >= (double)((float)CommonTable.instance.MaxCharMp))
+		if (num >= (double)CommonTable.instance.MaxCharMp)
 		{
-			num = (double)((float)CommonTable.instance.MaxCharMp);
+			num = (double)CommonTable.instance.MaxCharMp;
 		}
 		// The int cast truncates, so MP 15 with a 10% discount gives 15 - 1.5 = 13.5, shown as 13.
 		result = (int)((int)this.charInfo.MP - (int)this.charInfo.MP * num * 0.01);

@@ -304,7 +304,7 @@ public class CharSettingManager : MonoBehaviour
 	{
 		for (int i = 0; i < 8; i++)
         {
-			GameObject deckCharBgItem = (GameObject) Instantiate(InDeckCharBgObj);
+			GameObject deckCharBgItem = Instantiate(InDeckCharBgObj);
 			deckCharBgItem.transform.parent = deckCharsBgGrid.transform;
 			deckCharBgItem.transform.localScale = Vector3.one;
 			deckCharBgItem.transform.localPosition = new Vector3(0, 0, -30);

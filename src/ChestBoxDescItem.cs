@@ -20,7 +20,7 @@ public class ChestBoxDescItem : MonoBehaviour
 	{
 		string text = string.Empty;
 		// ChestShopId must match an ItemType name, or Enum.Parse throws.
-		switch ((ItemType)System.Enum.Parse(typeof(ItemType), (string)info.ChestShopId))
+		switch ((ItemType)System.Enum.Parse(typeof(ItemType), info.ChestShopId))
 		{
 		case ItemType.NormalCharChest:
 			chestBoxSprite.spriteName = _sb.Append("img_treasure_box_01").ToString();

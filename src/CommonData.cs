@@ -592,9 +592,9 @@ public class CommonData: MonoBehaviour
             GD_Char gd_Char = GameData.instance.charList[i];
             CharInfo charInfo = CharTable.instance.GetCharInfo(gd_Char.CharId);
 
-            int enhanceCount = CharSettingManager.instance.EnhanceCountByGrade((int)gd_Char.Enhance, charInfo.Grade);
+            int enhanceCount = CharSettingManager.instance.EnhanceCountByGrade(gd_Char.Enhance, charInfo.Grade);
 
-            if ((int)gd_Char.Count >= enhanceCount && (int)gd_Char.Enhance < CharSettingManager.instance.MaxEnhanceByGrade(charInfo.Grade))
+            if (gd_Char.Count >= enhanceCount && gd_Char.Enhance < CharSettingManager.instance.MaxEnhanceByGrade(charInfo.Grade))
             {
                 MenuManager.instance.charUpgradeableTickerObj.SetActive(true);
                 MenuManager.instance.charUpgradeableTicker2Obj.SetActive(true);
@@ -701,19 +701,19 @@ public class CommonData: MonoBehaviour
 
     public static int GetMaxLevelByStage()
     {
-        int maxLvUp = (int)CommonTable.instance.InitMaxLvUp;
+        int maxLvUp = CommonTable.instance.InitMaxLvUp;
         
         if(GameData.instance.userInfo.BestStage_Easy > 1)
         {
-            maxLvUp += ((int)GameData.instance.userInfo.BestStage_Easy - 1) * CommonTable.instance.StageClearMaxLvUp[0];
+            maxLvUp += (GameData.instance.userInfo.BestStage_Easy - 1) * CommonTable.instance.StageClearMaxLvUp[0];
         }
         if (GameData.instance.userInfo.BestStage_Hard > 201)
         {
-            maxLvUp += ((int)GameData.instance.userInfo.BestStage_Hard - 201) * CommonTable.instance.StageClearMaxLvUp[1];
+            maxLvUp += (GameData.instance.userInfo.BestStage_Hard - 201) * CommonTable.instance.StageClearMaxLvUp[1];
         }
         if (GameData.instance.userInfo.BestStage_Hell > 401)
         {
-            maxLvUp += ((int)GameData.instance.userInfo.BestStage_Hell - 401) * CommonTable.instance.StageClearMaxLvUp[2];
+            maxLvUp += (GameData.instance.userInfo.BestStage_Hell - 401) * CommonTable.instance.StageClearMaxLvUp[2];
         }
         return maxLvUp;
     }

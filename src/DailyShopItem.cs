@@ -80,7 +80,7 @@ public class DailyShopItem : MonoBehaviour
         int count = 0;
         for (int i = 0; i < GameData.instance.userInfo.BuyDailyShopItemList.Count; i++)
         {
-            if ((string)GameData.instance.userInfo.BuyDailyShopItemList[i] == _info.DailyShopId)
+            if (GameData.instance.userInfo.BuyDailyShopItemList[i] == _info.DailyShopId)
                 count++;
         }
 
@@ -124,7 +124,7 @@ public class DailyShopItem : MonoBehaviour
         int count = 0;
         for (int i = 0; i < GameData.instance.userInfo.BuyDailyShopItemList.Count; i++)
         {
-            if ((string)GameData.instance.userInfo.BuyDailyShopItemList[i] == _info.DailyShopId)
+            if (GameData.instance.userInfo.BuyDailyShopItemList[i] == _info.DailyShopId)
                 count++;
         }
         if (count >= _info.LimitedCount)
@@ -139,7 +139,7 @@ public class DailyShopItem : MonoBehaviour
             case PurchaseType.Gold:
                 // The purchase needs Gold >= Use. Gold 100 with Use 150 gives -50, so the
                 // not-enough popup shows.
-                if ((int)GameData.instance.userInfo.Gold - (int)_info.Use < 0)
+                if (GameData.instance.userInfo.Gold - (int)_info.Use < 0)
                 {
                     CommonData.ShowPopupNotEnoughMoney(PurchaseType.Gold);
                     return;
@@ -229,11 +229,11 @@ public class DailyShopItem : MonoBehaviour
         if (_info.PurchaseType == PurchaseType.Cash)
         {
             SimpleNotice.instance.AddSimpleNotice(NoticeTickerType.CashUse, _info.Use.ToString());
-            SimpleNotice.instance.DelayedAddSimpleNoticeWithRewardType((RewardType)_info.RewardType, (string)_info.RewardValue, _info.RewardCount.ToString());
+            SimpleNotice.instance.DelayedAddSimpleNoticeWithRewardType(_info.RewardType, (string)_info.RewardValue, _info.RewardCount.ToString());
         }
         else
         {
-            SimpleNotice.instance.AddSimpleNoticeWithRewardType((RewardType)_info.RewardType, (string)_info.RewardValue, _info.RewardCount.ToString());
+            SimpleNotice.instance.AddSimpleNoticeWithRewardType(_info.RewardType, (string)_info.RewardValue, _info.RewardCount.ToString());
         }
 
         // The package tab's free badge may need to go off once the last free purchase is used.
@@ -264,7 +264,7 @@ public class DailyShopItem : MonoBehaviour
         int count = 0;
         for (int i = 0; i < GameData.instance.userInfo.BuyDailyShopItemList.Count; i++)
         {
-            if ((string)GameData.instance.userInfo.BuyDailyShopItemList[i] == _info.DailyShopId)
+            if (GameData.instance.userInfo.BuyDailyShopItemList[i] == _info.DailyShopId)
                 count++;
         }
 
@@ -272,7 +272,7 @@ public class DailyShopItem : MonoBehaviour
         switch (_info.PurchaseType)
         {
             case PurchaseType.Gold:
-                if ((int)GameData.instance.userInfo.Gold - (int)_info.Use < 0)
+                if (GameData.instance.userInfo.Gold - (int)_info.Use < 0)
                 {
                     check = false;
                 }

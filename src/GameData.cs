@@ -893,7 +893,7 @@ public bool CheckMoney(PurchaseType type, int value)
 public int GetTotalCash()
 {
 	// The spendable total is paid plus free cash. For example, Cash 30 and FreeCash 100 give 130.
-	return (int)(instance.userInfo.Cash + instance.userInfo.FreeCash);	// 무료 + 유료
+	return instance.userInfo.Cash + instance.userInfo.FreeCash;	// 무료 + 유료
 }
 
 /// <summary>

@@ -233,7 +233,7 @@ public class GameMoneyInfo : MonoBehaviour
 
 	public void UpdateGoldLabel()
 	{
-		goldLabel.text = NumUtils.NumToString((int)_gm.gameData.userInfo.Gold);
+		goldLabel.text = NumUtils.NumToString(_gm.gameData.userInfo.Gold);
 	}
 
 	public void UpdateCashLabel()

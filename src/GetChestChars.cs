@@ -177,7 +177,7 @@ public class GetChestChars : MonoBehaviour
 		ShowEff ();
 		
 		CharInfo charInfo = CharTable.instance.GetCharInfo (gd_char.CharId);
-		int countRevised = (int)gd_char.Count;
+		int countRevised = gd_char.Count;
 		//첫 획득일 경우, +1 해서 보여줌(+Delete 방어)
 		for(int i = 0; i < FirstGetCharObjectIdList.Count; i++)
 		{

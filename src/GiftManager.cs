@@ -72,7 +72,7 @@ public class GiftManager : MonoBehaviour
 
 			// For example, a cool time of 600 and 125 seconds elapsed gives 475 seconds, shown as
 			// "07:55". Minutes are not capped, so 3700 seconds shows "61:40".
-			int remainSec = (int)CommonTable.instance.GiftCoolTime - diffSec;
+			int remainSec = CommonTable.instance.GiftCoolTime - diffSec;
 			int m = remainSec/60;
 			int s = remainSec%60;
 			coolLabel.text = _sb.AppendFormat("{0}:{1}", m.ToString("D2"), s.ToString("D2")).ToString();

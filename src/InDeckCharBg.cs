@@ -23,7 +23,7 @@ public class InDeckCharBg : MonoBehaviour
         _index = index;
         // The slots are copies of one object; each takes its index in its name to be told apart.
         gameObject.name = "InDeckCharBg" + index;
-        IsLock = index >= (int)CommonTable.instance.MaxTeamCharSlotCount;
+        IsLock = index >= CommonTable.instance.MaxTeamCharSlotCount;
 
         lockSprite.gameObject.SetActive(IsLock);
         selectPointSprite.gameObject.SetActive(false);

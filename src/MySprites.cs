@@ -2826,10 +2826,10 @@ public class MySprites
 	/// Pixels are written one at a time, so cost grows with width × height.
 	/// </summary>
 	public static Texture2D GetTexture2DFromUISprite(UISprite uiSprite){
-		int spriteWidth = (int)uiSprite.GetAtlasSprite().width;
-		int spriteHeight = (int)uiSprite.GetAtlasSprite().height;
-		int spriteX = (int)uiSprite.GetAtlasSprite().x;
-		int spriteY = (int)uiSprite.GetAtlasSprite().y;
+		int spriteWidth = uiSprite.GetAtlasSprite().width;
+		int spriteHeight = uiSprite.GetAtlasSprite().height;
+		int spriteX = uiSprite.GetAtlasSprite().x;
+		int spriteY = uiSprite.GetAtlasSprite().y;
 		Texture2D targetTexture = new Texture2D (spriteWidth, spriteHeight, TextureFormat.ARGB32, false);
 		Texture2D originalSpirte2d = (Texture2D)uiSprite.atlas.texture;
 		for (int i = 0; i < spriteHeight; i ++)

@@ -14,7 +14,7 @@ public class PuzzleUtils : MonoBehaviour
     public static int GetCurrentMaxMP(int level)
     {
         // Each term is cast to int separately, e.g. 100 + 10*3 + 5 = 135.
-        var currentMaxMp = (int)CommonTable.instance.InitMaxMP + (int)CommonTable.instance.IncMaxMPUp * level + (int)LabBuffTable.instance.BattleBuffValue("battle_mpmax_up", BuffType.MpMaxUp);
+        var currentMaxMp = CommonTable.instance.InitMaxMP + CommonTable.instance.IncMaxMPUp * level + (int)LabBuffTable.instance.BattleBuffValue("battle_mpmax_up", BuffType.MpMaxUp);
         return currentMaxMp;
     }
 
@@ -25,7 +25,7 @@ public class PuzzleUtils : MonoBehaviour
     /// <returns> 리턴값 : int </returns>
     public static int GetCurrentNeedMaxMP(int step)
     {
-        var needMaxMp = (int)CommonTable.instance.InitMaxMPUp + (int)CommonTable.instance.IncMaxMPUp * step - (int)LabBuffTable.instance.BattleBuffValue("battle_mp_decrease", BuffType.MpDecrease);
+        var needMaxMp = CommonTable.instance.InitMaxMPUp + CommonTable.instance.IncMaxMPUp * step - (int)LabBuffTable.instance.BattleBuffValue("battle_mp_decrease", BuffType.MpDecrease);
         // A large decrease buff could go negative, e.g. 20 + 10*2 - 50 = -10, which becomes 0.
         if (needMaxMp <= 0)
             needMaxMp = 0;

@@ -61,7 +61,7 @@ public class SameCharItem : MonoBehaviour {
             return;
         }
 
-        if ((bool)BattleManager.instance.IsBattleDone) {
+        if (BattleManager.instance.IsBattleDone) {
             return;
         }
 

@@ -150,7 +150,7 @@ public class ShopManager_Package : MonoBehaviour
                 int count = 0;
                 for (int j = 0; j < GameData.instance.userInfo.BuyDailyShopItemList.Count; j++)
                 {
-                    if ((string)GameData.instance.userInfo.BuyDailyShopItemList[j] == dailyShopInfoList[i].DailyShopId)
+                    if (GameData.instance.userInfo.BuyDailyShopItemList[j] == dailyShopInfoList[i].DailyShopId)
                         count++;
                 }
                 if (count < dailyShopInfoList[i].LimitedCount)

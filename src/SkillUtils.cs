@@ -602,16 +602,16 @@ public class SkillUtils : Singleton<SkillUtils>
         if (charStatType == CharStatType.MoveSpeed)
         {
             min = 0d;
-            max = (double)(float)CommonTable.instance.MaxCharMoveSpeed;
+            max = (double)CommonTable.instance.MaxCharMoveSpeed;
         }
         else if (charStatType == CharStatType.AtkSpeed)
         {
-            min = (double)(float)CommonTable.instance.MaxCharAtkSpeed;
-            max = (double)(float)CommonTable.instance.MinCharAtkSpeed;
+            min = (double)CommonTable.instance.MaxCharAtkSpeed;
+            max = (double)CommonTable.instance.MinCharAtkSpeed;
         }
         else if (charStatType == CharStatType.CharInterval)
         {
-            min = (double)(float)CommonTable.instance.MaxCharInterVal;
+            min = (double)CommonTable.instance.MaxCharInterVal;
         }
         else if (charStatType == CharStatType.CriPercent || charStatType == CharStatType.Evade)
         {

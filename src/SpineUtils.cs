@@ -171,7 +171,7 @@ public class SpineUtils : MonoBehaviour
 	//===========================================
 	public static GameObject SpawnChar (string charId, Vector3 pos, float scale, int layer) {
 		GameObject charPrefab = MyUtils.GetCharPrefab (MyStrings.GetAnimCharId(charId));
-		GameObject go = (GameObject)GameObject.Instantiate (charPrefab, pos, Quaternion.identity);
+		GameObject go = GameObject.Instantiate (charPrefab, pos, Quaternion.identity);
 		go.layer = layer;
 		go.transform.localScale = new Vector3 (scale, scale, scale);
 		// GetComponentsInChildren includes the root itself, so the earlier go.layer assignment is
@@ -202,7 +202,7 @@ public class SpineUtils : MonoBehaviour
 
 	public static GameObject SpawnChar (string charId, Transform parentTr, Vector3 pos, float scale, int layer) {
 		GameObject charPrefab = MyUtils.GetCharPrefab (MyStrings.GetAnimCharId(charId));
-		GameObject go = (GameObject)GameObject.Instantiate (charPrefab, pos, Quaternion.identity);
+		GameObject go = GameObject.Instantiate (charPrefab, pos, Quaternion.identity);
 		go.layer = layer;
 		Transform[] trs = go.GetComponentsInChildren<Transform> ();
 		for (int i = 0; i < trs.Length; i++) {

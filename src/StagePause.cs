@@ -22,7 +22,7 @@ public class StagePause : MonoBehaviour
 
     public void InitStagePause()
     {
-        var stageInfo = StageTable.instance.GetStageInfoSimple((int)GameData.instance.userInfo.CurrStage);
+        var stageInfo = StageTable.instance.GetStageInfoSimple(GameData.instance.userInfo.CurrStage);
         // Shows the chapter and the stage within it, such as "3-7".
         stageLabel.text = _sb.AppendFormat("{0}-{1}", stageInfo.Chapter, stageInfo.ChapterStageNum).ToString();
         _sb.Length = 0;
@@ -54,7 +54,7 @@ public class StagePause : MonoBehaviour
         getCapsuleCntLabel.text = "x" + (GameData.instance.userInfo.HaveCapsuleCnt.NormalCapsuleCnt + GameData.instance.userInfo.HaveCapsuleCnt.RareCapsuleCnt + GameData.instance.userInfo.HaveCapsuleCnt.SRareCapsuleCnt + GameData.instance.userInfo.HaveCapsuleCnt.URareCapsuleCnt).ToString(); ;
         // Gold gained is current gold minus the gold held at stage start. For example, 1500 - 1200
         // shows "300".
-        getGoldLabel.text = ((int)GameData.instance.userInfo.Gold - PuzzleManager.instance.GetStageStartGoldValue).ToString();
+        getGoldLabel.text = (GameData.instance.userInfo.Gold - PuzzleManager.instance.GetStageStartGoldValue).ToString();
 
         if (PPManager.GetOptionBgmVolumn() == SoundVolumn.Off)
         {

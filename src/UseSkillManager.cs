@@ -129,7 +129,7 @@ public class UseSkillManager : MonoBehaviour {
 
         // Players whose best Easy stage is not past the last stage of the free-spell chapter get
         // every spell free; later players get only the first Meteo cast free.
-        if (StageTable.instance.GetChapterLastStageNum((int)CommonTable.instance.FreeSpellChapter, DifficultyType.Easy) >= (int)GameData.instance.userInfo.BestStage_Easy) {
+        if (StageTable.instance.GetChapterLastStageNum(CommonTable.instance.FreeSpellChapter, DifficultyType.Easy) >= GameData.instance.userInfo.BestStage_Easy) {
             _isAllUserSkillFree = true;
         } else {
             _isAllUserSkillFree = false;
@@ -244,8 +244,8 @@ public class UseSkillManager : MonoBehaviour {
 
                         // Past the free-spell chapter, the first free cast is used up here;
                         // earlier players keep the spell free.
-                        if (StageTable.instance.GetChapterLastStageNum((int)CommonTable.instance.FreeSpellChapter
-                            , DifficultyType.Easy) < (int)GameData.instance.userInfo.BestStage_Easy) {
+                        if (StageTable.instance.GetChapterLastStageNum(CommonTable.instance.FreeSpellChapter
+                            , DifficultyType.Easy) < GameData.instance.userInfo.BestStage_Easy) {
                             _isMeteoFree = false;
                         }
                         
@@ -261,7 +261,7 @@ public class UseSkillManager : MonoBehaviour {
                         _isMeteoCoolTime = true;
                         // Cooldown seconds minus the lab buff, in milliseconds. Example: 10 s with
                         // a 2 s buff gives 8000 ms, so the rate is 1000 / 8000 = 0.125 per second.
-                        int milliSec = (int)(((int)CommonTable.instance.MeteoCoolTime - LabBuffTable.instance.SpellBuffValue
+                        int milliSec = (int)((CommonTable.instance.MeteoCoolTime - LabBuffTable.instance.SpellBuffValue
                                         ("spell_meteo_decrease", BuffType.MeteoDecrease, false)) * 1000d);
                         listSkillButton[0].sliderCoolTime.value = 1;
                         listSkillButton[0].OffUseSkillEff();
@@ -296,8 +296,8 @@ public class UseSkillManager : MonoBehaviour {
                             }
                         }
 
-                        if (StageTable.instance.GetChapterLastStageNum((int)CommonTable.instance.FreeSpellChapter
-                           , DifficultyType.Easy) < (int)GameData.instance.userInfo.BestStage_Easy) {
+                        if (StageTable.instance.GetChapterLastStageNum(CommonTable.instance.FreeSpellChapter
+                           , DifficultyType.Easy) < GameData.instance.userInfo.BestStage_Easy) {
                             _isInvincibleFree = false;
                         }
 
@@ -312,7 +312,7 @@ public class UseSkillManager : MonoBehaviour {
 
                         _isInvincibleCoolTime = true;
 
-                        int milliSec = (int)(((int)CommonTable.instance.InvincibleCoolTime - LabBuffTable.instance.SpellBuffValue
+                        int milliSec = (int)((CommonTable.instance.InvincibleCoolTime - LabBuffTable.instance.SpellBuffValue
                                         ("spell_invincible_decrease", BuffType.InvincibleDecrease, false)) * 1000d);
                         listSkillButton[1].sliderCoolTime.value = 1;
                         listSkillButton[1].OffUseSkillEff();
@@ -345,8 +345,8 @@ public class UseSkillManager : MonoBehaviour {
                             }
                         }
 
-                        if (StageTable.instance.GetChapterLastStageNum((int)CommonTable.instance.FreeSpellChapter
-                           , DifficultyType.Easy) < (int)GameData.instance.userInfo.BestStage_Easy) {
+                        if (StageTable.instance.GetChapterLastStageNum(CommonTable.instance.FreeSpellChapter
+                           , DifficultyType.Easy) < GameData.instance.userInfo.BestStage_Easy) {
                             _isFearFree = false;
                         }
 
@@ -361,7 +361,7 @@ public class UseSkillManager : MonoBehaviour {
 
                         _isFearCoolTime = true;
 
-                        int milliSec = (int)(((int)CommonTable.instance.FearCoolTime - LabBuffTable.instance.SpellBuffValue
+                        int milliSec = (int)((CommonTable.instance.FearCoolTime - LabBuffTable.instance.SpellBuffValue
                                        ("spell_fear_decrease", BuffType.FearDecrease, false)) * 1000d);
                         listSkillButton[2].sliderCoolTime.value = 1;
                         listSkillButton[2].OffUseSkillEff();
@@ -394,8 +394,8 @@ public class UseSkillManager : MonoBehaviour {
                             }
                         }
 
-                        if (StageTable.instance.GetChapterLastStageNum((int)CommonTable.instance.FreeSpellChapter
-                           , DifficultyType.Easy) < (int)GameData.instance.userInfo.BestStage_Easy) {
+                        if (StageTable.instance.GetChapterLastStageNum(CommonTable.instance.FreeSpellChapter
+                           , DifficultyType.Easy) < GameData.instance.userInfo.BestStage_Easy) {
                             _isHealFree = false;
                         }
 
@@ -410,7 +410,7 @@ public class UseSkillManager : MonoBehaviour {
 
                         _isHealCoolTime = true;
 
-                        int milliSec = (int)(((int)CommonTable.instance.HealCoolTime - LabBuffTable.instance.SpellBuffValue
+                        int milliSec = (int)((CommonTable.instance.HealCoolTime - LabBuffTable.instance.SpellBuffValue
                                        ("spell_heal_decrease", BuffType.HealDecrease, false)) * 1000d);
                         listSkillButton[3].sliderCoolTime.value = 1;
                         listSkillButton[3].OffUseSkillEff();
@@ -429,7 +429,7 @@ public class UseSkillManager : MonoBehaviour {
     /// again, but the button sound still plays.
     /// </summary>
     void RunUserSkill(UserSkillType skillType) {
-        if ((bool)BattleManager.instance.IsBattleDone) {
+        if (BattleManager.instance.IsBattleDone) {
             return;
         }
 

@@ -285,7 +285,7 @@ public class UserSkillButton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The table value is cut to whole seconds before the UserSkillTime buff is applied. A skill
+	/// The table value, in whole seconds, is read before the UserSkillTime buff is applied. A skill
 	/// type not listed here yields 0 before buffs.
 	/// </summary>
 	float GetSkillCoolTime()
@@ -293,23 +293,23 @@ public class UserSkillButton : MonoBehaviour
 		float coolTime = 0;
 		if (_skillType == UserSkillType.Meteo)
 		{
-			coolTime = (int)_gm.commonTable.MeteoSkillCoolTime;
+			coolTime = _gm.commonTable.MeteoSkillCoolTime;
 		}
 		else if (_skillType == UserSkillType.Freeze)
 		{
-			coolTime = (int)_gm.commonTable.FreezeSkillCoolTime;
+			coolTime = _gm.commonTable.FreezeSkillCoolTime;
 		}
 		else if (_skillType == UserSkillType.Heal)
 		{
-			coolTime = (int)_gm.commonTable.HealSkillCoolTime;
+			coolTime = _gm.commonTable.HealSkillCoolTime;
 		}
 		else if (_skillType == UserSkillType.Fear)
 		{
-			coolTime = (int)_gm.commonTable.FearSkillCoolTime;
+			coolTime = _gm.commonTable.FearSkillCoolTime;
 		}
 		else if (_skillType == UserSkillType.Invincible)
 		{
-			coolTime = (int)_gm.commonTable.InvincibleSkillCoolTime;
+			coolTime = _gm.commonTable.InvincibleSkillCoolTime;
 		}
 
 		return (float)_gm.buffUtils.GetTotalStatDetails(BuffTeamType.StageTeam, coolTime, BuffType.UserSkillTime).total;

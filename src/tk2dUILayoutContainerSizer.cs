@@ -33,7 +33,7 @@ public class tk2dUILayoutContainerSizer : tk2dUILayoutContainer
 		float totalProportions = 0;
 		float[] lengths = new float[itemCount];
 		for (int i = 0; i < itemCount; ++i) {
-			tk2dUILayoutItem item = (tk2dUILayoutItem) layoutItems[i];
+			tk2dUILayoutItem item = layoutItems[i];
 			if (item.fixedSize) {
 				lengths[i] = (horizontal) ? (item.layout.bMax.x - item.layout.bMin.x) : (item.layout.bMax.y - item.layout.bMin.y );
 				totalAvailable -= lengths[i];
@@ -56,7 +56,7 @@ public class tk2dUILayoutContainerSizer : tk2dUILayoutContainer
 			}
 		}
 		for (int i = 0; i < itemCount; ++i) {
-			tk2dUILayoutItem item = (tk2dUILayoutItem) layoutItems[i];
+			tk2dUILayoutItem item = layoutItems[i];
 			if (!item.fixedSize && item.fillPercentage <= 0.0f) {
 				// For example, 40 left over with proportions 1 and 3 gives lengths of 10 and 30.
 				lengths[i] = totalAvailable * item.sizeProportion / totalProportions;
@@ -78,7 +78,7 @@ public class tk2dUILayoutContainerSizer : tk2dUILayoutContainer
 			innerSize = new Vector2( bMax.x - bMin.x, 2 * margin.y + spacing * (itemCount - 1) );
 		}
 		for (int i = 0; i < itemCount; ++i) {
-			tk2dUILayoutItem item = (tk2dUILayoutItem) layoutItems[i];
+			tk2dUILayoutItem item = layoutItems[i];
 			// This is read only when expand is off, to keep the item's own extent across the
 			// layout axis.
 			Matrix4x4 itemToContainer = this.transform.worldToLocalMatrix * item.gameObj.transform.localToWorldMatrix;

@@ -1405,7 +1405,7 @@ public class BulletBase : MonoBehaviour
 
         if (useSlot == null)
         {
-            return new Vector3(_tr.position.x, _tr.position.y, _tr.position.z - 1);
+            return new Vector3(_tr.position.x, _tr.position.y, _tr.position.z - _posZOffset);
         }
 
         // The bone's world position is local to the skeleton, so it is scaled by the transform
@@ -1413,7 +1413,7 @@ public class BulletBase : MonoBehaviour
         float xPos = useSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float yPos = useSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
         // z − 1 places the point one unit in front of the bullet.
-        return new Vector3(xPos, yPos, _tr.position.z - 1);
+        return new Vector3(xPos, yPos, _tr.position.z - _posZOffset);
     }
 
     public Vector3 GetCurrPos()
@@ -1423,7 +1423,7 @@ public class BulletBase : MonoBehaviour
         _currPosSlot = _skelAnim.skeleton.FindSlot(str_CurrPos);
         float xPos = _currPosSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float yPos = _currPosSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
-        return new Vector3(xPos, yPos, _tr.position.z - 1);
+        return new Vector3(xPos, yPos, _tr.position.z - _posZOffset);
     }
 
     public Vector3 GetCenterPos()
@@ -1436,7 +1436,7 @@ public class BulletBase : MonoBehaviour
 
         float xPos = _centerPosSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float yPos = _centerPosSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
-        return new Vector3(xPos, yPos, _tr.position.z - 1);
+        return new Vector3(xPos, yPos, _tr.position.z - _posZOffset);
     }
 
 
@@ -1839,16 +1839,16 @@ public class BulletBase : MonoBehaviour
         tmArc.maxHeight = maxHeight;
 
         tmArc.prevPos = tmArc.startPos;
-        float hMax = endPos.y - startPos.y;
-        float hMay = tmArc.maxHeight - startPos.y;
-        // Launch vertical speed needed to climb hMay under gravity g, from v² = 2·g·h.
-        tmArc.ty = Mathf.Sqrt(2f * tmArc.g * hMay);
+        float endHeight = endPos.y - startPos.y;
+        float apexHeight = tmArc.maxHeight - startPos.y;
+        // Launch vertical speed needed to climb apexHeight under gravity g, from v² = 2·g·h.
+        tmArc.ty = Mathf.Sqrt(2f * tmArc.g * apexHeight);
         float a = tmArc.g;
         float b = -2f * tmArc.ty;
-        float c = 2f * hMax;
-        // Larger root of g·t² − 2·ty·t + 2·hMax = 0, i.e. the later time at which ty·t − g·t²/2
-        // equals the end height. With g = 100, hMay = 20 and hMax = 0: ty = √4000 ≈ 63.2, c = 0,
-        // so reachTime = (126.5 + 126.5) / 200 ≈ 1.26.
+        float c = 2f * endHeight;
+        // Larger root of g·t² − 2·ty·t + 2·endHeight = 0, i.e. the later time at which
+        // ty·t − g·t²/2 equals the end height. With g = 100, apexHeight = 20 and endHeight = 0:
+        // ty = √4000 ≈ 63.2, c = 0, so reachTime = (126.5 + 126.5) / 200 ≈ 1.26.
         tmArc.reachTime = (-b + Mathf.Sqrt(b * b - 4f * a * c)) / (2f * a);
         // The root is NaN when the end point is higher than the apex (negative discriminant) or
         // the apex is below the start (negative square root). The 0.3 fallback keeps the flight
@@ -1881,7 +1881,7 @@ public class BulletBase : MonoBehaviour
 
             Vector3 deltaPos = _tr.position - tmArc.prevPos;
             // Converts radians to degrees for Quaternion.Euler.
-            float angle = Mathf.Atan2(deltaPos.y, deltaPos.x) * 57.29578f;
+            float angle = Mathf.Atan2(deltaPos.y, deltaPos.x) * Mathf.Rad2Deg;
             // Enemy-side missiles use art that faces the other way, so their heading is turned
             // half a circle.
             if (!_sender.IsUnit)

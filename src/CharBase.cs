@@ -4104,7 +4104,7 @@ public class CharBase : MonoBehaviour
     {
         float x = _hitPosSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float y = _hitPosSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
-        return new Vector3(x, y, (_tr.position.z) - 1f);
+        return new Vector3(x, y, _tr.position.z - _posZOffset);
     }
 
     public Vector3 GetAtkPos()
@@ -4128,18 +4128,18 @@ public class CharBase : MonoBehaviour
         else
         {
             // Any other position type, or a missing slot, falls back to the root position.
-            return new Vector3(_tr.position.x, _tr.position.y, (_tr.position.z) - 1f);
+            return new Vector3(_tr.position.x, _tr.position.y, _tr.position.z - _posZOffset);
         }
 
         if (atkPosSlot == null)
         {
-            return new Vector3(_tr.position.x, _tr.position.y, (_tr.position.z) - 1f);
+            return new Vector3(_tr.position.x, _tr.position.y, _tr.position.z - _posZOffset);
         }
 
         float x = atkPosSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float y = atkPosSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
 
-        return new Vector3(x, y, (_tr.position.z) - 1f);
+        return new Vector3(x, y, _tr.position.z - _posZOffset);
     }
 
     public Vector3 GetSkillAtkPos(AtkPosType atkPosType)
@@ -4161,18 +4161,18 @@ public class CharBase : MonoBehaviour
         }
         else
         {
-            return new Vector3(_tr.position.x, _tr.position.y, (_tr.position.z) - 1f);
+            return new Vector3(_tr.position.x, _tr.position.y, _tr.position.z - _posZOffset);
         }
 
         if (skillAtkPosSlot == null)
         {
-            return new Vector3(_tr.position.x, _tr.position.y, (_tr.position.z) - 1f);
+            return new Vector3(_tr.position.x, _tr.position.y, _tr.position.z - _posZOffset);
         }
 
         float x = skillAtkPosSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float y = skillAtkPosSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
 
-        return new Vector3(x, y, (_tr.position.z) - 1f);
+        return new Vector3(x, y, _tr.position.z - _posZOffset);
     }
 
     public Vector3 GetCurrPos()
@@ -4188,7 +4188,7 @@ public class CharBase : MonoBehaviour
         }
         float x = _currPosSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float y = _currPosSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
-        return new Vector3(x, y, (_tr.position.z) - 1f);
+        return new Vector3(x, y, _tr.position.z - _posZOffset);
     }
 
     public Vector3 GetCenterPos()
@@ -4201,7 +4201,7 @@ public class CharBase : MonoBehaviour
         if (_centerPosSlot == null) _centerPosSlot = _skelAnim.skeleton.FindSlot(str_HitPos);
         float x = _centerPosSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float y = _centerPosSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
-        return new Vector3(x, y, (_tr.position.z) - 1f);
+        return new Vector3(x, y, _tr.position.z - _posZOffset);
     }
 
     public Vector3 GetBulletPos()
@@ -4224,7 +4224,7 @@ public class CharBase : MonoBehaviour
 
         float x = bulletPosSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float y = bulletPosSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
-        return new Vector3(x, y, (_tr.position.z) - 1f);
+        return new Vector3(x, y, _tr.position.z - _posZOffset);
     }
 
     public Vector3 GetSkillBulletPos()
@@ -4247,7 +4247,7 @@ public class CharBase : MonoBehaviour
 
         float x = skillBulletPosSlot.bone.WorldX * _tr.localScale.x + _tr.position.x;
         float y = skillBulletPosSlot.bone.WorldY * _tr.localScale.y + _tr.position.y;
-        return new Vector3(x, y, (_tr.position.z) - 1f);
+        return new Vector3(x, y, _tr.position.z - _posZOffset);
     }
 
     /// <summary>
@@ -4722,20 +4722,19 @@ public class CharBase : MonoBehaviour
 
     #endregion
 
-    float _newMoveSpeed = 1f;
+    float _battleSpeed = 1f;
 
     /// <summary>
-    /// _newMoveSpeed holds the battle speed. Movement is multiplied by it and the attack delay is
-    /// divided by it.
+    /// Movement is multiplied by the battle speed and the attack delay is divided by it.
     /// </summary>
     private float GetNewMoveSpeed()
     {
-        return _currCharStat.MoveSpeed * _newMoveSpeed;
+        return _currCharStat.MoveSpeed * _battleSpeed;
     }
 
     private float GetNewAtkDelay()
     {
-        float newDelay = _currCharStat.AtkDelay / _newMoveSpeed;
+        float newDelay = _currCharStat.AtkDelay / _battleSpeed;
         return newDelay;
     }
 
@@ -4746,7 +4745,7 @@ public class CharBase : MonoBehaviour
     public void UpdateBattleSpeed(float newSpeed)
     {
         _skelAnim.timeScale = newSpeed;
-        _newMoveSpeed = newSpeed;
+        _battleSpeed = newSpeed;
 
         _currCharStat.moveBackSpeedForDie = _orgCharStat.moveBackSpeedForDie * newSpeed;
         _currCharStat.moveBackSpeedForGroggy = _orgCharStat.moveBackSpeedForGroggy * newSpeed;
@@ -5354,14 +5353,14 @@ public class CharBase : MonoBehaviour
     /// </summary>
     private void ProcessBossAddDamageBuff()
     {
-        double consentBuffValue = 0d;
+        double totalBuffValue = 0d;
         AllyBuffInfo allyBuffInfo = GameMaster.instance.GetAllyBuffInfo(GameData.instance.userInfo.UserId, BuffTeamType.StageTeam);
 
         for (int i = 0; i < allyBuffInfo.evolveBuffInfoList.Count; i++)
         {
             if (allyBuffInfo.evolveBuffInfoList[i].BuffType == BuffType.BossAddDamage)
             {
-                consentBuffValue += (double)allyBuffInfo.evolveBuffInfoList[i].BuffValue;
+                totalBuffValue += (double)allyBuffInfo.evolveBuffInfoList[i].BuffValue;
             }
         }
 
@@ -5369,7 +5368,7 @@ public class CharBase : MonoBehaviour
         {
             if (allyBuffInfo.transcendBuffInfoList[i].BuffType == BuffType.BossAddDamage)
             {
-                consentBuffValue += (double)allyBuffInfo.transcendBuffInfoList[i].BuffValue;
+                totalBuffValue += (double)allyBuffInfo.transcendBuffInfoList[i].BuffValue;
             }
         }
 
@@ -5381,7 +5380,7 @@ public class CharBase : MonoBehaviour
                 {
                     if (_charInfo.AbilityBuffInfoList[i].BuffType == BuffType.BossAddDamage)
                     {
-                        consentBuffValue += _charInfo.AbilityBuffInfoList[i].BuffValue;
+                        totalBuffValue += _charInfo.AbilityBuffInfoList[i].BuffValue;
                     }
                 }
             }
@@ -5402,14 +5401,14 @@ public class CharBase : MonoBehaviour
                         BuffInfo buff = _charInfo.TranscendBuffInfoList[z].BuffInfoList[j];
                         if (buff.BuffTarget == TargetType.Me && buff.BuffType == BuffType.BossAddDamage)
                         {
-                            consentBuffValue += buff.BuffValue;
+                            totalBuffValue += buff.BuffValue;
                         }
                     }
                 }
             }
         }
 
-        if (consentBuffValue == 0 || _isUnit == false)
+        if (totalBuffValue == 0 || _isUnit == false)
         {
             IsHaveBuffBossAddDamage = false;
             BuffBossAddDamageValue = 0;
@@ -5417,20 +5416,20 @@ public class CharBase : MonoBehaviour
         else
         {
             IsHaveBuffBossAddDamage = true;
-            BuffBossAddDamageValue = consentBuffValue;
+            BuffBossAddDamageValue = totalBuffValue;
         }
     }
 
     private void ProcessDamageDecreaseBuff()
     {
-        double consentBuffValue = 0d;
+        double totalBuffValue = 0d;
         AllyBuffInfo allyBuffInfo = GameMaster.instance.GetAllyBuffInfo(GameData.instance.userInfo.UserId, BuffTeamType.StageTeam);
 
         for (int i = 0; i < allyBuffInfo.evolveBuffInfoList.Count; i++)
         {
             if (allyBuffInfo.evolveBuffInfoList[i].BuffType == BuffType.DamageDecrease)
             {
-                consentBuffValue += (double)allyBuffInfo.evolveBuffInfoList[i].BuffValue;
+                totalBuffValue += (double)allyBuffInfo.evolveBuffInfoList[i].BuffValue;
             }
         }
 
@@ -5438,7 +5437,7 @@ public class CharBase : MonoBehaviour
         {
             if (allyBuffInfo.transcendBuffInfoList[i].BuffType == BuffType.DamageDecrease)
             {
-                consentBuffValue += (double)allyBuffInfo.transcendBuffInfoList[i].BuffValue;
+                totalBuffValue += (double)allyBuffInfo.transcendBuffInfoList[i].BuffValue;
             }
         }
 
@@ -5450,7 +5449,7 @@ public class CharBase : MonoBehaviour
                 {
                     if (_charInfo.AbilityBuffInfoList[i].BuffType == BuffType.DamageDecrease)
                     {
-                        consentBuffValue += _charInfo.AbilityBuffInfoList[i].BuffValue;
+                        totalBuffValue += _charInfo.AbilityBuffInfoList[i].BuffValue;
                     }
                 }
             }
@@ -5469,14 +5468,14 @@ public class CharBase : MonoBehaviour
                         BuffInfo buff = _charInfo.TranscendBuffInfoList[z].BuffInfoList[j];
                         if (buff.BuffTarget == TargetType.Me && buff.BuffType == BuffType.DamageDecrease)
                         {
-                            consentBuffValue += buff.BuffValue;
+                            totalBuffValue += buff.BuffValue;
                         }
                     }
                 }
             }
         }
 
-        if (consentBuffValue == 0 || _isUnit == false)
+        if (totalBuffValue == 0 || _isUnit == false)
         {
             IsHaveBuffDamageDecrease = false;
             BuffDamageDecreaseValue = 0;
@@ -5484,7 +5483,7 @@ public class CharBase : MonoBehaviour
         else
         {
             IsHaveBuffDamageDecrease = true;
-            BuffDamageDecreaseValue = consentBuffValue;
+            BuffDamageDecreaseValue = totalBuffValue;
         }
     }
 
@@ -5493,14 +5492,14 @@ public class CharBase : MonoBehaviour
     /// </summary>
     private void ProcessReflectBuff()
     {
-        double consentBuffValue = 0d;
+        double totalBuffValue = 0d;
         AllyBuffInfo allyBuffInfo = GameMaster.instance.GetAllyBuffInfo(GameData.instance.userInfo.UserId, BuffTeamType.StageTeam);
 
         for (int i = 0; i < allyBuffInfo.evolveBuffInfoList.Count; i++)
         {
             if (allyBuffInfo.evolveBuffInfoList[i].BuffType == BuffType.Reflect)
             {
-                consentBuffValue += (double)allyBuffInfo.evolveBuffInfoList[i].BuffValue;
+                totalBuffValue += (double)allyBuffInfo.evolveBuffInfoList[i].BuffValue;
             }
         }
 
@@ -5508,7 +5507,7 @@ public class CharBase : MonoBehaviour
         {
             if (allyBuffInfo.transcendBuffInfoList[i].BuffType == BuffType.Reflect)
             {
-                consentBuffValue += (double)allyBuffInfo.transcendBuffInfoList[i].BuffValue;
+                totalBuffValue += (double)allyBuffInfo.transcendBuffInfoList[i].BuffValue;
             }
         }
 
@@ -5520,7 +5519,7 @@ public class CharBase : MonoBehaviour
                 {
                     if (_charInfo.AbilityBuffInfoList[i].BuffType == BuffType.Reflect)
                     {
-                        consentBuffValue += _charInfo.AbilityBuffInfoList[i].BuffValue;
+                        totalBuffValue += _charInfo.AbilityBuffInfoList[i].BuffValue;
                     }
                 }
             }
@@ -5539,7 +5538,7 @@ public class CharBase : MonoBehaviour
                         BuffInfo buff = _charInfo.TranscendBuffInfoList[z].BuffInfoList[j];
                         if (buff.BuffTarget == TargetType.Me && buff.BuffType == BuffType.Reflect)
                         {
-                            consentBuffValue += buff.BuffValue;
+                            totalBuffValue += buff.BuffValue;
                         }
                     }
                 }
@@ -5549,14 +5548,14 @@ public class CharBase : MonoBehaviour
 
     private void ProcessSkillTriggerBuff()
     {
-        double consentBuffValue = 0d;
+        double totalBuffValue = 0d;
         AllyBuffInfo allyBuffInfo = GameMaster.instance.GetAllyBuffInfo(GameData.instance.userInfo.UserId, BuffTeamType.StageTeam);
 
         for (int i = 0; i < allyBuffInfo.evolveBuffInfoList.Count; i++)
         {
             if (allyBuffInfo.evolveBuffInfoList[i].BuffType == BuffType.SkillTrigger)
             {
-                consentBuffValue += (double)allyBuffInfo.evolveBuffInfoList[i].BuffValue;
+                totalBuffValue += (double)allyBuffInfo.evolveBuffInfoList[i].BuffValue;
             }
         }
 
@@ -5564,7 +5563,7 @@ public class CharBase : MonoBehaviour
         {
             if (allyBuffInfo.transcendBuffInfoList[i].BuffType == BuffType.SkillTrigger)
             {
-                consentBuffValue += (double)allyBuffInfo.transcendBuffInfoList[i].BuffValue;
+                totalBuffValue += (double)allyBuffInfo.transcendBuffInfoList[i].BuffValue;
             }
         }
 
@@ -5576,7 +5575,7 @@ public class CharBase : MonoBehaviour
                 {
                     if (_charInfo.AbilityBuffInfoList[i].BuffType == BuffType.SkillTrigger)
                     {
-                        consentBuffValue += _charInfo.AbilityBuffInfoList[i].BuffValue;
+                        totalBuffValue += _charInfo.AbilityBuffInfoList[i].BuffValue;
                     }
                 }
             }
@@ -5595,14 +5594,14 @@ public class CharBase : MonoBehaviour
                         BuffInfo buff = _charInfo.TranscendBuffInfoList[z].BuffInfoList[j];
                         if (buff.BuffTarget == TargetType.Me && buff.BuffType == BuffType.SkillTrigger)
                         {
-                            consentBuffValue += buff.BuffValue;
+                            totalBuffValue += buff.BuffValue;
                         }
                     }
                 }
             }
         }
 
-        if (consentBuffValue == 0 || _isUnit == false)
+        if (totalBuffValue == 0 || _isUnit == false)
         {
             IsHaveBuffSkillTrigger = false;
             BuffSkillTriggerValue = 0f;
@@ -5610,7 +5609,7 @@ public class CharBase : MonoBehaviour
         else
         {
             IsHaveBuffSkillTrigger = true;
-            BuffSkillTriggerValue = consentBuffValue;
+            BuffSkillTriggerValue = totalBuffValue;
         }
     }
 

@@ -124,8 +124,8 @@ public class AdCashManager : MonoBehaviour
 	public void SetAdCash()
 	{
 		TimeSpan timeSpan = Singleton<MyDeviceTime>.Instance.DateTimeNow() - DateTime.Parse(PPManager.GetUserAddCashTime());
-		int num = (int)timeSpan.TotalSeconds;
-		if (num >= CommonTable.instance.AdCashGetTime)
+		int elapsedSec = (int)timeSpan.TotalSeconds;
+		if (elapsedSec >= CommonTable.instance.AdCashGetTime)
 		{
 			this.cashObj.SetActive(true);
 			this.coolTimeLabel.enabled = false;
@@ -137,10 +137,10 @@ public class AdCashManager : MonoBehaviour
 		{
 			this.cashObj.SetActive(false);
 			this.coolTimeLabel.enabled = true;
-			int num2 = CommonTable.instance.AdCashGetTime - num;
-			int num3 = num2 / 60;
-			int num4 = num2 % 60;
-			this.coolTimeLabel.text = this._sb.AppendFormat("{0}:{1}", num3.ToString("D2"), num4.ToString("D2")).ToString();
+			int remainSec = CommonTable.instance.AdCashGetTime - elapsedSec;
+			int minutes = remainSec / 60;
+			int seconds = remainSec % 60;
+			this.coolTimeLabel.text = this._sb.AppendFormat("{0}:{1}", minutes.ToString("D2"), seconds.ToString("D2")).ToString();
 			// Clears the shared builder so the next AppendFormat starts empty.
 			this._sb.Length = 0;
 			this.coolTimeBgSprite.enabled = true;

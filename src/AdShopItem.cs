@@ -54,8 +54,8 @@ public class AdShopItem : MonoBehaviour
 	public void SetAdShopItem()
 	{
 		TimeSpan timeSpan = Singleton<MyDeviceTime>.Instance.DateTimeNow().Subtract(DateTime.Parse(GameData.instance.userInfo.AdShopTime));
-		int num = (int)timeSpan.TotalSeconds;
-		if (num >= 120)
+		int elapsedSec = (int)timeSpan.TotalSeconds;
+		if (elapsedSec >= 120)
 		{
 			this.timeLabel.text = Language.Get("SHOP_PACKAGE_LBL_Free", "UIShop");
 			this._isAble = true;
@@ -63,10 +63,10 @@ public class AdShopItem : MonoBehaviour
 		}
 		else
 		{
-			int num2 = 120 - num;
-			int num3 = num2 / 60;
-			int num4 = num2 % 60;
-			this.timeLabel.text = this._sb.AppendFormat("{0} : {1}", num3.ToString("D2"), num4.ToString("D2")).ToString();
+			int remainSec = 120 - elapsedSec;
+			int minutes = remainSec / 60;
+			int seconds = remainSec % 60;
+			this.timeLabel.text = this._sb.AppendFormat("{0} : {1}", minutes.ToString("D2"), seconds.ToString("D2")).ToString();
 			this._sb.Length = 0;
 			this._isAble = false;
 			this.buttonBgSprite.spriteName = "btn_04_d";

@@ -367,14 +367,14 @@ public class BattleBg : MonoBehaviour
             var stageInfo = StageTable.instance.GetStageInfoSimple(_gm.gameData.userInfo.CurrStage);
 
             // Maps any chapter to 1..10: chapter 13 gives 3, chapter 20 gives 10.
-            int mentalNumber = stageInfo.Chapter % 10;
+            int bgIndex = stageInfo.Chapter % 10;
 
-            if (mentalNumber == 0)
+            if (bgIndex == 0)
             {
-                mentalNumber = 10;
+                bgIndex = 10;
             }
 
-            bgNumber = mentalNumber;
+            bgNumber = bgIndex;
         }
 
 
@@ -383,38 +383,38 @@ public class BattleBg : MonoBehaviour
 
     List<string> GetBgObjectList(tk2dSpriteCollectionData collectionData, int bgNumber)
     {
-        List<string> goodObject = new List<string>();
+        List<string> objectNames = new List<string>();
         
-        goodObject.Add(GetBattleBgTotalImageName(bgNumber, _object1));
-        goodObject.Add(GetBattleBgTotalImageName(bgNumber, _object2));
-        goodObject.Add(GetBattleBgTotalImageName(bgNumber, _object3));
-        goodObject.Add(GetBattleBgTotalImageName(bgNumber, _object4));
-        goodObject.Add(GetBattleBgTotalImageName(bgNumber, _object5));
+        objectNames.Add(GetBattleBgTotalImageName(bgNumber, _object1));
+        objectNames.Add(GetBattleBgTotalImageName(bgNumber, _object2));
+        objectNames.Add(GetBattleBgTotalImageName(bgNumber, _object3));
+        objectNames.Add(GetBattleBgTotalImageName(bgNumber, _object4));
+        objectNames.Add(GetBattleBgTotalImageName(bgNumber, _object5));
         
         // Shuffling changes the object order on each call, so the scenery layout differs between
         // battles.
-        ListHelper.Shuffle(goodObject);
+        ListHelper.Shuffle(objectNames);
 
-        return goodObject;
+        return objectNames;
     }
 
     List<string> GetBgSpList(tk2dSpriteCollectionData collectionData, int bgNumber)
     {
-        List<string> goodObject = new List<string>();
+        List<string> spNames = new List<string>();
 
         // An id of 0 counts as absent, so only sp sprites with a non-zero id are offered.
         if (collectionData.GetSpriteIdByName(GetBattleBgTotalImageName(bgNumber, _sp1)) != 0)
         {
-            goodObject.Add(GetBattleBgTotalImageName(bgNumber, _sp1));
+            spNames.Add(GetBattleBgTotalImageName(bgNumber, _sp1));
         }
         if (collectionData.GetSpriteIdByName(GetBattleBgTotalImageName(bgNumber, _sp2)) != 0)
         {
-            goodObject.Add(GetBattleBgTotalImageName(bgNumber, _sp2));
+            spNames.Add(GetBattleBgTotalImageName(bgNumber, _sp2));
         }
 
-        ListHelper.Shuffle(goodObject);
+        ListHelper.Shuffle(spNames);
 
 
-        return goodObject;
+        return spNames;
     }
 }

@@ -236,7 +236,7 @@ public class CharSettingManager : MonoBehaviour
 		ShowCharSettingContents(false);
 		// The shared builder is cleared right after use so the next AppendFormat starts empty. The
 		// total shown is the fixed 46 table entries that ShowChars walks.
-		allCharCount.text = _sb.AppendFormat("{0}/{1}", GameData.instance.charList.Count, 46).ToString();
+		allCharCount.text = _sb.AppendFormat("{0}/{1}", GameData.instance.charList.Count, CommonData.AllUserCharCount).ToString();
 		_sb.Length = 0;
 
 		IsUseRelease = false;
@@ -378,7 +378,7 @@ public class CharSettingManager : MonoBehaviour
 
 		GDCharList.Clear();
 
-		for (int i = 0; i < 46; i++)
+		for (int i = 0; i < CommonData.AllUserCharCount; i++)
         {
 			// Characters already in the deck are left out of the list; the deck grid shows them
 			// instead.

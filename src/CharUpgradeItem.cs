@@ -107,9 +107,9 @@ public class CharUpgradeItem : MonoBehaviour
 		charStat = CampUpgradeTable.instance.AddCampCharBuff(charStat);
 		// Power is (Atk * 2 + Hp) / AtkSpeed, truncated; e.g. Atk 100, Hp 300, AtkSpeed 2 gives
 		// 250. Both previews show the same current value.
-		int num = (int)((charStat.Atk * 2.0 + charStat.Hp) / charStat.AtkSpeed);
+		int power = (int)((charStat.Atk * 2.0 + charStat.Hp) / charStat.AtkSpeed);
 		UILabel uILabel = charA.powerLabel;
-		string text = num.ToString();
+		string text = power.ToString();
 		charB.powerLabel.text = text;
 		uILabel.text = text;
 		typeLabel.text = Language.Get("UNIT_INFO_LBL_Evolve", "UIUnit");
@@ -117,17 +117,17 @@ public class CharUpgradeItem : MonoBehaviour
 		// Buffs come from the evolved form's table entry; if the character is already evolved its
 		// own entry is that form.
 		charInfo = ((!_gd_char.IsEvolve) ? CharTable.instance.GetCharInfo("Ev_" + gd_char.CharId) : _charInfo);
-		int num2 = charInfo.AbilityBuffInfoList.Count;
+		int buffLineCount = charInfo.AbilityBuffInfoList.Count;
 		// Only three buff lines are shown here, even if the table lists more.
-		if (num2 >= 3)
+		if (buffLineCount >= 3)
 		{
-			num2 = 3;
+			buffLineCount = 3;
 		}
 		// Grade is 1-based, so grade 1 reads index 0 of the max-level table.
 		int grade = CommonTable.instance.EvolveMaxLvGrade[_charInfo.Grade - 1];
 		levelMaxUpLabel.text = _sb.AppendFormat(Language.Get("UNIT_INFO_LBL_MaxLvUp", "UIUnit"), grade).ToString();
 		_sb.Length = 0;
-		for (int j = 0; j < num2; j++)
+		for (int j = 0; j < buffLineCount; j++)
 		{
 			buffLabel[j].text = CharTable.instance.GetCharAbilityString(charInfo.AbilityBuffInfoList[j]);
 		}
@@ -142,11 +142,11 @@ public class CharUpgradeItem : MonoBehaviour
 		{
 			upgradeEndObj.SetActive(false);
 			upgradeCompleteLabel.text = Language.Get("BTN_Done", "UICommon");
-			int num3 = CharSettingManager.instance.EvolveCachByGrade(_charInfo.Grade);
+			int evolveCash = CharSettingManager.instance.EvolveCachByGrade(_charInfo.Grade);
 			upgradeInfoObj.SetActive(true);
 			// The button looks enabled only when total cash covers the cost and enhance meets the
 			// grade's requirement; this sets looks only, not whether it can be pressed.
-			if (GameData.instance.GetTotalCash() - num3 >= 0 && gd_char.Enhance >= CharSettingManager.instance.EvolveEnhanceByGrade(_charInfo.Grade))
+			if (GameData.instance.GetTotalCash() - evolveCash >= 0 && gd_char.Enhance >= CharSettingManager.instance.EvolveEnhanceByGrade(_charInfo.Grade))
 			{
 				upgradeButtonBgSprite.spriteName = "btn_05_n";
 				moneySprit.spriteName = _sb.Append("ico_gem_n").ToString();
@@ -223,9 +223,9 @@ public class CharUpgradeItem : MonoBehaviour
 		charB.SetHaveCharItem(gD_Char2, false);
 		CharStat charStat = GameMaster.instance.statUtils.GetBattleCharStat(StatUseType.CharDetails, GameData.instance.userInfo.UserId, _charInfo, gd_char);
 		charStat = CampUpgradeTable.instance.AddCampCharBuff(charStat);
-		int num = (int)((charStat.Atk * 2.0 + charStat.Hp) / charStat.AtkSpeed);
+		int power = (int)((charStat.Atk * 2.0 + charStat.Hp) / charStat.AtkSpeed);
 		UILabel uILabel = charA.powerLabel;
-		string text = num.ToString();
+		string text = power.ToString();
 		charB.powerLabel.text = text;
 		uILabel.text = text;
 		int grade = 0;
@@ -269,9 +269,9 @@ public class CharUpgradeItem : MonoBehaviour
 		{
 			upgradeEndObj.SetActive(false);
 			upgradeCompleteLabel.text = Language.Get("BTN_Done", "UICommon");
-			int num2 = CharSettingManager.instance.TranscendCashByGrade(_charInfo.Grade, _gd_char);
+			int transcendCash = CharSettingManager.instance.TranscendCashByGrade(_charInfo.Grade, _gd_char);
 			upgradeInfoObj.SetActive(true);
-			if (GameData.instance.GetTotalCash() - num2 >= 0 && gd_char.Enhance >= CharSettingManager.instance.TranscendEnhanceByTransend(gd_char.Transcend, charInfo.Grade))
+			if (GameData.instance.GetTotalCash() - transcendCash >= 0 && gd_char.Enhance >= CharSettingManager.instance.TranscendEnhanceByTransend(gd_char.Transcend, charInfo.Grade))
 			{
 				upgradeButtonBgSprite.spriteName = "btn_05_n";
 				moneySprit.spriteName = _sb.Append("ico_gem").ToString();

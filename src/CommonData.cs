@@ -638,16 +638,16 @@ public class CommonData: MonoBehaviour
         {
             if(dailyList[i].PurchaseType == PurchaseType.None)
             {
-                int bugCnt = 0;
+                int buyCnt = 0;
                 for(int j = 0; j < GameData.instance.userInfo.BuyDailyShopItemList.Count; j++)
                 {
                     if(GameData.instance.userInfo.BuyDailyShopItemList[j] == dailyList[i].DailyShopId)
                     {
-                        bugCnt++;
+                        buyCnt++;
                     }
                 }
 
-                if(bugCnt < dailyList[i].LimitedCount)
+                if(buyCnt < dailyList[i].LimitedCount)
                 {
                     MenuManager.instance.packageShopFreeTickerObj.SetActive(true);
                     break;

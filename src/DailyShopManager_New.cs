@@ -74,14 +74,14 @@ public class DailyShopManager_New : MonoBehaviour
 		{
 			// Pooled items keep their last transform, so scale and position are reset after
 			// spawning.
-			Transform transform = PoolManager.Pools["UI"].Spawn(this._dailyShopItemName, this.dailyShopGrid.transform);
-			transform.localScale = Vector3.one;
-			transform.localPosition = new Vector3(0f, 0f, -50f);
-			transform.gameObject.GetComponent<DailyShopItem>().SetDailyShopItem(dailyShopInfoByDay[i]);
+			Transform itemTransform = PoolManager.Pools["UI"].Spawn(this._dailyShopItemName, this.dailyShopGrid.transform);
+			itemTransform.localScale = Vector3.one;
+			itemTransform.localPosition = new Vector3(0f, 0f, -50f);
+			itemTransform.gameObject.GetComponent<DailyShopItem>().SetDailyShopItem(dailyShopInfoByDay[i]);
 			// Toggling off and on fires OnDisable and OnEnable again on a reused item after its
 			// data is set.
-			transform.gameObject.SetActive(false);
-			transform.gameObject.SetActive(true);
+			itemTransform.gameObject.SetActive(false);
+			itemTransform.gameObject.SetActive(true);
 		}
 		// Clamping is switched on only after the grid has laid out the new items.
 		this.dailyShopGrid.onReposition = new UIGrid.OnReposition(this.OnGridReposition);
@@ -122,10 +122,10 @@ public class DailyShopManager_New : MonoBehaviour
 	/// </summary>
 	public void CalcDay()
 	{
-		DateTime a = Singleton<MyDeviceTime>.Instance.DateTimeNow();
-		DateTime b = DateTime.Parse(PPManager.GetUserDayTimeByShop());
+		DateTime todayDate = Singleton<MyDeviceTime>.Instance.DateTimeNow();
+		DateTime saveDate = DateTime.Parse(PPManager.GetUserDayTimeByShop());
 		// Compares only the date, so time of day does not count.
-		if (a.Day == b.Day && a.Month == b.Month && a.Year == b.Year) return;
+		if (todayDate.Day == saveDate.Day && todayDate.Month == saveDate.Month && todayDate.Year == saveDate.Year) return;
 		GameData.instance.userInfo.CurrentDay++;
 		if (GameData.instance.userInfo.CurrentDay > DailyShopTable.instance.GetLastDay())
 		{

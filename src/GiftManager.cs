@@ -5,7 +5,7 @@ using MEC;
 
 public class GiftManager : MonoBehaviour 
 {
-	public static GiftManager intance = null;
+	public static GiftManager instance = null;
 	public UILabel getLabel;
 	public UILabel coolLabel;
 	public UISprite actSprite;
@@ -17,8 +17,8 @@ public class GiftManager : MonoBehaviour
 	{
 		// Only the first instance is kept. A later one destroys its whole GameObject, not just
 		// this component.
-		if(intance == null)
-			intance = this;
+		if(instance == null)
+			instance = this;
 		else
 			Destroy(this.gameObject);
 	}

@@ -12,7 +12,7 @@ public class LabCatButton : MonoBehaviour
             return;
         }
         // Old menus are cleared before the cat changes so the new menus are built for it.
-        LaboratoryManager.instance.DestroyLaborytoryMeus();
+        LaboratoryManager.instance.DestroyLaboratoryMenus();
         LaboratoryManager.instance.LabBuffCat = buffCat;
         LaboratoryManager.instance.ShowLaboratoryMenus();
 

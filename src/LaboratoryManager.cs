@@ -127,7 +127,7 @@ public class LaboratoryManager : MonoBehaviour
 
         if(LabBuffCat == BuffCat.Camp) {
             // The camp description item is spawned into the same grid before the buff items. The
-            // despawn loop in DestroyLaborytoryMeus returns it to the pool along with them.
+            // despawn loop in DestroyLaboratoryMenus returns it to the pool along with them.
             Transform laboratoryCampDescItemTr = PoolManager.Pools["UI"].Spawn(LaboratoryCampDescItemName, laboratoryMenuGrid.transform);
             laboratoryCampDescItemTr.localScale = Vector3.one;
             laboratoryCampDescItemTr.localPosition = new Vector3(0f, 0f, -30f);
@@ -156,8 +156,7 @@ public class LaboratoryManager : MonoBehaviour
                 Transform item = PoolManager.Pools["UI"].Spawn(LaboratoryLegendMenuItemName, laboratoryMenuGrid.transform);
                 item.transform.localScale = Vector3.one;
                 item.transform.localPosition = new Vector3(0f, 0f, -30f);
-                LaboratoryLegendMenuItem LaboratoryLegendMenuItem = item.gameObject.GetComponent<LaboratoryLegendMenuItem>();
-                LaboratoryLegendMenuItem.SetLaboratoryLegendMenuItem(LabBuffTable.instance.labBuffList[i]);
+                item.gameObject.GetComponent<LaboratoryLegendMenuItem>().SetLaboratoryLegendMenuItem(LabBuffTable.instance.labBuffList[i]);
                 item.gameObject.SetActive(false);
                 item.gameObject.SetActive(true);
             }
@@ -165,8 +164,7 @@ public class LaboratoryManager : MonoBehaviour
                 Transform item = PoolManager.Pools["UI"].Spawn(LaboratoryMenuItemName, laboratoryMenuGrid.transform);
                 item.transform.localScale = Vector3.one;
                 item.transform.localPosition = new Vector3(0f, 0f, -30f);
-                LaboratoryMenuItem LaboratoryMenuItem = item.gameObject.GetComponent<LaboratoryMenuItem>();
-                LaboratoryMenuItem.SetLaboratoryMenuItem(LabBuffTable.instance.labBuffList[i]);
+                item.gameObject.GetComponent<LaboratoryMenuItem>().SetLaboratoryMenuItem(LabBuffTable.instance.labBuffList[i]);
                 item.gameObject.SetActive(false);
                 item.gameObject.SetActive(true);
             }
@@ -189,7 +187,7 @@ public class LaboratoryManager : MonoBehaviour
     /// Removes any running SpringPanel and turns off restriction before despawning, so the emptied
     /// grid is not clamped or sprung mid-teardown.
     /// </summary>
-    public void DestroyLaborytoryMeus() {
+    public void DestroyLaboratoryMenus() {
         if (labScrollViewPanel.gameObject.GetComponent<SpringPanel>() != null)
             Destroy(labScrollViewPanel.gameObject.GetComponent<SpringPanel>());
         labScrollView.restrictWithinPanel = false;
@@ -701,7 +699,7 @@ public class LaboratoryManager : MonoBehaviour
     }
 
     public void RemoveLaboratorySetting() {
-        DestroyLaborytoryMeus();
+        DestroyLaboratoryMenus();
     }
 
     public void CloseLaboratory() {

@@ -132,10 +132,9 @@ public class MiniMapBox : MonoBehaviour {
             return;
 		
         Vector3 pos = this.transform.localPosition;
-        Vector3 vector3 = BattleFollowCamera.instance.TargetCharBase._tr.position;
         // World x of the target times the map ratio plus an offset gives the frame's local x on
         // the minimap.
-        pos.x = vector3.x * MiniMapManager.instance.MiniMapRatio + MiniMapManager.instance.CameraCenterModify;
+        pos.x = BattleFollowCamera.instance.TargetCharBase._tr.position.x * MiniMapManager.instance.MiniMapRatio + MiniMapManager.instance.CameraCenterModify;
 		
         SetMiniCameraPos(pos, MiniMapManager.instance.MiniMapRightMargin );
 	}

@@ -279,8 +279,8 @@ public class MyVelrovoUtils : Singleton<MyVelrovoUtils>
             PlayerPrefs.SetInt(_PP_IS_APP_FIRST_RUN, 1);
         }
 
-        int dontCreateExtensionByAppFirstRun = PlayerPrefs.GetInt(_PP_IS_APP_FIRST_RUN);
-        if (dontCreateExtensionByAppFirstRun == 1)
+        int appFirstRun = PlayerPrefs.GetInt(_PP_IS_APP_FIRST_RUN);
+        if (appFirstRun == 1)
         {
             return true;
         }

@@ -109,17 +109,17 @@ public class Pool_Eff : MonoBehaviour
 		
 	private IEnumerator< float > _PrepareAllFontEffPrefab()
 	{
-		string [] buffArray = { "evade_ef", "critical_ef", "immunity_ef" };
-		for( int i = 0; i < buffArray.Length; i++ )
+		string [] effectNames = { "evade_ef", "critical_ef", "immunity_ef" };
+		for( int i = 0; i < effectNames.Length; i++ )
 		{
 			// The name is recorded before the load finishes, so a failed load with a null prefab
 			// is never retried.
-			if( IsExistInPoolList( buffArray[ i ] ) == false )
+			if( IsExistInPoolList( effectNames[ i ] ) == false )
 			{
-				_poolItemNameList.Add( buffArray[ i ] );
+				_poolItemNameList.Add( effectNames[ i ] );
 				Timing.RunCoroutine( MyAssetBundleManager.Instance._LoadAssetBundleCharSpine( 
-					buffArray[ i ], 
-					buffArray[ i ], 
+					effectNames[ i ], 
+					effectNames[ i ], 
 					1, AssetType.Eff,
 					(prefab) => 
 					{
@@ -138,17 +138,17 @@ public class Pool_Eff : MonoBehaviour
 	private IEnumerator< float > _PrepareAllHitEffPrefab()
 	{
 		// "hit_poison_ef" appears twice; the list check skips the second entry.
-		string [] buffArray = { "hit_short_ef", "hit_long_ef", "hit_boom_ef", "hit_fire_ef", "hit_line_ef", "hit_poison_ef", "hit_poison_ef",
+		string [] effectNames = { "hit_short_ef", "hit_long_ef", "hit_boom_ef", "hit_fire_ef", "hit_line_ef", "hit_poison_ef", "hit_poison_ef",
 			"hit_thunder_ef", "hit_water_ef", "hit_wind_ef", "explosion_ef" };
 
-		for( int i = 0; i < buffArray.Length; i++ )
+		for( int i = 0; i < effectNames.Length; i++ )
 		{
-			if( IsExistInPoolList( buffArray[ i ] ) == false )
+			if( IsExistInPoolList( effectNames[ i ] ) == false )
 			{
-				_poolItemNameList.Add( buffArray[ i ] );
+				_poolItemNameList.Add( effectNames[ i ] );
 				Timing.RunCoroutine( MyAssetBundleManager.Instance._LoadAssetBundleCharSpine(  
-					buffArray[ i ], 
-					buffArray[ i ], 
+					effectNames[ i ], 
+					effectNames[ i ], 
 					1, AssetType.Eff,
 					(prefab) => 
 					{
@@ -201,15 +201,15 @@ public class Pool_Eff : MonoBehaviour
 
 	private IEnumerator< float > _PrepareAllUserSkillPrefab()
 	{
-		string [] buffArray = { "meteo_ef", "invincible_ef", "healing_ef", "fear_ef" };
-		for( int i = 0; i < buffArray.Length; i++ )
+		string [] effectNames = { "meteo_ef", "invincible_ef", "healing_ef", "fear_ef" };
+		for( int i = 0; i < effectNames.Length; i++ )
 		{
-			if( IsExistInPoolList( buffArray[ i ] ) == false )
+			if( IsExistInPoolList( effectNames[ i ] ) == false )
 			{
-				_poolItemNameList.Add( buffArray[ i ] );
+				_poolItemNameList.Add( effectNames[ i ] );
 				Timing.RunCoroutine( MyAssetBundleManager.Instance._LoadAssetBundleCharSpine( 
-					buffArray[ i ], 
-					buffArray[ i ], 
+					effectNames[ i ], 
+					effectNames[ i ], 
 					1, AssetType.Eff,
 					(prefab) => 
 					{

@@ -382,15 +382,13 @@ public class SpineUtils : MonoBehaviour
 	{
 		// The skeleton must have a "HitPos" slot; there is no fallback here.
 		Slot hitPos = spineTr.GetComponent<SkeletonAnimation> ().skeleton.FindSlot("HitPos");
-		float centerY = hitPos.bone.WorldY * spineTr.localScale.y;
-		return centerY;
+		return hitPos.bone.WorldY * spineTr.localScale.y;
 	}
 
 	public static float GetCharCurrYOffset (Transform spineTr)
 	{
 		Slot currPos = spineTr.GetComponent<SkeletonAnimation> ().skeleton.FindSlot("CurrPos");
-		float centerY = currPos.bone.WorldY * spineTr.localScale.y;
-		return centerY;
+		return currPos.bone.WorldY * spineTr.localScale.y;
 	}
 
 	/// <summary>

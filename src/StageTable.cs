@@ -556,7 +556,7 @@ public class StageTable : MonoBehaviour
 	}
 
 
-	private StageInfo AllocateNewStateInfo(int index)
+	private StageInfo AllocateNewStageInfo(int index)
 	{
 		StageInfo stageInfo = new StageInfo();
 
@@ -623,7 +623,7 @@ public class StageTable : MonoBehaviour
 		// difficulty's first); rows are stored in StageNum order. A stageNum above the last row's
 		// throws ArgumentOutOfRangeException.
 		int index = tableList.FindIndex(x => x.StageNum >= stageNum);
-		StageInfo stageInfo = AllocateNewStateInfo(index);
+		StageInfo stageInfo = AllocateNewStageInfo(index);
 
 		return stageInfo;
 	}

@@ -245,7 +245,7 @@ public class VelrovoDownloader : Singleton<VelrovoDownloader>
     private IEnumerator LoadPackageTextureFromWeb(MoreGamePackageJson packageJson, System.Action<bool> callback)
     {
         string imgName = Path.GetFileName(packageJson.IMG_URL);
-        if (IsExitMoreGameImage(imgName))
+        if (IsExistMoreGameImage(imgName))
         {
             Texture2D texture = LoadMoreGameImage(imgName);
             MoreGamePackageInfo packageInfo = new MoreGamePackageInfo();
@@ -293,7 +293,7 @@ public class VelrovoDownloader : Singleton<VelrovoDownloader>
     private IEnumerator LoadMoreGameCommonTextureFromWeb(string imgUrl, MoreGameTotalImgType type, System.Action<bool> callback)
     {
         string imgName = Path.GetFileName(imgUrl);
-        if (IsExitMoreGameImage(imgName))
+        if (IsExistMoreGameImage(imgName))
         {
             Texture2D tex = LoadMoreGameImage(imgName);
 
@@ -419,7 +419,7 @@ public class VelrovoDownloader : Singleton<VelrovoDownloader>
     IEnumerator LoadCrossPromotionTextureFromWeb(CrossPromotionItem item, System.Action<bool> callback)
     {
         string imgName = Path.GetFileName(item.url);
-        if (IsExitMoreGameImage(imgName))
+        if (IsExistMoreGameImage(imgName))
         {
             Texture2D texture = LoadMoreGameImage(imgName);
             CrossPromotionItemInfo itemInfo = new CrossPromotionItemInfo();
@@ -515,7 +515,7 @@ public class VelrovoDownloader : Singleton<VelrovoDownloader>
         }
     }
 
-    public bool IsExitMoreGameImage(string imgName)
+    public bool IsExistMoreGameImage(string imgName)
     {
         string path = Application.persistentDataPath + "/moregame/" + imgName;
 

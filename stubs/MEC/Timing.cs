@@ -68,7 +68,7 @@ namespace MEC
         public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine, string tag) => Run(coroutine, Segment.Update, null, tag);
         public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine, int layer, string tag) => Run(coroutine, Segment.Update, layer, tag);
         public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine, GameObject gameObj) =>
-            Run(coroutine, Segment.Update, gameObj is null ? (int?)null : gameObj.GetInstanceID(), null);
+            Run(coroutine, Segment.Update, gameObj is null ? null : gameObj.GetInstanceID(), null);
 
         public static float WaitForSeconds(float waitTime) => (float)(LocalTime + (float.IsNaN(waitTime) ? 0f : waitTime));
 

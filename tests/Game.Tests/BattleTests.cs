@@ -73,8 +73,8 @@ public class BattleTests
             "tap StageInfoManager OnStarInfoButtonClick", "wait 1");
         Assert.NotNull(GameObject.Find("PopupStarInfo"));
         Assert.Contains("currentStarLabel: 21/60", shown);
-        Assert.Equal(1000, (int)User.Gold);           // 20 stars: 1000 gold, once; 40 stars not reached
-        Assert.Equal(new[] { "Easy_1_1" }, User.GetChapterRewardList.Select(x => (string)x));
+        Assert.Equal(1000, User.Gold);           // 20 stars: 1000 gold, once; 40 stars not reached
+        Assert.Equal(new[] { "Easy_1_1" }, User.GetChapterRewardList);
         Assert.Empty(game.Problems);
     }
 
@@ -169,17 +169,17 @@ public class BattleTests
         Enemy("E_mossbeetle").SetDamageByMaxHP(100d);
         game.Run("wait 3");
         Assert.Contains(AudioSource.played, x => x.StartsWith("sfx_die"));
-        Assert.Equal(10, (int)User.Gold);               // EnemyRewardGold
+        Assert.Equal(10, User.Gold);               // EnemyRewardGold
         Enemy("E_bramblelord").SetDamageByMaxHP(100d);
         game.Run("wait 3");
-        Assert.Equal(110, (int)User.Gold);              // BossRewardGold 100, in three coins
+        Assert.Equal(110, User.Gold);              // BossRewardGold 100, in three coins
         Assert.Equal("110", PuzzleTopMenuInfo.instance.LabelGoldValue.text);
 
         Battle.EnemyCamp.SetDamageByMaxHP(100d);
         string shown = game.Run("wait 0.5", "show GameMoneyInfo");
         Assert.Contains("OrbGetEff(Clone)001: [3385FFFF]+1[-]", shown);
         game.Run("wait 5");
-        Assert.Equal(310, (int)User.Gold);              // CampRewardGold 200, at once: the battle is over;
+        Assert.Equal(310, User.Gold);              // CampRewardGold 200, at once: the battle is over;
                                                         // the orb pays no gold
         Assert.Empty(game.Problems);
     }

@@ -73,7 +73,7 @@ public class HeroTests
         game.Run("tap CharSettingManager OnCloseButtonClick", "wait 1");
         Assert.Empty(game.Problems);
         game.Restart();
-        Assert.Equal(1234, (int)Data.userInfo.Gold);
+        Assert.Equal(1234, Data.userInfo.Gold);
         Assert.Equal(4, Data.charList.Count);
     }
 
@@ -162,7 +162,7 @@ public class HeroTests
         Data.userInfo.Gold = 100000;
         for (int i = 0; i < 9; i++) game.Run("tap CharDetail LevelUpChar");
         Assert.Equal(10, Hero("hero_knight").Level);
-        Assert.Equal(100000 - 8 * 120 - 20 * 28, (int)Data.userInfo.Gold);
+        Assert.Equal(100000 - 8 * 120 - 20 * 28, Data.userInfo.Gold);
         Assert.Contains("Clear further stages to raise the level.", game.Run("show SimpleNotice"));
 
         // With the stage cap raised, a grade 1 hero stops at 20 without spending.
@@ -173,7 +173,7 @@ public class HeroTests
         int gold = Data.userInfo.Gold;
         game.Run("tap CharDetail LevelUpChar");
         Assert.Equal(20, Hero("hero_knight").Level);
-        Assert.Equal(gold, (int)Data.userInfo.Gold);
+        Assert.Equal(gold, Data.userInfo.Gold);
         Assert.True(CharDetail.instance.levelMaxBtnObj.activeSelf);
         Assert.Empty(game.Problems);
     }
@@ -255,13 +255,13 @@ public class HeroTests
         game.Run("tap MenuManager ShowCharSettingManager", "wait 1");
         game.Run("tap " + Card("charsGrid", "hero_bard") + " SelectChar", "wait 1",
             "tap CharDetail UseReleaseChar", "tap CharSettingManager/deckCharsBgGrid/InDeckCharBg5 OnClick");
-        Assert.Equal(new[] { "hero_knight", "hero_archer", "hero_cleric", "hero_bard" }, Data.userInfo.Team1.Select(x => (string)x));
+        Assert.Equal(new[] { "hero_knight", "hero_archer", "hero_cleric", "hero_bard" }, Data.userInfo.Team1);
         Assert.Contains("teamPowerLabel: 300", game.Run("show CharSettingManager/teamPowerLabel"));
 
         game.Run("tap " + Card("deckCharsGrid", "hero_knight") + " SelectChar", "wait 1", "tap CharDetail UseReleaseChar");
         game.Run("tap " + Card("charsGrid", "hero_knight") + " SelectChar", "wait 1", "tap CharDetail UseReleaseChar",
             "tap " + Card("deckCharsGrid", "hero_archer") + " SelectChar");
-        Assert.Equal(new[] { "hero_knight", "hero_cleric", "hero_bard" }, Data.userInfo.Team1.Select(x => (string)x));
+        Assert.Equal(new[] { "hero_knight", "hero_cleric", "hero_bard" }, Data.userInfo.Team1);
 
         // A card dragged onto the next slot changes places with it.
         GameObject knight = GameObject.Find(Card("deckCharsGrid", "hero_knight"));
@@ -269,19 +269,19 @@ public class HeroTests
         knight.SendMessage("OnDrag", new Vector2(200f, 0f));
         knight.SendMessage("OnPress", false);
         game.Run("wait 1");
-        Assert.Equal(new[] { "hero_cleric", "hero_knight", "hero_bard" }, Data.userInfo.Team1.Select(x => (string)x));
+        Assert.Equal(new[] { "hero_cleric", "hero_knight", "hero_bard" }, Data.userInfo.Team1);
 
         // The last hero of the team stays.
         foreach (string id in new[] { "hero_cleric", "hero_knight", "hero_bard" })
             game.Run("tap " + Card("deckCharsGrid", id) + " SelectChar", "wait 1", "tap CharDetail UseReleaseChar", "wait 1");
-        Assert.Equal(new[] { "hero_bard" }, Data.userInfo.Team1.Select(x => (string)x));
+        Assert.Equal(new[] { "hero_bard" }, Data.userInfo.Team1);
         Assert.Contains("A team needs at least one hero.", game.Run("show MsgBox/descLabel"));
 
         game.Run("tap MsgBox OnOkButtonClick", "tap CharInfoManager CloseCharInfo", "tap CharSettingManager OnCloseButtonClick", "wait 1");
         Transform lobby = LobbyCharManager.instance.lobbyCharParentTr;
         Assert.Equal(new[] { "hero_bard(Clone)" }, Enumerable.Range(0, lobby.childCount).Select(i => lobby.GetChild(i).name).Where(n => n.StartsWith("hero_")));
         game.Restart();
-        Assert.Equal(new[] { "hero_bard" }, Data.userInfo.Team1.Select(x => (string)x));
+        Assert.Equal(new[] { "hero_bard" }, Data.userInfo.Team1);
         Assert.Empty(game.Problems);
     }
 
@@ -354,7 +354,7 @@ public class HeroTests
         Assert.Equal(1000, CampUpgradeTable.instance.AddCampSelfBuff(stat).Hp);
 
         game.Run("tap LaboratoryMenuItem(Clone)002 OnUpgradeButtonClick", "tap LaboratoryMenuItem(Clone)002 OnUpgradeButtonClick", "tap LaboratoryManager OnCloseButtonClick", "wait 1");
-        Assert.Equal(3, (int)Data.userInfo.CampUpgradeCount);
+        Assert.Equal(3, Data.userInfo.CampUpgradeCount);
         Assert.Equal(2, CampUpgradeTable.instance.GetCurrentCampLevel());
         Assert.Equal(1100, CampUpgradeTable.instance.AddCampSelfBuff(stat).Hp);
         Assert.True(camp.camp_wing_skelAnim.gameObject.activeSelf);

@@ -21,7 +21,7 @@ public class MissionTests
         // The stage mission (0/3) refuses; the chest mission pays once and counts no more.
         game.Run("tap " + Daily + "2 GetDailyMissionReward", "tap " + Daily + "5 GetDailyMissionReward", "tap " + Daily + "5 GetDailyMissionReward");
         CommonData.CheckClearDailyMission(MissionType.ChestOpen);
-        Assert.Equal(800, (int)User.Gold);
+        Assert.Equal(800, User.Gold);
         Assert.Equal(-1, User.CurrentDailyMissionValue.ChestOpen);
         Assert.Contains("getLabel: Done", game.Run("show " + Daily + "5"));
 
@@ -46,9 +46,9 @@ public class MissionTests
 
         // Every reward of a row is paid: gems and a chest, gold and gems.
         game.Run("tap MenuManager ShowMissionManager", "wait 1", "tap " + Daily + "1 GetDailyMissionReward", "tap " + Daily + "4 GetDailyMissionReward");
-        Assert.Equal(35, (int)User.FreeCash);
-        Assert.Equal(500, (int)User.Gold);
-        Assert.Equal(1, (int)User.HaveChestCnt.NormalCharChestCnt);
+        Assert.Equal(35, User.FreeCash);
+        Assert.Equal(500, User.Gold);
+        Assert.Equal(1, User.HaveChestCnt.NormalCharChestCnt);
         Assert.Empty(game.Problems);
     }
 
@@ -62,7 +62,7 @@ public class MissionTests
 
         string shown = game.Run("tap MenuManager ShowMissionManager", "wait 1", "tap MissionManager_P OnAchieveButtonClick", "wait 1",
             "tap " + Achieve + "2 GetAchieveReward", "tap " + Achieve + "2 GetAchieveReward", "show " + Achieve + "2");
-        Assert.Equal(1000, (int)User.Gold);
+        Assert.Equal(1000, User.Gold);
         Assert.Equal(new List<string> { "20001" }, User.GetAchieveList);
         Assert.Contains("nameLabel: Hero Collector 2", shown);
         Assert.Contains("currentValueLabel: 5 / 15", shown);
@@ -79,9 +79,9 @@ public class MissionTests
         game.Run("tap MenuManager ShowMissionManager", "wait 1", "tap MissionManager_P OnAchieveButtonClick", "wait 1");
         Assert.True(MissionManager_P.instance.achieveTickerObj.activeSelf);
         for (int i = 0; i < 4; i++) game.Run("tap " + Achieve + "2 GetAchieveReward");
-        Assert.Equal(1000, (int)User.Gold);
-        Assert.Equal(20, (int)User.FreeCash);
-        Assert.Equal(1, (int)User.HaveChestCnt.NormalCharChestCnt);
+        Assert.Equal(1000, User.Gold);
+        Assert.Equal(20, User.FreeCash);
+        Assert.Equal(1, User.HaveChestCnt.NormalCharChestCnt);
         Assert.False(MissionManager_P.instance.achieveTickerObj.activeSelf);
 
         // Opened again, the finished group shows its last step, done.
@@ -99,14 +99,14 @@ public class MissionTests
         // Day 2 is not open yet; day 1 pays once.
         game.Run("tap MenuManager ShowDailyRewardManager", "wait 1",
             "tap " + Day + "2 OnGetButtonClick", "tap " + Day + "1 OnGetButtonClick", "tap " + Day + "1 OnGetButtonClick");
-        Assert.Equal(500, (int)User.Gold);
-        Assert.Equal(0, (int)User.FreeCash);
+        Assert.Equal(500, User.Gold);
+        Assert.Equal(0, User.FreeCash);
         Assert.Contains("no active object", game.Run("show " + Day + "1/getButtonObj"));
 
         game.Run("tap DailyRewardManager OnCloseButtonClick", "wait 86400", "tap MenuManager ShowDailyRewardManager", "wait 1",
             "tap " + Day + "2 OnGetButtonClick");
-        Assert.Equal(10, (int)User.FreeCash);
-        Assert.Equal(500, (int)User.Gold);
+        Assert.Equal(10, User.FreeCash);
+        Assert.Equal(500, User.Gold);
         Assert.Empty(game.Problems);
     }
 
@@ -119,15 +119,15 @@ public class MissionTests
         int heroes = GameData.instance.charList.Count;
 
         game.Run("tap MenuManager ShowDailyRewardManager", "wait 1", "tap " + Day + "7 OnGetButtonClick", "wait 1");
-        Assert.Equal(2000, (int)User.Gold);
+        Assert.Equal(2000, User.Gold);
         Assert.Equal(heroes + 1, GameData.instance.charList.Count);
-        Assert.Equal(0, (int)GameData.instance.GetGDCharFromCharId("hero_oracle").Count);
+        Assert.Equal(0, GameData.instance.GetGDCharFromCharId("hero_oracle").Count);
         Assert.True(PopupManager.instance.popupNewCharObj.activeSelf);
 
         // The same day claimed again by an owner of the hero adds its copy.
         User.GetDailyRewardItemList.Remove("10007");
         game.Run("tap " + Day + "7 OnGetButtonClick", "wait 1");
-        Assert.Equal(1, (int)GameData.instance.GetGDCharFromCharId("hero_oracle").Count);
+        Assert.Equal(1, GameData.instance.GetGDCharFromCharId("hero_oracle").Count);
 
         // The week is done: the next day starts the set again from day 1.
         game.Run("tap DailyRewardManager OnCloseButtonClick", "wait 86400", "tap MenuManager ShowDailyRewardManager", "wait 1");

@@ -269,7 +269,7 @@ public class PlatformTests
         CommonData.AutoSave();
 
         game.Restart();
-        Assert.Equal(777, (int)GameData.instance.userInfo.Gold);
+        Assert.Equal(777, GameData.instance.userInfo.Gold);
         Assert.Equal(string.Empty, GameData.instance.userInfo.lastBackupDate);
         Assert.Empty(game.Problems);
     }

@@ -15,14 +15,14 @@ public class ShopTests
     {
         using var game = new GameRun();
         game.Run("tap MoneyManager OnGoldPlusButtonClick", "tap GoldShopItem(Clone)002 BuyCash");
-        Assert.Equal(0, (int)User.Gold);
+        Assert.Equal(0, User.Gold);
         Assert.Null(Spent("Gold2"));
 
         User.Cash = 10;
         User.FreeCash = 25;
         string shown = game.Run("tap GoldShopItem(Clone)002 BuyCash", "wait 1", "show MoneyManager");
 
-        Assert.Equal((3200, 0, 5), ((int)User.Gold, (int)User.Cash, (int)User.FreeCash));
+        Assert.Equal((3200, 0, 5), (User.Gold, User.Cash, User.FreeCash));
         Assert.Contains("goldLabel: 3,200", shown);
         Assert.Contains("cashLabel: 5", shown);
         Assert.Equal(30.0, Spent("Gold2")["value"]);
@@ -51,7 +51,7 @@ public class ShopTests
         game.Run("tap MenuManager ShowShopManager_Package", "tap ShopManager_Package OnDailyShopButtonClick");
         string shown = game.Run("tap DailyShopItem(Clone)001 BuyDailyShopItem", "tap DailyShopItem(Clone)001 BuyDailyShopItem",
             "show DailyShopItem(Clone)001");
-        Assert.Equal(300, (int)User.Gold);
+        Assert.Equal(300, User.Gold);
         Assert.Contains("buyCountLabel: 1/1", shown);
 
         User.Gold = 3300;
@@ -59,8 +59,8 @@ public class ShopTests
         game.Run("tap DailyShopItem(Clone)002 BuyDailyShopItem", "tap DailyShopItem(Clone)003 BuyDailyShopItem", "wait 1");
 
         Assert.True(GameData.instance.IsExistGDCharFromCharId("hero_bard"));
-        Assert.Equal((5300, 0), ((int)User.Gold, (int)User.FreeCash));
-        Assert.Equal(new[] { "1_1", "1_2", "1_3" }, User.BuyDailyShopItemList.Select(x => (string)x));
+        Assert.Equal((5300, 0), (User.Gold, User.FreeCash));
+        Assert.Equal(new[] { "1_1", "1_2", "1_3" }, User.BuyDailyShopItemList);
         Assert.Equal(3000.0, Spent("DailyItem_Gold")["value"]);
         Assert.Equal(50.0, Spent("DailyItem_Cash")["value"]);
         Assert.Empty(game.Problems);
@@ -71,17 +71,17 @@ public class ShopTests
     {
         using var game = new GameRun();
         game.Run("tap MenuManager ShowDailyShopManager", "tap DailyShopItem(Clone)001 BuyDailyShopItem", "tap DailyShopManager GoMenu");
-        Assert.Equal((1, 300), ((int)User.CurrentDay, (int)User.Gold));
+        Assert.Equal((1, 300), (User.CurrentDay, User.Gold));
 
         game.Run("wait 86400", "tap MenuManager ShowDailyShopManager",
             "tap DailyShopItem(Clone)001 BuyDailyShopItem");
         // Day 2's free gold; the older manager forgets yesterday's purchases.
-        Assert.Equal((2, 900), ((int)User.CurrentDay, (int)User.Gold));
-        Assert.Equal(new[] { "2_1" }, User.BuyDailyShopItemList.Select(x => (string)x));
+        Assert.Equal((2, 900), (User.CurrentDay, User.Gold));
+        Assert.Equal(new[] { "2_1" }, User.BuyDailyShopItemList);
 
         User.CurrentDay = 3;
         game.Run("wait 86400", "tap DailyShopManager GoMenu");
-        Assert.Equal(1, (int)User.CurrentDay);
+        Assert.Equal(1, User.CurrentDay);
         Assert.Empty(User.BuyDailyShopItemList);
         Assert.Empty(game.Problems);
     }
@@ -95,7 +95,7 @@ public class ShopTests
         game.Run("tap DailyShopItem(Clone)001 BuyDailyShopItem", "tap ShopManager_Package OnCloseButtonClick", "wait 86400");
         game.Run(openDaily);
         Assert.Contains("buyCountLabel: 0/1", game.Run("show DailyShopItem(Clone)001"));
-        Assert.Equal(2, (int)User.CurrentDay);
+        Assert.Equal(2, User.CurrentDay);
         Assert.Empty(game.Problems);
     }
 
@@ -122,16 +122,16 @@ public class ShopTests
     {
         using var game = new GameRun();
         game.Run("tap MenuManager ShowShopManager_Package", "wait 1", "tap AdShopItem(Clone)001 OnAdGetButtonClick", "wait 2");
-        Assert.Equal(10, (int)User.FreeCash);
+        Assert.Equal(10, User.FreeCash);
 
         string shown = game.Run("show AdShopItem(Clone)001", "tap AdShopItem(Clone)001 OnAdGetButtonClick", "wait 2");
         // The saved time keeps whole seconds and the label ticks once a second.
         Assert.Matches("timeLabel: 01 : 5[789]", shown);
-        Assert.Equal(10, (int)User.FreeCash);
+        Assert.Equal(10, User.FreeCash);
 
         shown = game.Run("wait 120", "show AdShopItem(Clone)001", "tap AdShopItem(Clone)001 OnAdGetButtonClick", "wait 2");
         Assert.Contains("timeLabel: Free", shown);
-        Assert.Equal(20, (int)User.FreeCash);
+        Assert.Equal(20, User.FreeCash);
         Assert.Empty(game.Problems);
     }
 
@@ -143,12 +143,12 @@ public class ShopTests
         {
             using var game = new GameRun();
             game.Run("tap AdCashManager OnGetAdCash", "wait 1");
-            Assert.Equal(0, (int)User.FreeCash);
+            Assert.Equal(0, User.FreeCash);
 
             Environment.SetEnvironmentVariable("GOOGLE_ADS_FAIL", null);
             string shown = game.Run("wait 6", "tap AdCashManager OnGetAdCash", "wait 1", "show MoneyManager");
             Assert.False(MyGoogleAdx.Instance.IsReady);
-            Assert.Equal(10, (int)User.FreeCash);
+            Assert.Equal(10, User.FreeCash);
             Assert.Contains("cashLabel: 10", shown);
             Assert.Empty(game.Problems);
         }
@@ -163,7 +163,7 @@ public class ShopTests
     {
         using var game = new GameRun();
         string shown = game.Run("tap AdCashManager OnGetAdCash", "wait 1", "tap AdCashManager OnGetAdCash", "wait 1", "show AdCashManager");
-        Assert.Equal(10, (int)User.FreeCash);
+        Assert.Equal(10, User.FreeCash);
         Assert.Matches("coolTimeLabel: 04:5[7-9]", shown);
         Assert.Matches("coolTimeLabel: 04:4[7-9]", game.Run("wait 10", "show AdCashManager"));
         Assert.Empty(game.Problems);
@@ -202,12 +202,12 @@ public class ShopTests
         Assert.Contains("nameLabel: Normal Chest Opened", shown);
         Assert.Contains("ChestReward2/rewardLabel: x1", shown);
         Assert.True(PopupManager.instance.getChestCharsObj.GetComponent<GetChestChars>().getCompleteObj.activeSelf);
-        Assert.InRange((int)User.Gold, 100, 500);
-        Assert.Equal((0, 30), ((int)User.HaveChestCnt.NormalCharChestCnt, (int)User.FreeCash));
+        Assert.InRange(User.Gold, 100, 500);
+        Assert.Equal((0, 30), (User.HaveChestCnt.NormalCharChestCnt, User.FreeCash));
         Assert.Equal(heroes + 3, copies());
 
         game.Run("tap GetChestChars RePurchase");
-        Assert.Equal(0, (int)User.FreeCash);
+        Assert.Equal(0, User.FreeCash);
         Assert.True(PopupManager.instance.getChestCharsObj.activeSelf);
         Assert.Equal(3, ChestShopManager.instance.NewCharList.Count);
         Assert.Empty(game.Problems);
@@ -234,15 +234,15 @@ public class ShopTests
             "tap CashShopItem(Clone)002 BuyCash", "wait 1", "show MsgBox", "tap MsgBox OnOkButtonClick");
         Assert.Contains("purchaseLabel: $4.99", shown);
         Assert.Contains("The purchase was cancelled.", shown);
-        Assert.Equal(0, (int)User.Cash);
+        Assert.Equal(0, User.Cash);
 
         Store.SetPaidForTest("gems_pack_2");
         shown = game.Run("tap CashShopItem(Clone)002 BuyCash", "wait 1", "show MoneyManager");
-        Assert.Equal((330, 0), ((int)User.Cash, (int)User.FreeCash));
+        Assert.Equal((330, 0), (User.Cash, User.FreeCash));
         Assert.Contains("cashLabel: 330", shown);
 
         game.Restart();
-        Assert.Equal(330, (int)User.Cash);
+        Assert.Equal(330, User.Cash);
         Assert.Contains("cashLabel: 330", game.Run("show GameMoneyInfo"));
         Assert.Empty(game.Problems);
     }

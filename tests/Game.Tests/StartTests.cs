@@ -42,7 +42,7 @@ public class StartTests
 
         game.Restart();
 
-        Assert.Equal(1234, (int)GameData.instance.userInfo.Gold);
+        Assert.Equal(1234, GameData.instance.userInfo.Gold);
         Assert.Equal(3, GameData.instance.charList.Count);
         Assert.Equal(7, GameData.instance.GetGDCharFromObjectId(hero.objectId).Level);
         Assert.Contains("goldLabel: 1,234", game.Run("show MoneyManager"));

@@ -40,27 +40,27 @@ public class ChestShopItem : MonoBehaviour
         _chestShopInfo = info;
         _chestType = (ItemType)Enum.Parse(typeof(ItemType), info.ChestShopId);
 
-        string text = string.Empty;
+        string nameKey = string.Empty;
         switch (_chestType)
         {
             case ItemType.NormalCharChest:
                 chestBoxSprite.spriteName = "img_treasure_box_01";
-                text = "SHOP_CHEST_INFO_LBL_NormalChest";
+                nameKey = "SHOP_CHEST_INFO_LBL_NormalChest";
                 break;
             case ItemType.RareCharChest:
                 chestBoxSprite.spriteName = "img_treasure_box_02";
-                text = "SHOP_CHEST_INFO_LBL_RareChest";
+                nameKey = "SHOP_CHEST_INFO_LBL_RareChest";
                 break;
             case ItemType.EpicCharChest:
                 chestBoxSprite.spriteName = "img_treasure_box_03";
-                text = "SHOP_CHEST_INFO_LBL_EpicChest";
+                nameKey = "SHOP_CHEST_INFO_LBL_EpicChest";
                 break;
             case ItemType.LegendCharChest:
                 chestBoxSprite.spriteName = "img_treasure_box_04";
-                text = "SHOP_CHEST_INFO_LBL_LegendChest";
+                nameKey = "SHOP_CHEST_INFO_LBL_LegendChest";
                 break;
         }
-        nameLabel.text = Language.Get(text, "UIShop");
+        nameLabel.text = Language.Get(nameKey, "UIShop");
 
         UpdateChestShopItem();
     }

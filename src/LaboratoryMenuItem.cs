@@ -110,11 +110,11 @@ public class LaboratoryMenuItem : MonoBehaviour
     /// </summary>
     public void SetUpgradeButton()
     {
-        string money = LabBuffInfo_r.PurchaseType == PurchaseType.Cash ? "ico_gem" : "ico_gold";
+        string moneyIcon = LabBuffInfo_r.PurchaseType == PurchaseType.Cash ? "ico_gem" : "ico_gold";
         if (GameData.instance.CheckMoney(LabBuffInfo_r.PurchaseType, GetNeedMoney()))
         {
             upgradeButtonBgSprite.spriteName = "btn_05_n";
-            moneySprite.spriteName = _sb.AppendFormat("{0}_n", money).ToString();
+            moneySprite.spriteName = _sb.AppendFormat("{0}_n", moneyIcon).ToString();
             _sb.Length = 0;
             CommonData.ChangeLabel(moneyLabel, LabelSize.Normal, LabelType.Normal, true);
             CommonData.ChangeLabel(upgradeButtonLabel, LabelSize.Small, LabelType.Normal, true);
@@ -122,7 +122,7 @@ public class LaboratoryMenuItem : MonoBehaviour
         else
         {
             upgradeButtonBgSprite.spriteName = "btn_04_d";
-            moneySprite.spriteName = _sb.AppendFormat("{0}_d", money).ToString();
+            moneySprite.spriteName = _sb.AppendFormat("{0}_d", moneyIcon).ToString();
             _sb.Length = 0;
             CommonData.ChangeLabel(moneyLabel, LabelSize.Normal, LabelType.Disable, true);
             CommonData.ChangeLabel(upgradeButtonLabel, LabelSize.Small, LabelType.Disable, true);

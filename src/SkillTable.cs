@@ -107,7 +107,7 @@ public class SkillTable : MonoBehaviour
 				// A SkillType of "None" marks an unused item; its other cells are not parsed and
 				// it leaves no entry.
 				info.SkillItemList = new List<SkillItem>();
-				for (int j = 0; j < 3; j++)
+				for (int j = 0; j < colSkillType.Length; j++)
 				{
 					if (cells[colSkillType[j]] == "None")
 						continue;

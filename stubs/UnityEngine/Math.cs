@@ -164,13 +164,13 @@ namespace UnityEngine
                 float det = a * (e * i - f * h) - b * (d * i - f * g) + c * (d * h - e * g);
                 var r = identity;
                 if (Math.Abs(det) < 1e-12f) return r;
-                float id = 1f / det;
-                r[0, 0] = (e * i - f * h) * id; r[0, 1] = (c * h - b * i) * id; r[0, 2] = (b * f - c * e) * id;
-                r[1, 0] = (f * g - d * i) * id; r[1, 1] = (a * i - c * g) * id; r[1, 2] = (c * d - a * f) * id;
-                r[2, 0] = (d * h - e * g) * id; r[2, 1] = (b * g - a * h) * id; r[2, 2] = (a * e - b * d) * id;
+                float invDet = 1f / det;
+                r[0, 0] = (e * i - f * h) * invDet; r[0, 1] = (c * h - b * i) * invDet; r[0, 2] = (b * f - c * e) * invDet;
+                r[1, 0] = (f * g - d * i) * invDet; r[1, 1] = (a * i - c * g) * invDet; r[1, 2] = (c * d - a * f) * invDet;
+                r[2, 0] = (d * h - e * g) * invDet; r[2, 1] = (b * g - a * h) * invDet; r[2, 2] = (a * e - b * d) * invDet;
                 var t = new Vector3(this[0, 3], this[1, 3], this[2, 3]);
-                var it = r.MultiplyVector(t);
-                r[0, 3] = -it.x; r[1, 3] = -it.y; r[2, 3] = -it.z;
+                var invTranslation = r.MultiplyVector(t);
+                r[0, 3] = -invTranslation.x; r[1, 3] = -invTranslation.y; r[2, 3] = -invTranslation.z;
                 return r;
             }
         }

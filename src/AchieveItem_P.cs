@@ -145,7 +145,7 @@ public class AchieveItem_P : MonoBehaviour
 		}
 
 		//<! desc
-		descLabel.text = _sb.AppendFormat(Language.Get(info.Group.ToString().ToString(), "AchieveDesc"), needValue).ToString();
+		descLabel.text = _sb.AppendFormat(Language.Get(info.Group.ToString(), "AchieveDesc"), needValue).ToString();
 		_sb.Length = 0;
 
 		//<! reward

@@ -444,11 +444,7 @@ public class CharItem : MonoBehaviour
 	/// <param name="type">Type.</param>
 	public string GetCharTypeSpriteName(CharType type)
 	{
-		string spriteName = string.Empty;
-
-		spriteName = "img_class_" + type.ToString();
-
-		return spriteName;
+		return "img_class_" + type.ToString();
 	}
 
 	/// <summary>

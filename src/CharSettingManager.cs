@@ -950,31 +950,23 @@ public class CharSettingManager : MonoBehaviour
 	
 	public int MaxEnhanceByGrade(int grade)
 	{
-		int maxEnhance = 0;
-		maxEnhance = CommonTable.instance.CharMaxEnhanceGrade[grade - 1];
-		return maxEnhance;
+		return CommonTable.instance.CharMaxEnhanceGrade[grade - 1];
 	}
 	
 	public int MaxTranscendByGrade(int grade)
 	{
-		int maxTranscend = 0;
-		maxTranscend = CommonTable.instance.CharMaxTranscendGrade[grade - 1];
-		return maxTranscend;
+		return CommonTable.instance.CharMaxTranscendGrade[grade - 1];
 	}
 	
 	//Evolve
 	public int EvolveCachByGrade(int grade)
 	{
-		int evolveCash = 0;
-		evolveCash = CommonTable.instance.EnhanceUpCashGrade[grade - 1];
-		return evolveCash;
+		return CommonTable.instance.EnhanceUpCashGrade[grade - 1];
 	}
 	
 	public int EvolveEnhanceByGrade(int grade)
 	{
-		int evolveEnhance = 0;
-		evolveEnhance = CommonTable.instance.EvolveEnhanceGrade[grade - 1];
-		return evolveEnhance;
+		return CommonTable.instance.EvolveEnhanceGrade[grade - 1];
 	}	
 	#endregion
 	

@@ -490,50 +490,50 @@ public class CommonData: MonoBehaviour
         switch(type)
         {
             case LabelType.Normal:
-                label.color = MySprites.HexToColor("FFFFFFFF");
+                label.color = MySprites.HexToColor(MySprites.color_label_nomal);
                 label.effectStyle = UILabel.Effect.Outline8;
-                label.effectColor = MySprites.HexToColor("1C333EFF");
+                label.effectColor = MySprites.HexToColor(MySprites.color_label_nomal_s);
                 break;
             case LabelType.Point:
-                label.color = MySprites.HexToColor("FFE612FF");
+                label.color = MySprites.HexToColor(MySprites.color_label_point);
                 label.effectStyle = UILabel.Effect.Outline8;
-                label.effectColor = MySprites.HexToColor("331300FF");
+                label.effectColor = MySprites.HexToColor(MySprites.color_label_point_s);
                 break;
             case LabelType.Point2:
-                label.color = MySprites.HexToColor("FFE612FF");
+                label.color = MySprites.HexToColor(MySprites.color_label_point);
                 label.effectStyle = UILabel.Effect.Outline8;
-                label.effectColor = MySprites.HexToColor("331300FF");
+                label.effectColor = MySprites.HexToColor(MySprites.color_label_point_s);
                 break;
             case LabelType.Disable:
-                label.color = MySprites.HexToColor("BCBCBCFF");
+                label.color = MySprites.HexToColor(MySprites.color_label_disable);
                 label.effectStyle = UILabel.Effect.Outline8;
-                label.effectColor = MySprites.HexToColor("202020FF");
+                label.effectColor = MySprites.HexToColor(MySprites.color_label_disable_s);
                 break;
             case LabelType.TabNormal:
-                label.color = MySprites.HexToColor("E5BFBFFF");
+                label.color = MySprites.HexToColor(MySprites.color_label_tabnormal);
                 label.effectStyle = UILabel.Effect.Outline8;
-                label.effectColor = MySprites.HexToColor("3E1C1CFF");
+                label.effectColor = MySprites.HexToColor(MySprites.color_label_tabnormal_s);
                 break;
             case LabelType.TabPoint:
-                label.color = MySprites.HexToColor("FFFFFFFF");
+                label.color = MySprites.HexToColor(MySprites.color_label_tabpoint);
                 label.effectStyle = UILabel.Effect.Outline8;
-                label.effectColor = MySprites.HexToColor("3E1C1CFF");
+                label.effectColor = MySprites.HexToColor(MySprites.color_label_tabpoint_s);
                 break;
             case LabelType.Info:
-                label.color = MySprites.HexToColor("54443BFF");
+                label.color = MySprites.HexToColor(MySprites.color_label_info);
                 break;
             case LabelType.Title:
-                label.color = MySprites.HexToColor("662D0AFF");
+                label.color = MySprites.HexToColor(MySprites.color_label_title);
                 break;
             case LabelType.Mana:
-                label.color = MySprites.HexToColor("48D6FFFF");
+                label.color = MySprites.HexToColor(MySprites.color_label_mana);
                 label.effectStyle = UILabel.Effect.Outline8;
-                label.effectColor = MySprites.HexToColor("070046FF");
+                label.effectColor = MySprites.HexToColor(MySprites.color_label_mana_s);
                 break;
             case LabelType.Cost:
-                label.color = MySprites.HexToColor("E6DBD4FF");
+                label.color = MySprites.HexToColor(MySprites.color_label_cost);
                 label.effectStyle = UILabel.Effect.Outline8;
-                label.effectColor = MySprites.HexToColor("311D23FF");
+                label.effectColor = MySprites.HexToColor(MySprites.color_label_cost_s);
                 break;
         }
 

@@ -36,7 +36,7 @@ public class DailyShopItem : MonoBehaviour
 
         // The part after the first '_' in DailyShopId picks the name key, so "A_3" gives
         // "DailyItem3". An id without '_' throws IndexOutOfRangeException.
-        string[] parseID = info.DailyShopId.ToString().Split('_');
+        string[] parseID = info.DailyShopId.Split('_');
         string transText = "DailyItem" + parseID[1];
         nameLabel.text = Language.Get(transText, "ShopName");
 

@@ -317,9 +317,7 @@ public void SetCharLv(GD_Char gd_char)
 
 	public List<GD_Char> GetGD_CharList(string charId)
 	{
-		var gd_charList = new List<GD_Char> ();
-		gd_charList = this.charList.FindAll (x => x.CharId == charId);
-		return gd_charList;
+		return this.charList.FindAll (x => x.CharId == charId);
 	}
 
 	public List<GD_Char> GetGD_CharList(string charId, string exceptCharId)
@@ -663,8 +661,7 @@ public void SetCharLv(GD_Char gd_char)
 
 	public int GetOpenSlotCount()
 	{
-		int retCount = 0;
-		return retCount;
+		return 0;
 	}
 
 	public LabUserBuffInfo GetLabPuzzleBuffFromBuffId(string buffId)
@@ -851,8 +848,7 @@ public void SetCharLv(GD_Char gd_char)
 			// Levels are kept locally through SetCharLv/GetCharLv. The in-memory level is carried
 			// over so a server response does not overwrite it. New characters keep whatever level
 			// the response holds.
-			int tmpLevel = charList[idx].Level;
-			gd_char.Level = tmpLevel;
+			gd_char.Level = charList[idx].Level;
 			charList[idx] = gd_char;
 		}
 	}

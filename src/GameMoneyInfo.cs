@@ -199,7 +199,7 @@ public class GameMoneyInfo : MonoBehaviour
         // Reuses one builder. The text is wrapped in an NGUI color tag, and [-] closes it.
         _sb.Length = 0;
         _sb.AppendFormat("[{0}]+{1}[-]", 
-            "3385FFFF", 
+            MySprites.color_orb_label_n, 
             NumUtils.NumToString(value));
 
         tempTr.GetComponent<GoldGetEff>().SetText(_sb.ToString());

@@ -25,8 +25,7 @@ public class GetCapsuleCharItem : MonoBehaviour
 	{
 		GD_Char gachaChar = RandomGachaChar(type, cnt);
 
-		CharInfo charInfo = CharTable.instance.GetCharInfo(gachaChar.CharId);
-		_charInfo = charInfo;
+		_charInfo = CharTable.instance.GetCharInfo(gachaChar.CharId);
 		charMiniItem.SetCharMiniItem(gachaChar);
     	nameLabel.text = gachaChar.objectId;
 		switch(type)

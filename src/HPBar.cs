@@ -16,18 +16,18 @@ public class HPBar : MonoBehaviour
     {
         if(isUnit)
         {
-            this.progressBar.slicedSpriteBar.color = MySprites.HexToColor("00ff12ff");
+            this.progressBar.slicedSpriteBar.color = MySprites.HexToColor(MySprites.color_hpbar_unit);
         }
         else
         {
-            this.progressBar.slicedSpriteBar.color = MySprites.HexToColor("f6ff00ff");
+            this.progressBar.slicedSpriteBar.color = MySprites.HexToColor(MySprites.color_hpbar_enemy);
         }
 
         this.progressBar.Value = 1f;
 
         this.progressBar.slicedSpriteBar.SortingOrder = orderLayer + 2;
         this.bgBar.SortingOrder = orderLayer + 1;
-        this.bgBar.color = MySprites.HexToColor("ff2524ff");
+        this.bgBar.color = MySprites.HexToColor(MySprites.color_hpbar_bg);
 
         if(isShowOnStart)
         {

@@ -645,11 +645,7 @@ public class MyAssetBundleManager : Singleton<MyAssetBundleManager>
     /// <returns></returns>
     public static string AppPersistentPath()
     {
-        string strRet = null;
-
-        strRet = Application.persistentDataPath.EndsWith("/") ? Application.persistentDataPath : Application.persistentDataPath + "/";
-
-        return strRet;
+        return Application.persistentDataPath.EndsWith("/") ? Application.persistentDataPath : Application.persistentDataPath + "/";
     }
 
     /// <summary>

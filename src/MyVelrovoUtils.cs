@@ -56,20 +56,12 @@ public class MyVelrovoUtils : Singleton<MyVelrovoUtils>
 
     public string GetShareAppUrl()
     {
-        string url = string.Empty;
-
-        url = string.Format("https://play.google.com/store/apps/details?id={0}", Application.identifier);
-
-        return url;
+        return string.Format("https://play.google.com/store/apps/details?id={0}", Application.identifier);
     }
 
     public string GetMarketAppUrl()
     {
-        string url = string.Empty;
-
-        url = string.Format("market://details?id={0}", Application.identifier);
-
-        return url;
+        return string.Format("market://details?id={0}", Application.identifier);
     }
 
     public void OpenMarketPage()
@@ -80,10 +72,8 @@ public class MyVelrovoUtils : Singleton<MyVelrovoUtils>
 
     public void OpenReviewPage()
     {
-        string url = string.Empty;
+        string url = GetMarketUrl(Application.identifier);
 
-        url = GetMarketUrl(Application.identifier);
-        
         MyUtils.MoveToUrl(url);
     }
 

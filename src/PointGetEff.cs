@@ -49,19 +49,19 @@ public class PointGetEff : MonoBehaviour
         // used.
         if (type == PuzzlePointType.MP)
         {
-            _titleLabel.color = MySprites.HexToColor("6DA4FFFF");
+            _titleLabel.color = MySprites.HexToColor(MySprites.color_block_mp);
         }
         else if (type == PuzzlePointType.AP)
         {
-            _titleLabel.color = MySprites.HexToColor("A8FF6DFF");
+            _titleLabel.color = MySprites.HexToColor(MySprites.color_block_ap);
         }
         else if (type == PuzzlePointType.SP)
         {
-            _titleLabel.color = MySprites.HexToColor("D96DFFFF");
+            _titleLabel.color = MySprites.HexToColor(MySprites.color_block_sp);
         }
         else if (type == PuzzlePointType.Gold)
         {
-            _titleLabel.color = MySprites.HexToColor("F7D00BFF");
+            _titleLabel.color = MySprites.HexToColor(MySprites.color_block_gold);
         }
 
         StartTween();

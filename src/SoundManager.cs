@@ -501,7 +501,7 @@ public class SoundManager : MonoBehaviour
     {
         // The enum's zero value plays nothing. Any other value without its own case falls to the
         // normal hit sound.
-        if (hitEffType == 0)
+        if (hitEffType == HitEffType.None)
             return;
 
         if (PPManager.GetOptionBattleSfxVolumn() == SoundVolumn.Off)

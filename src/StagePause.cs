@@ -32,20 +32,20 @@ public class StagePause : MonoBehaviour
         {
             case DifficultyType.Easy:
                 difficultyLabel.text = Language.Get("STAGE_TAB_Easy", "UIStage");
-                difficultyLabel.color = MySprites.HexToColor("7EFF00FF");
-                difficultyLabel.effectColor = MySprites.HexToColor("043600FF");
+                difficultyLabel.color = MySprites.HexToColor(MySprites.color_label_easy);
+                difficultyLabel.effectColor = MySprites.HexToColor(MySprites.color_label_easy_s);
 
                 break;
             case DifficultyType.Hard:
                 difficultyLabel.text = Language.Get("STAGE_TAB_Hard", "UIStage");
-                difficultyLabel.color = MySprites.HexToColor("FF6100FF");
-                difficultyLabel.effectColor = MySprites.HexToColor("3A1D00FF");
+                difficultyLabel.color = MySprites.HexToColor(MySprites.color_label_hard);
+                difficultyLabel.effectColor = MySprites.HexToColor(MySprites.color_label_hard_s);
 
                 break;
             case DifficultyType.Hell:
                 difficultyLabel.text = Language.Get("STAGE_TAB_Hell", "UIStage");
-                difficultyLabel.color = MySprites.HexToColor("FF3A3AFF");
-                difficultyLabel.effectColor = MySprites.HexToColor("3A0500FF");
+                difficultyLabel.color = MySprites.HexToColor(MySprites.color_label_hell);
+                difficultyLabel.effectColor = MySprites.HexToColor(MySprites.color_label_hell_s);
 
                 break;
         }

@@ -93,8 +93,8 @@ public class AdShopItem : MonoBehaviour
 		{
 			Dispatcher.instance.ToMainThread(delegate
 			{
-				// Watched, Fail and Skip all stamp AdShopTime and start a new cooldown. Only
-				// Watched grants currency.
+				// Success, Fail and Skip all stamp AdShopTime and start a new cooldown. Only
+				// Success grants currency.
 				if (result == AdWatchResult.Success)
 				{
 					SoundManager.instance.PlayUISFX(UISoundType.sfx_reward_get);

@@ -3665,7 +3665,7 @@ public class CharBase : MonoBehaviour
         }
 
         // 치명타 여부에 따라서 기본 공격력 가감
-        atkerCharStat.Atk = isCritical ? atkerCharStat.CriAtk : atkerCharStat.Atk;
+        atkerCharStat.Atk = isCritical ? atkerCharStat.Atk + atkerCharStat.Atk * atkerCharStat.CriDamage * 0.01d : atkerCharStat.Atk;
         if (isCritical)
         {
             // 치명타

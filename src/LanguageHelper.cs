@@ -7,8 +7,8 @@ using UnityEngine;
 public class LanguageHelper
 {
     /// <summary>
-    /// Returns a language code. Any language without a case keeps the "EN" default, and that
-    /// includes ChineseSimplified and ChineseTraditional, while plain Chinese gives "ZH".
+    /// Returns a language code. Any language without a case keeps the "EN" default; all three
+    /// Chinese variants give "ZH".
     /// </summary>
     public static string Get2LetterISOCodeFromSystemLanguage()
     {
@@ -25,6 +25,8 @@ public class LanguageHelper
             case SystemLanguage.Bulgarian: langString = "BG"; break;
             case SystemLanguage.Catalan: langString = "CA"; break;
             case SystemLanguage.Chinese: langString = "ZH"; break;
+            case SystemLanguage.ChineseSimplified: langString = "ZH"; break;
+            case SystemLanguage.ChineseTraditional: langString = "ZH"; break;
             case SystemLanguage.Czech: langString = "CS"; break;
             case SystemLanguage.Danish: langString = "DA"; break;
             case SystemLanguage.Dutch: langString = "NL"; break;

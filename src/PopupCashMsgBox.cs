@@ -234,12 +234,12 @@ public class PopupCashMsgBox : MonoBehaviour
 
     void DestroyMe()
     {
-        // The callback runs while the dialog is still active; the object is hidden after it
-        // returns.
+        // The object is hidden before the callback runs, so a callback that shows the next message
+        // in this box keeps it shown.
+        this.gameObject.SetActive(false);
         if (_callbackFunc != null)
         {
             _callbackFunc.Invoke(_isOk);
         }
-        this.gameObject.SetActive(false);
     }
 }

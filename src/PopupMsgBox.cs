@@ -145,12 +145,13 @@ public class PopupMsgBox : MonoBehaviour
 
     void DestroyMe()
     {
+        // Hides the panel object rather than this component's object, before the callback, so a
+        // callback that shows the next message in this box keeps it shown.
+        this.uiPanel.gameObject.SetActive(false);
+
         if (_callbackFunc != null)
         {
             _callbackFunc.Invoke(_isOk);
         }
-
-        // Hides the panel object rather than this component's object.
-        this.uiPanel.gameObject.SetActive(false);
     }
 }

@@ -123,11 +123,6 @@ public class PopupMsgBoxRedButton : MonoBehaviour
 
     void DestroyMe()
     {
-        if (_callbackFunc != null)
-        {
-            _callbackFunc.Invoke(_isOk);
-        }
-
         // The saved parent, if any, is restored only in scMain with a landscape battle camera; otherwise
         // the dialog stays under its current parent.
         if (originParent != null && SceneManager.GetActiveScene().name == "scMain" && BattleCamera.instance.IsLandscape)
@@ -136,5 +131,11 @@ public class PopupMsgBoxRedButton : MonoBehaviour
         }
 
         this.uiPanel.gameObject.SetActive(false);
+
+        // Last, so a callback that shows the next message in this box keeps it shown.
+        if (_callbackFunc != null)
+        {
+            _callbackFunc.Invoke(_isOk);
+        }
     }
 }

@@ -120,11 +120,12 @@ public class PopupNetworkMsgBox : MonoBehaviour
 
     void DestroyMe()
     {
+        // Hidden before the callback, so a callback that shows the next message in this box keeps it shown.
+        this.uiPanel.gameObject.SetActive(false);
+
         if (_callbackFunc != null)
         {
             _callbackFunc.Invoke(_isOk);
         }
-
-        this.uiPanel.gameObject.SetActive(false);
     }
 }

@@ -73,9 +73,9 @@ public class UserSkillButton : MonoBehaviour
 	/// </summary>
 	public void UpdateInfo()
 	{
-		// The list is filled only for Stage battles; a Battle button in any other battle type
-		// reaches FindIndex with null and throws.
-		List<UserSkillCoolTimeInfo> userSkillCoolTimeInfoList = null;
+		// Stage battles share one list across rebuilt buttons; any other battle type starts from
+		// an empty list, so only the saved end time carries a cooldown over.
+		List<UserSkillCoolTimeInfo> userSkillCoolTimeInfoList = new List<UserSkillCoolTimeInfo>();
 
 		if (_bm.BattleType == BattleType.Stage)
 		{

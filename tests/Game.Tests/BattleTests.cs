@@ -16,12 +16,12 @@ public class BattleTests
     static CharBase Enemy(string charId) => Battle.GetUnitEnemy().Find(x => x._charInfo.CharId == charId);
 
     // A hit from the player's first hero with the given attack.
-    static void Hit(CharBase target, double atk)
+    static void Hit(CharBase target, double atk, bool critical = false)
     {
         CharBase hero = Battle.GetUnitFriend().Find(x => !x.IsCamp) ?? Battle.UserCamp;
         CharStat stat = hero._currCharStat;
         stat.Atk = atk;
-        target.OnHit(hero._charInfo, stat, hero._tr.position, hero._tr, SkillType.None, 0d, false, hero._gd_Char.objectId, hero);
+        target.OnHit(hero._charInfo, stat, hero._tr.position, hero._tr, SkillType.None, 0d, critical, hero._gd_Char.objectId, hero);
     }
 
     static void RunToResult(GameRun game, int seconds = 150)
@@ -126,6 +126,13 @@ public class BattleTests
         Enemy("E_bramblelord").SetDamageByMaxHP(100d);
         Hit(fort, 500d);
         Assert.True(fort._currCharStat.Hp < 800d);
+        // A critical hit raises the attack it is given (after the boss bonus and the reduction).
+        double criDamage = (Battle.GetUnitFriend().Find(x => !x.IsCamp) ?? Battle.UserCamp)._currCharStat.CriDamage, hp = fort._currCharStat.Hp;
+        Hit(fort, 10d + 10d * criDamage * 0.01d);
+        double plainDamage = hp - fort._currCharStat.Hp;
+        hp = fort._currCharStat.Hp;
+        Hit(fort, 10d, true);
+        Assert.Equal(plainDamage, hp - fort._currCharStat.Hp, 6);
         Assert.Empty(game.Problems);
     }
 

@@ -104,7 +104,13 @@ public class PlatformTests
         game.Run("tap NetworkMsgBox OnOkButtonClick");
         PopupManager.ShowPopupMsgBoxRedButton("T", "R", null, true, false, "Delete", answers.Add);
         game.Run("key Escape");
-        Assert.Equal(new[] { false, true, true, false }, answers);
+        // A box whose answer shows the next box stays open for that answer.
+        PopupManager.ShowPopupMsgBox(MsgBoxTitleType.Notice, "Q", null, true, PopupMsgBoxType.twoButton, false,
+            ok => PopupManager.ShowPopupMsgBox(MsgBoxTitleType.Notice, "Next", null, true, PopupMsgBoxType.oneButton, false, answers.Add));
+        game.Run("tap MsgBox OnOkButtonClick");
+        Assert.True(MsgBox("MsgBox").uiPanel.gameObject.activeSelf);
+        game.Run("tap MsgBox OnOkButtonClick");
+        Assert.Equal(new[] { false, true, true, false, true }, answers);
         Assert.False(MsgBox("ErrMsgBox").uiPanel.gameObject.activeSelf);
         Assert.True(PopupManager.instance.IsRootPopup());
         Assert.Empty(game.Problems);
@@ -466,6 +472,8 @@ public class PlatformTests
 
         Application.systemLanguage = SystemLanguage.Korean;
         Assert.Equal("KO", LanguageHelper.Get2LetterISOCodeFromSystemLanguage());
+        Application.systemLanguage = SystemLanguage.ChineseSimplified;
+        Assert.Equal("ZH", LanguageHelper.Get2LetterISOCodeFromSystemLanguage());
 
         var window = new GameObject("window");
         new GameObject("GoMenuButton").AddComponent<GoMenuButton>().transform.SetParent(window.transform, false);

@@ -15,10 +15,13 @@ public class BattleTests
 
     static CharBase Enemy(string charId) => Battle.GetUnitEnemy().Find(x => x._charInfo.CharId == charId);
 
+    // The player's first hero (the camp when none is out).
+    static CharBase Hero => Battle.GetUnitFriend().Find(x => !x.IsCamp) ?? Battle.UserCamp;
+
     // A hit from the player's first hero with the given attack.
     static void Hit(CharBase target, double atk, bool critical = false)
     {
-        CharBase hero = Battle.GetUnitFriend().Find(x => !x.IsCamp) ?? Battle.UserCamp;
+        CharBase hero = Hero;
         CharStat stat = hero._currCharStat;
         stat.Atk = atk;
         target.OnHit(hero._charInfo, stat, hero._tr.position, hero._tr, SkillType.None, 0d, critical, hero._gd_Char.objectId, hero);
@@ -127,7 +130,7 @@ public class BattleTests
         Hit(fort, 500d);
         Assert.True(fort._currCharStat.Hp < 800d);
         // A critical hit raises the attack it is given (after the boss bonus and the reduction).
-        double criDamage = (Battle.GetUnitFriend().Find(x => !x.IsCamp) ?? Battle.UserCamp)._currCharStat.CriDamage, hp = fort._currCharStat.Hp;
+        double criDamage = Hero._currCharStat.CriDamage, hp = fort._currCharStat.Hp;
         Hit(fort, 10d + 10d * criDamage * 0.01d);
         double plainDamage = hp - fort._currCharStat.Hp;
         hp = fort._currCharStat.Hp;
